@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+
+namespace MidaDex.Devices.Net
+{
+    /// <summary>
+    /// Used to store the raw JPEG RTP packets as a full JEPG image
+    /// </summary>
+    public class RTPJPEGImageBuffer : IDisposable
+    {
+
+        /// <summary>
+        /// Slots are indexed by sequence number; null slots mark packets not yet received.
+        /// </summary>
+        private List<RtpPacket> _buffer;
+        private bool _isMonotonic;
+        private int _bufferSize;
+        private int _lastElementIndex;
+        private uint _timeStamp;
+        private bool _lastPacketReceived;
+        private DateTime _created = DateTime.Now;
+
+        public bool IsMonotonic { get { return _isMonotonic; } }
+        public bool LastPacketReceived { get { return _lastPacketReceived; } }
+        public int Size { get { return _buffer.Count; } }
+        public uint TimeStamp { get { return _timeStamp; } }
+        public int LastElementIndex { get { return _lastElementIndex; } }
+        public DateTime Created { get { return _created; } }
+
+        /// <summary>
+        /// Construct an RTPJPEGImageBuffer object with a desired size
+        /// </summary>
+        /// <param name="bufferSize">The desired size of the buffer</param>
+        public RTPJPEGImageBuffer(int bufferSize)
+        {
+            _bufferSize = bufferSize;
+            _lastElementIndex = 0;
+            _buffer = new List<RtpPacket>();
+            _isMonotonic = true;
+            _timeStamp = 0;
+            _lastPacketReceived = false;
+        }
+
+        /// <summary>
+        /// Add a packet to the buffer at the proper location
+        /// </summary>
+        /// <param name="packet">Packet to add</param>
+        public void Add(RtpPacket packet)
+        {
+            if (packet == null)
+                return;
+
+            int position = (int)packet.SequenceNumber;
+
+            // Sequence numbers at or above the buffer size are dropped, so a frame whose packets
+            // start at a high sequence number is never stored.
+            if (position >= _bufferSize || _buffer.Count > _bufferSize)
+                return;
+
+            // The first packet fixes the buffer timestamp; a real timestamp of 0 is
+            // indistinguishable from unset and is replaced by the next packet.
+            if (_timeStamp == 0)
+                _timeStamp = packet.TimeStamp;
+
+            // A marker bit on any packet marks the frame as complete, even if earlier packets are
+            // still missing.
+            if (packet.HasSpecialRelevance)
+                _lastPacketReceived = true;
+
+            // Pads with nulls so that index position exists before inserting.
+            while (position > _buffer.Count - 1)
+            {
+                _buffer.Add(null);
+            }
+
+            // Insert shifts existing entries right rather than replacing the null placeholder, so
+            // the list grows by one per packet.
+            _buffer.Insert(position, packet);
+
+            // Tracks the highest sequence number seen; consolidation walks up to this index.
+            if (position >= _lastElementIndex)
+                _lastElementIndex = position;
+
+            bool isMono = true;
+
+            // Only slots below the highest index are checked, so gaps after it do not count.
+            for (int i = 0; i < _lastElementIndex; i++)
+            {
+                if (_buffer[i] == null)
+                {
+                    isMono = false;
+                    break;
+                }
+            }
+
+            _isMonotonic = isMono;
+        }
+
+        /// <summary>
+        /// Get a packet from the specified index location
+        /// </summary>
+        /// <param name="index">Index to return packet from</param>
+        /// <returns>Packet at index location</returns>
+        public RtpPacket Get(int index)
+        {
+            // Out-of-range indexes return null instead of throwing; a negative index is not caught
+            // here.
+            if (_buffer.Count < index + 1)
+                return null;
+
+            return _buffer[index];
+        }
+
+        public void Dispose()
+        {
+            // After Dispose, Size, Add and Get throw because the list is gone.
+            _buffer = null;
+        }
+    }
+}
