@@ -523,7 +523,8 @@ namespace MidaDex.Devices
         sealed class WaveBuffer : IDisposable
         {
             /// <summary> Structure used by all the wave Native Methods </summary>
-            internal NativeMethods.WAVEHDR Header;
+            internal ref NativeMethods.WAVEHDR Header { get { return ref _header[0]; } }
+            readonly NativeMethods.WAVEHDR[] _header = new NativeMethods.WAVEHDR[1];
             byte[] _data;
             GCHandle _handle;
             GCHandle _dataHandle;
@@ -536,8 +537,8 @@ namespace MidaDex.Devices
 
             public WaveBuffer(int size)
             {
-                // Handle allows us to call methods on this class from native callback methods
-                _handle = GCHandle.Alloc(Header, GCHandleType.Pinned);
+                // The header is pinned in its array, so it stays where the device holds it until Dispose
+                _handle = GCHandle.Alloc(_header, GCHandleType.Pinned);
                 // This is a normal handle: it keeps the buffer alive and lets the callback map the
                 // header back to it.
                 Header.dwUser = (IntPtr)GCHandle.Alloc(this); // pass this in via Header
