@@ -18,15 +18,8 @@ namespace MidaDex.Devices
     /// <summary>
     /// Device data formats
     /// </summary>
-    public enum DeviceDataFormat { YUV, JPEG, MPEG4, H264, PCM, RGB, YV12 }
-    /// <summary>
-    /// Device status
-    /// </summary>
-    public enum Status { Disconnected, Connected, Ready, Running, Error, Unknown };
-    /// <summary>
-    /// Camera qualities
-    /// </summary>
-    public enum Quality { Uninterrupted, Clear };
+    public enum DeviceDataFormat { YUV, JPEG, MPEG4, H264, PCM, RGB, YV12, MULTICASTH264, H265,
+        VideoYUV = YUV, YUV420p = YUV, Jpeg = JPEG, AudioPCM = PCM, AudioWaveFormat = PCM, BITMAP = RGB, VideoWidthHeightInYUV12 = YV12 }
     /// <summary>
     /// Camera and multiview directions
     /// </summary>
@@ -50,43 +43,6 @@ namespace MidaDex.Devices
         /// Fires when the status changes
         /// </summary>
         event EventHandler<StatusEventArgs> DeviceStatusChanged;
-    }
-    /// <summary>
-    /// Status event arguments
-    /// </summary>
-    public class StatusEventArgs : EventArgs
-    {
-        /// <summary>
-        /// Error is null when built with the status-only constructor.
-        /// </summary>
-        private Status _status;
-        private string _error;
-
-        public StatusEventArgs(Status status)
-        {
-            this._status = status;
-            this._error = null;
-        }
-        public StatusEventArgs(Status status, string error)
-        {
-            this._status = status;
-            this._error = error;
-        }              
-        /// <summary>
-        /// Current status
-        /// </summary>
-        public Status Status
-        {
-            get { return this._status; }
-        }
-        /// <summary>
-        /// If the status is error, then this contains information
-        /// regarding the error
-        /// </summary>
-        public string Error
-        {
-            get { return this._error; }
-        }
     }
 
     /// <summary>
@@ -135,35 +91,6 @@ namespace MidaDex.Devices
         /// Fires when a new image is available
         /// </summary>
         event EventHandler<NewImageEventArgs> CameraNewImage;
-    }
-    /// <summary>
-    /// New Image event args
-    /// </summary>
-    public class NewImageEventArgs : EventArgs
-    {
-        /// <summary>
-        /// Image is resolved through the MidaDex.Types import or another namespace in scope; this
-        /// file does not import System.Drawing.
-        /// </summary>
-        private Image _Image;
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="image">New image</param>
-        public NewImageEventArgs(Image image)
-        {
-            _Image = image;
-        }
-        
-        /// <summary>
-        /// New image
-        /// </summary>
-        public Image Image
-        {
-            get { return this._Image; }
-        }
-        
     }
     /// <summary>
     /// Raises an event with new data
@@ -292,6 +219,12 @@ namespace MidaDex.Devices
         /// <param name="cameraIndex">Index of the camera of interest</param>
         /// <param name="fileName">Path and file name</param>
         void CameraSaveFromIndex(int cameraIndex, string fileName);
+    }
+    /// <summary>
+    /// Camera whose control must stay visible for its images to be saved
+    /// </summary>
+    public interface ICameraSaveMustBeVisible : ICamera
+    {
     }
     /// <summary>
     /// Camera that is shown on screen and can be saved to disk or retrieved as a handle for snapshots

@@ -1,5 +1,11 @@
 namespace MidaDex.Devices
 {
+    /// <summary>
+    /// Device with inputs
+    /// </summary>
+    public interface IInput : IDevice
+    {
+    }
     public interface IInputMultipleNumbers : IInput
     {
         /// <summary>

@@ -2,6 +2,12 @@ using System;
 
 namespace MidaDex.Devices
 {
+    /// <summary>
+    /// Device that sends notifications
+    /// </summary>
+    public interface INotify : IDevice
+    {
+    }
     public interface INotifyMessage : INotify
     {
         /// <summary>

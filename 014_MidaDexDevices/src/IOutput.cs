@@ -3,6 +3,12 @@ using System;
 namespace MidaDex.Devices
 {
     /// <summary>
+    /// Device with outputs
+    /// </summary>
+    public interface IOutput : IDevice
+    {
+    }
+    /// <summary>
     /// For devices that address an output by an extra ID besides its number.
     /// </summary>
     public interface IOutputExtraID : IOutput

@@ -1,5 +1,11 @@
 namespace MidaDex.Devices
 {
+    /// <summary>
+    /// Device that takes telemetry (PTZ)
+    /// </summary>
+    public interface ITelemetry : IDevice
+    {
+    }
     public interface ITelemetryConnectDisconnect : ITelemetry
     {
         void TelemetryConnect();

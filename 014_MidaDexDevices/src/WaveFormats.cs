@@ -22,20 +22,4 @@ namespace MidaDex.Devices
         Format4S16 = 0x00000800,  //44.1kHz,   Stereo, 16-bit
     }
     
-    /// <summary>
-    /// Bit flags as well; a device may report several at once, for example Volume | Lrvolume gives
-    /// 0x000C.
-    /// </summary>
-    public enum WaveCaps
-    {
-        Pitch = 0x0001, //supports pitch control
-        PlaybackRate = 0x0002, //supports playback rate control
-        Volume = 0x0004, //supports volume control
-        Lrvolume = 0x0008, //separate left and right volume control
-        /// <summary>
-        /// Sync and Samplesize are single bits like the rest and can be combined with the others.
-        /// </summary>
-        Sync = 0x0010,
-        Samplesize = 0x0020
-    }
 }
