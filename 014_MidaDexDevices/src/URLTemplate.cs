@@ -87,9 +87,9 @@ namespace MidaDex.Devices
 
             // Only the pipe is escaped here, so other regex characters in the placeholder text
             // change the match. This second regex is case-sensitive and replaces every identical
-            // placeholder.
+            // placeholder with the text as it is ('$' included).
             Regex r2 = new Regex("{" + wildCardText + "}");
-            string resultString = r2.Replace(template, newText);
+            string resultString = r2.Replace(template, m2 => newText);
 
             return resultString;
         }
@@ -148,7 +148,7 @@ namespace MidaDex.Devices
         }
 
         public override string getSubsitution() {
-            return _serverDetails.ExtraValue.ToString();
+            return Convert.ToString(_serverDetails.ExtraValue);
         }
     }
 

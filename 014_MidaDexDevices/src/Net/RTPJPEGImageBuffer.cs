@@ -75,9 +75,8 @@ namespace MidaDex.Devices.Net
                 _buffer.Add(null);
             }
 
-            // Insert shifts existing entries right rather than replacing the null placeholder, so
-            // the list grows by one per packet.
-            _buffer.Insert(position, packet);
+            // The packet takes the place of its null placeholder, so packets may arrive in any order.
+            _buffer[position] = packet;
 
             // Tracks the highest sequence number seen; consolidation walks up to this index.
             if (position >= _lastElementIndex)

@@ -39,9 +39,8 @@ namespace MidaDex.Devices.WaveEditor
 
                 for (int idx = 0; idx < _subchunk2data.Length; ++idx)
                 {
-                    // 128 is the midpoint of unsigned 8-bit PCM, so the buffer is silent only for
-                    // 8-bit audio.
-                    _subchunk2data[idx] = 128;
+                    // 128 is the midpoint of unsigned 8-bit PCM; wider samples are signed, silent at 0.
+                    _subchunk2data[idx] = (byte)(bitspersample == 8 ? 128 : 0);
                 }
 
                 return new WaveInfo(
@@ -143,11 +142,10 @@ namespace MidaDex.Devices.WaveEditor
             }
 
             WaveInfo temp = info[0];
-            // ChunkSize is copied from the first clip and not recomputed for the combined data
-            // length.
+            // ChunkSize is recomputed for the combined data length.
             WaveInfo res = new WaveInfo(
                 temp.ChunkID,
-                temp.ChunkSize,
+                4 + (8 + temp.SubChunk1Size) + (8 + subchunk2size),
                 temp.Format,
                 temp.SubChunk1ID,
                 temp.SubChunk1Size,

@@ -208,9 +208,8 @@ namespace MidaDex.Devices.WaveEditor
             byte[] _subChunk2 = new byte[4] { 100, 97, 116, 97 };
             byte[] _subChunk2Size = BitConverter.GetBytes(this._subChunk2Size);
 
-            // OpenOrCreate does not truncate, so writing over a longer existing file leaves its
-            // old tail bytes after the new data.
-            using (FileStream f = new FileStream(fileName, FileMode.OpenOrCreate))
+            // Create truncates, so writing over a longer existing file leaves no old tail bytes.
+            using (FileStream f = new FileStream(fileName, FileMode.Create))
             {
 
                 f.Write(_chunkId, 0, _chunkId.Length);
