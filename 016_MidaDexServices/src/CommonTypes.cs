@@ -59,6 +59,7 @@ namespace MidaDex.Services
         Service_closing_transmission_channel = 221,
         Authenticated = 235,
         OK = 250,
+        RequestedMailActionOkay = 250,
         User_not_local_Will_forward = 251,
         /// <summary>
         /// 334 continues an AUTH exchange. The server expects the next base64 piece of credentials.

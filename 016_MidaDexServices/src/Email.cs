@@ -232,7 +232,7 @@ namespace MidaDex.Services
                 if (v != -1)
                 {
                     // Splitting on the bare boundary leaves each section starting with the
-                    // remainder of its delimiter line; "--" alone is the tail of the closing
+                    // remainder of its delimiter line; "--" (with the line break after it) is the tail of the closing
                     // delimiter and is skipped below.
                     string[] sections = data.Substring(v).Split(new string[] { boundary }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -240,7 +240,7 @@ namespace MidaDex.Services
                     {
                         string section = sections[i];
 
-                        if (section.Length > 0 && section != "--")
+                        if (section.Length > 0 && section.TrimEnd() != "--")
                         {
                             EmailPart part;
 

@@ -61,24 +61,16 @@ namespace MidaDex.Services
         /// <summary>
         /// Use to set the interval between server checks
         /// </summary>
-        /// <remarks>Setting this to a value of less than 2147483 will set the interval to be the value specifed (in seconds).</remarks>
+        /// <remarks>The interval is in milliseconds; before any set it is 5000, five seconds.</remarks>
         public int CheckInterval
         {
-            // Returns milliseconds, while the setter takes seconds: setting 30 makes this return
-            // 30000. Before any set it is 5000, five seconds.
             get
             {
                 return _checkInterval;
             }
             set
             {
-                // Values of 2147483 or more are ignored and the old interval kept. The largest
-                // accepted value, 2147482, gives 2147482000 ms, which is still within int.MaxValue
-                // (2147483647).
-                if (value < 2147483)
-                {
-                    _checkInterval = value * 1000;
-                }
+                _checkInterval = value;
             }
         }
 

@@ -286,7 +286,7 @@ namespace MidaDex.Services
                 Send(SmtpResponse.Service_ready, _welcomeMsg);
 
                 string[] cmds = { CrLf, Cr, Lf };
-                string[] eodList = { CrLf + "." + CrLf, "¬" + "." + "¬", CrLf + "." + "¬", "¬" + ".!" + CrLf };
+                string[] eodList = { CrLf + "." + CrLf, Lf + "." + Lf, CrLf + "." + Lf, Lf + ".!" + CrLf };
 
                 _totalLen = 0;
                 _procStart = 0;

@@ -323,7 +323,7 @@ namespace MidaDex.Services.Mail
                 throw new InvalidOperationException("Not connected");
             }
 
-            SendCommand("\r\n.\r\n", "250");
+            SendCommand("\r\n.", "250");
         }
 
         public void SendEmail(MailMessage message)

@@ -121,6 +121,8 @@ namespace MidaDex.Services.Monitors
 
 		protected override CheckResult Check()
 		{
+			try
+			{
 			System.Management.ObjectQuery oq;
 			oq = new System.Management.ObjectQuery("SELECT * FROM Win32_OperatingSystem");
 
@@ -134,6 +136,12 @@ namespace MidaDex.Services.Monitors
 				// FreePhysicalMemory is reported in kilobytes. Dividing by 1024 gives megabytes,
 				// to match TotalPhysicalMb.
 				this.AvailablePhysical = Convert.ToInt32(mo["FreePhysicalMemory"]) / 1024;
+			}
+			}
+			catch (NotImplementedException)
+			{
+				// No WMI (Mono): the same figure in megabytes from the operating system.
+				this.AvailablePhysical = PerformanceInfo.AvailableMemory();
 			}
 
 
