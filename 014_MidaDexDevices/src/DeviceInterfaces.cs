@@ -19,7 +19,7 @@ namespace MidaDex.Devices
     /// Device data formats
     /// </summary>
     public enum DeviceDataFormat { YUV, JPEG, MPEG4, H264, PCM, RGB, YV12, MULTICASTH264, H265,
-        VideoYUV = YUV, YUV420p = YUV, Jpeg = JPEG, AudioPCM = PCM, AudioWaveFormat = PCM, BITMAP = RGB, VideoWidthHeightInYUV12 = YV12 }
+        VideoYUV = YUV, YUV420p = YUV, Jpeg = JPEG, AudioPCM = PCM, AudioWaveFormat = PCM, BITMAP = RGB, VideoWidthHeightInYUV12 = YUV, YUV_12 = YUV }
     /// <summary>
     /// Camera and multiview directions
     /// </summary>
