@@ -1,7 +1,9 @@
 // Completes the typed DataSet ServerData: the DataSet body, the table classes and the pieces
 // the slices ServerData.cs, ServerData.Designer.cs and ServerData1.Designer.cs refer to.
+using System.Data;
+
 namespace MidaDex.Types {
-    public partial class ServerData : global::System.Data.DataSet {
+    public partial class ServerData : DataSet {
         private ServersDataTable tableServers;
         private ServerTypeDataTable tableServerType;
         private ServerTypeEventsDataTable tableServerTypeEvents;
@@ -18,62 +20,18 @@ namespace MidaDex.Types {
             this.InitClass();
             this.EndInit();
         }
-        public ServersDataTable Servers {
-            get {
-                return this.tableServers;
-            }
-        }
-        public ServerTypeDataTable ServerType {
-            get {
-                return this.tableServerType;
-            }
-        }
-        public ServerTypeEventsDataTable ServerTypeEvents {
-            get {
-                return this.tableServerTypeEvents;
-            }
-        }
-        public ServerConnectionTypeDataTable ServerConnectionType {
-            get {
-                return this.tableServerConnectionType;
-            }
-        }
-        public ServerTypeEventProtocolTypeDataTable ServerTypeEventProtocolType {
-            get {
-                return this.tableServerTypeEventProtocolType;
-            }
-        }
-        public DeviceTypeDataTable DeviceType {
-            get {
-                return this.tableDeviceType;
-            }
-        }
-        public DevicesDataTable Devices {
-            get {
-                return this.tableDevices;
-            }
-        }
-        public DeviceSettingTypeDataTable DeviceSettingType {
-            get {
-                return this.tableDeviceSettingType;
-            }
-        }
-        public DeviceSettingsDataTable DeviceSettings {
-            get {
-                return this.tableDeviceSettings;
-            }
-        }
-        public ServerLineProfilesDataTable ServerLineProfiles {
-            get {
-                return this.tableServerLineProfiles;
-            }
-        }
-        public ServerLineProfileEntriesDataTable ServerLineProfileEntries {
-            get {
-                return this.tableServerLineProfileEntries;
-            }
-        }
-        public override global::System.Data.DataSet Clone() {
+        public ServersDataTable Servers { get { return this.tableServers; } }
+        public ServerTypeDataTable ServerType { get { return this.tableServerType; } }
+        public ServerTypeEventsDataTable ServerTypeEvents { get { return this.tableServerTypeEvents; } }
+        public ServerConnectionTypeDataTable ServerConnectionType { get { return this.tableServerConnectionType; } }
+        public ServerTypeEventProtocolTypeDataTable ServerTypeEventProtocolType { get { return this.tableServerTypeEventProtocolType; } }
+        public DeviceTypeDataTable DeviceType { get { return this.tableDeviceType; } }
+        public DevicesDataTable Devices { get { return this.tableDevices; } }
+        public DeviceSettingTypeDataTable DeviceSettingType { get { return this.tableDeviceSettingType; } }
+        public DeviceSettingsDataTable DeviceSettings { get { return this.tableDeviceSettings; } }
+        public ServerLineProfilesDataTable ServerLineProfiles { get { return this.tableServerLineProfiles; } }
+        public ServerLineProfileEntriesDataTable ServerLineProfileEntries { get { return this.tableServerLineProfileEntries; } }
+        public override DataSet Clone() {
             ServerData cln = ((ServerData)(base.Clone()));
             cln.InitVars();
             return cln;
@@ -151,194 +109,94 @@ namespace MidaDex.Types {
             base.Tables.Add(this.tableServerLineProfiles);
             this.tableServerLineProfileEntries = new ServerLineProfileEntriesDataTable();
             base.Tables.Add(this.tableServerLineProfileEntries);
-            this.Relations.Add(new global::System.Data.DataRelation("FK_Servers_ServerType", new global::System.Data.DataColumn[] {
-                        this.tableServerType.ServerTypeIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("FK_Servers_ServerType", new DataColumn[] {
+                        this.tableServerType.ServerTypeIDColumn}, new DataColumn[] {
                         this.tableServers.ServerTypeIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("ServerConnectionType_Servers", new global::System.Data.DataColumn[] {
-                        this.tableServerConnectionType.ServerConnectionTypeIdColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("ServerConnectionType_Servers", new DataColumn[] {
+                        this.tableServerConnectionType.ServerConnectionTypeIdColumn}, new DataColumn[] {
                         this.tableServers.ServerConnectionTypeIdColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("ServerLineProfiles_Servers", new global::System.Data.DataColumn[] {
-                        this.tableServerLineProfiles.ServerLineProfileIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("ServerLineProfiles_Servers", new DataColumn[] {
+                        this.tableServerLineProfiles.ServerLineProfileIDColumn}, new DataColumn[] {
                         this.tableServers.ServerLineProfileIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("FK_Devices_Servers", new global::System.Data.DataColumn[] {
-                        this.tableServers.ServerIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("FK_Devices_Servers", new DataColumn[] {
+                        this.tableServers.ServerIDColumn}, new DataColumn[] {
                         this.tableDevices.ServerIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("FK_ServerTypeEvents_ServerType", new global::System.Data.DataColumn[] {
-                        this.tableServerType.ServerTypeIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("FK_ServerTypeEvents_ServerType", new DataColumn[] {
+                        this.tableServerType.ServerTypeIDColumn}, new DataColumn[] {
                         this.tableServerTypeEvents.ServerTypeIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("ServerTypeEventProtocolType_ServerTypeEvents", new global::System.Data.DataColumn[] {
-                        this.tableServerTypeEventProtocolType.ServerTypeEventProtocolTypeIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("ServerTypeEventProtocolType_ServerTypeEvents", new DataColumn[] {
+                        this.tableServerTypeEventProtocolType.ServerTypeEventProtocolTypeIDColumn}, new DataColumn[] {
                         this.tableServerTypeEvents.ServerTypeEventProtocolTypeIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("DeviceType_Devices", new global::System.Data.DataColumn[] {
-                        this.tableDeviceType.DeviceTypeIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("DeviceType_Devices", new DataColumn[] {
+                        this.tableDeviceType.DeviceTypeIDColumn}, new DataColumn[] {
                         this.tableDevices.DeviceTypeIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("Devices_DeviceSettings", new global::System.Data.DataColumn[] {
-                        this.tableDevices.DeviceIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("Devices_DeviceSettings", new DataColumn[] {
+                        this.tableDevices.DeviceIDColumn}, new DataColumn[] {
                         this.tableDeviceSettings.DeviceIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("DeviceSettingType_DeviceSettings", new global::System.Data.DataColumn[] {
-                        this.tableDeviceSettingType.DeviceSettingTypeIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("DeviceSettingType_DeviceSettings", new DataColumn[] {
+                        this.tableDeviceSettingType.DeviceSettingTypeIDColumn}, new DataColumn[] {
                         this.tableDeviceSettings.DeviceSettingTypeIDColumn}, false));
-            this.Relations.Add(new global::System.Data.DataRelation("ServerLineProfiles_ServerLineProfileEntries", new global::System.Data.DataColumn[] {
-                        this.tableServerLineProfiles.ServerLineProfileIDColumn}, new global::System.Data.DataColumn[] {
+            this.Relations.Add(new DataRelation("ServerLineProfiles_ServerLineProfileEntries", new DataColumn[] {
+                        this.tableServerLineProfiles.ServerLineProfileIDColumn}, new DataColumn[] {
                         this.tableServerLineProfileEntries.ServerLineProfileIDColumn}, false));
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class ServersDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerID;
-            private global::System.Data.DataColumn columnServerTypeID;
-            private global::System.Data.DataColumn columnTitle;
-            private global::System.Data.DataColumn columnGroupID;
-            private global::System.Data.DataColumn columnHost;
-            private global::System.Data.DataColumn columnPort;
-            private global::System.Data.DataColumn columnUsername;
-            private global::System.Data.DataColumn columnPassword;
-            private global::System.Data.DataColumn columnExtraValue;
-            private global::System.Data.DataColumn columnReceiveUndefinedAlarms;
-            private global::System.Data.DataColumn columnComment;
-            private global::System.Data.DataColumn columnBackupHost;
-            private global::System.Data.DataColumn columnBackupPort;
-            private global::System.Data.DataColumn columnHeartbeatEnabled;
-            private global::System.Data.DataColumn columnHeartbeatFailCount;
-            private global::System.Data.DataColumn columnHeartbeatFailThreshold;
-            private global::System.Data.DataColumn columnHeartbeatCheckedAt;
-            private global::System.Data.DataColumn columnHeartbeatInterval;
-            private global::System.Data.DataColumn columnAccountNumber;
-            private global::System.Data.DataColumn columnLineNumber;
-            private global::System.Data.DataColumn columnServerConnectionTypeId;
-            private global::System.Data.DataColumn columnServerLineProfileID;
-            private global::System.Data.DataColumn columnLogDisarmedAlarms;
+        public partial class ServersDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerID;
+            private DataColumn columnServerTypeID;
+            private DataColumn columnTitle;
+            private DataColumn columnGroupID;
+            private DataColumn columnHost;
+            private DataColumn columnPort;
+            private DataColumn columnUsername;
+            private DataColumn columnPassword;
+            private DataColumn columnExtraValue;
+            private DataColumn columnReceiveUndefinedAlarms;
+            private DataColumn columnComment;
+            private DataColumn columnBackupHost;
+            private DataColumn columnBackupPort;
+            private DataColumn columnHeartbeatEnabled;
+            private DataColumn columnHeartbeatFailCount;
+            private DataColumn columnHeartbeatFailThreshold;
+            private DataColumn columnHeartbeatCheckedAt;
+            private DataColumn columnHeartbeatInterval;
+            private DataColumn columnAccountNumber;
+            private DataColumn columnLineNumber;
+            private DataColumn columnServerConnectionTypeId;
+            private DataColumn columnServerLineProfileID;
+            private DataColumn columnLogDisarmedAlarms;
             public ServersDataTable() {
                 this.TableName = "Servers";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerIDColumn {
-                get {
-                    return this.columnServerID;
-                }
-            }
-            public global::System.Data.DataColumn ServerTypeIDColumn {
-                get {
-                    return this.columnServerTypeID;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public global::System.Data.DataColumn GroupIDColumn {
-                get {
-                    return this.columnGroupID;
-                }
-            }
-            public global::System.Data.DataColumn HostColumn {
-                get {
-                    return this.columnHost;
-                }
-            }
-            public global::System.Data.DataColumn PortColumn {
-                get {
-                    return this.columnPort;
-                }
-            }
-            public global::System.Data.DataColumn UsernameColumn {
-                get {
-                    return this.columnUsername;
-                }
-            }
-            public global::System.Data.DataColumn PasswordColumn {
-                get {
-                    return this.columnPassword;
-                }
-            }
-            public global::System.Data.DataColumn ExtraValueColumn {
-                get {
-                    return this.columnExtraValue;
-                }
-            }
-            public global::System.Data.DataColumn ReceiveUndefinedAlarmsColumn {
-                get {
-                    return this.columnReceiveUndefinedAlarms;
-                }
-            }
-            public global::System.Data.DataColumn CommentColumn {
-                get {
-                    return this.columnComment;
-                }
-            }
-            public global::System.Data.DataColumn BackupHostColumn {
-                get {
-                    return this.columnBackupHost;
-                }
-            }
-            public global::System.Data.DataColumn BackupPortColumn {
-                get {
-                    return this.columnBackupPort;
-                }
-            }
-            public global::System.Data.DataColumn HeartbeatEnabledColumn {
-                get {
-                    return this.columnHeartbeatEnabled;
-                }
-            }
-            public global::System.Data.DataColumn HeartbeatFailCountColumn {
-                get {
-                    return this.columnHeartbeatFailCount;
-                }
-            }
-            public global::System.Data.DataColumn HeartbeatFailThresholdColumn {
-                get {
-                    return this.columnHeartbeatFailThreshold;
-                }
-            }
-            public global::System.Data.DataColumn HeartbeatCheckedAtColumn {
-                get {
-                    return this.columnHeartbeatCheckedAt;
-                }
-            }
-            public global::System.Data.DataColumn HeartbeatIntervalColumn {
-                get {
-                    return this.columnHeartbeatInterval;
-                }
-            }
-            public global::System.Data.DataColumn AccountNumberColumn {
-                get {
-                    return this.columnAccountNumber;
-                }
-            }
-            public global::System.Data.DataColumn LineNumberColumn {
-                get {
-                    return this.columnLineNumber;
-                }
-            }
-            public global::System.Data.DataColumn ServerConnectionTypeIdColumn {
-                get {
-                    return this.columnServerConnectionTypeId;
-                }
-            }
-            public global::System.Data.DataColumn ServerLineProfileIDColumn {
-                get {
-                    return this.columnServerLineProfileID;
-                }
-            }
-            public global::System.Data.DataColumn LogDisarmedAlarmsColumn {
-                get {
-                    return this.columnLogDisarmedAlarms;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServersRow this[int index] {
-                get {
-                    return ((ServersRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerIDColumn { get { return this.columnServerID; } }
+            public DataColumn ServerTypeIDColumn { get { return this.columnServerTypeID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn GroupIDColumn { get { return this.columnGroupID; } }
+            public DataColumn HostColumn { get { return this.columnHost; } }
+            public DataColumn PortColumn { get { return this.columnPort; } }
+            public DataColumn UsernameColumn { get { return this.columnUsername; } }
+            public DataColumn PasswordColumn { get { return this.columnPassword; } }
+            public DataColumn ExtraValueColumn { get { return this.columnExtraValue; } }
+            public DataColumn ReceiveUndefinedAlarmsColumn { get { return this.columnReceiveUndefinedAlarms; } }
+            public DataColumn CommentColumn { get { return this.columnComment; } }
+            public DataColumn BackupHostColumn { get { return this.columnBackupHost; } }
+            public DataColumn BackupPortColumn { get { return this.columnBackupPort; } }
+            public DataColumn HeartbeatEnabledColumn { get { return this.columnHeartbeatEnabled; } }
+            public DataColumn HeartbeatFailCountColumn { get { return this.columnHeartbeatFailCount; } }
+            public DataColumn HeartbeatFailThresholdColumn { get { return this.columnHeartbeatFailThreshold; } }
+            public DataColumn HeartbeatCheckedAtColumn { get { return this.columnHeartbeatCheckedAt; } }
+            public DataColumn HeartbeatIntervalColumn { get { return this.columnHeartbeatInterval; } }
+            public DataColumn AccountNumberColumn { get { return this.columnAccountNumber; } }
+            public DataColumn LineNumberColumn { get { return this.columnLineNumber; } }
+            public DataColumn ServerConnectionTypeIdColumn { get { return this.columnServerConnectionTypeId; } }
+            public DataColumn ServerLineProfileIDColumn { get { return this.columnServerLineProfileID; } }
+            public DataColumn LogDisarmedAlarmsColumn { get { return this.columnLogDisarmedAlarms; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServersRow this[int index] { get { return ((ServersRow)(this.Rows[index])); } }
             public void AddServersRow(ServersRow row) {
                 this.Rows.Add(row);
             }
@@ -352,12 +210,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 ServersDataTable cln = ((ServersDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new ServersDataTable();
             }
             internal void InitVars() {
@@ -386,53 +244,53 @@ namespace MidaDex.Types {
                 this.columnLogDisarmedAlarms = base.Columns["LogDisarmedAlarms"];
             }
             private void InitClass() {
-                this.columnServerID = new global::System.Data.DataColumn("ServerID", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnServerID = new DataColumn("ServerID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnServerID);
-                this.columnServerTypeID = new global::System.Data.DataColumn("ServerTypeID", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnServerTypeID = new DataColumn("ServerTypeID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnServerTypeID);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.columnGroupID = new global::System.Data.DataColumn("GroupID", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnGroupID = new DataColumn("GroupID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnGroupID);
-                this.columnHost = new global::System.Data.DataColumn("Host", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnHost = new DataColumn("Host", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnHost);
-                this.columnPort = new global::System.Data.DataColumn("Port", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnPort = new DataColumn("Port", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnPort);
-                this.columnUsername = new global::System.Data.DataColumn("Username", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnUsername = new DataColumn("Username", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnUsername);
-                this.columnPassword = new global::System.Data.DataColumn("Password", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnPassword = new DataColumn("Password", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnPassword);
-                this.columnExtraValue = new global::System.Data.DataColumn("ExtraValue", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnExtraValue = new DataColumn("ExtraValue", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnExtraValue);
-                this.columnReceiveUndefinedAlarms = new global::System.Data.DataColumn("ReceiveUndefinedAlarms", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnReceiveUndefinedAlarms = new DataColumn("ReceiveUndefinedAlarms", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnReceiveUndefinedAlarms);
-                this.columnComment = new global::System.Data.DataColumn("Comment", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnComment = new DataColumn("Comment", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnComment);
-                this.columnBackupHost = new global::System.Data.DataColumn("BackupHost", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnBackupHost = new DataColumn("BackupHost", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnBackupHost);
-                this.columnBackupPort = new global::System.Data.DataColumn("BackupPort", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnBackupPort = new DataColumn("BackupPort", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnBackupPort);
-                this.columnHeartbeatEnabled = new global::System.Data.DataColumn("HeartbeatEnabled", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnHeartbeatEnabled = new DataColumn("HeartbeatEnabled", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnHeartbeatEnabled);
-                this.columnHeartbeatFailCount = new global::System.Data.DataColumn("HeartbeatFailCount", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnHeartbeatFailCount = new DataColumn("HeartbeatFailCount", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnHeartbeatFailCount);
-                this.columnHeartbeatFailThreshold = new global::System.Data.DataColumn("HeartbeatFailThreshold", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnHeartbeatFailThreshold = new DataColumn("HeartbeatFailThreshold", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnHeartbeatFailThreshold);
-                this.columnHeartbeatCheckedAt = new global::System.Data.DataColumn("HeartbeatCheckedAt", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element);
+                this.columnHeartbeatCheckedAt = new DataColumn("HeartbeatCheckedAt", typeof(global::System.DateTime), null, MappingType.Element);
                 base.Columns.Add(this.columnHeartbeatCheckedAt);
-                this.columnHeartbeatInterval = new global::System.Data.DataColumn("HeartbeatInterval", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnHeartbeatInterval = new DataColumn("HeartbeatInterval", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnHeartbeatInterval);
-                this.columnAccountNumber = new global::System.Data.DataColumn("AccountNumber", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnAccountNumber = new DataColumn("AccountNumber", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnAccountNumber);
-                this.columnLineNumber = new global::System.Data.DataColumn("LineNumber", typeof(short), null, global::System.Data.MappingType.Element);
+                this.columnLineNumber = new DataColumn("LineNumber", typeof(short), null, MappingType.Element);
                 base.Columns.Add(this.columnLineNumber);
-                this.columnServerConnectionTypeId = new global::System.Data.DataColumn("ServerConnectionTypeId", typeof(byte), null, global::System.Data.MappingType.Element);
+                this.columnServerConnectionTypeId = new DataColumn("ServerConnectionTypeId", typeof(byte), null, MappingType.Element);
                 base.Columns.Add(this.columnServerConnectionTypeId);
-                this.columnServerLineProfileID = new global::System.Data.DataColumn("ServerLineProfileID", typeof(short), null, global::System.Data.MappingType.Element);
+                this.columnServerLineProfileID = new DataColumn("ServerLineProfileID", typeof(short), null, MappingType.Element);
                 base.Columns.Add(this.columnServerLineProfileID);
-                this.columnLogDisarmedAlarms = new global::System.Data.DataColumn("LogDisarmedAlarms", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnLogDisarmedAlarms = new DataColumn("LogDisarmedAlarms", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnLogDisarmedAlarms);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnServerID}, true));
                 this.columnServerID.AllowDBNull = false;
                 this.columnServerTypeID.AllowDBNull = false;
@@ -450,7 +308,7 @@ namespace MidaDex.Types {
                 this.columnAccountNumber.AllowDBNull = false;
                 this.columnLogDisarmedAlarms.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServersRow(builder);
             }
             protected override global::System.Type GetRowType() {
@@ -459,269 +317,97 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class ServerTypeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerTypeID;
-            private global::System.Data.DataColumn columnTitle;
-            private global::System.Data.DataColumn columnDLL;
-            private global::System.Data.DataColumn columnDLLDeviceType;
-            private global::System.Data.DataColumn columnDLLEventType;
-            private global::System.Data.DataColumn columnDLLRecorderType;
-            private global::System.Data.DataColumn columnNumCameras;
-            private global::System.Data.DataColumn columnNumRelays;
-            private global::System.Data.DataColumn columnNumAudioInputs;
-            private global::System.Data.DataColumn columnNumAudioOutputs;
-            private global::System.Data.DataColumn columnNumAlarmInputs;
-            private global::System.Data.DataColumn columnHasMatrixBuiltIn;
-            private global::System.Data.DataColumn columnHasSerialPort;
-            private global::System.Data.DataColumn columnIsSerialPTZ;
-            private global::System.Data.DataColumn columnIsDVR;
-            private global::System.Data.DataColumn columnIsAlarmPanel;
-            private global::System.Data.DataColumn columnIsAccessControl;
-            private global::System.Data.DataColumn columnUsesExtraCameraIDs;
-            private global::System.Data.DataColumn columnUsesExtraRelayIDs;
-            private global::System.Data.DataColumn columnUsesExtraAudioIDs;
-            private global::System.Data.DataColumn columnUsesExtraAlarmIDs;
-            private global::System.Data.DataColumn columnSupportsAnalytics;
-            private global::System.Data.DataColumn columnCannotRunAsSystem;
-            private global::System.Data.DataColumn columnPorts;
-            private global::System.Data.DataColumn columnExtraValueName;
-            private global::System.Data.DataColumn columnHidden;
-            private global::System.Data.DataColumn columnEdgePath;
-            private global::System.Data.DataColumn columnComment;
-            private global::System.Data.DataColumn columnAlarmsCanBeSMTP;
-            private global::System.Data.DataColumn columnAlarmPort;
-            private global::System.Data.DataColumn columnAlarmAddress;
-            private global::System.Data.DataColumn columnSupportsSplitCamera;
-            private global::System.Data.DataColumn columnCanMultiview;
-            private global::System.Data.DataColumn columnIsParentable;
-            private global::System.Data.DataColumn columnWebNonFunctional;
-            private global::System.Data.DataColumn columnAllowsMultipleAddresses;
-            private global::System.Data.DataColumn columnExtraValueRegex;
-            private global::System.Data.DataColumn columnRelaysShowState;
-            private global::System.Data.DataColumn columnCanTimeTravel;
-            private global::System.Data.DataColumn columnOutofProcessMode;
-            private global::System.Data.DataColumn columnControlType;
+        public partial class ServerTypeDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerTypeID;
+            private DataColumn columnTitle;
+            private DataColumn columnDLL;
+            private DataColumn columnDLLDeviceType;
+            private DataColumn columnDLLEventType;
+            private DataColumn columnDLLRecorderType;
+            private DataColumn columnNumCameras;
+            private DataColumn columnNumRelays;
+            private DataColumn columnNumAudioInputs;
+            private DataColumn columnNumAudioOutputs;
+            private DataColumn columnNumAlarmInputs;
+            private DataColumn columnHasMatrixBuiltIn;
+            private DataColumn columnHasSerialPort;
+            private DataColumn columnIsSerialPTZ;
+            private DataColumn columnIsDVR;
+            private DataColumn columnIsAlarmPanel;
+            private DataColumn columnIsAccessControl;
+            private DataColumn columnUsesExtraCameraIDs;
+            private DataColumn columnUsesExtraRelayIDs;
+            private DataColumn columnUsesExtraAudioIDs;
+            private DataColumn columnUsesExtraAlarmIDs;
+            private DataColumn columnSupportsAnalytics;
+            private DataColumn columnCannotRunAsSystem;
+            private DataColumn columnPorts;
+            private DataColumn columnExtraValueName;
+            private DataColumn columnHidden;
+            private DataColumn columnEdgePath;
+            private DataColumn columnComment;
+            private DataColumn columnAlarmsCanBeSMTP;
+            private DataColumn columnAlarmPort;
+            private DataColumn columnAlarmAddress;
+            private DataColumn columnSupportsSplitCamera;
+            private DataColumn columnCanMultiview;
+            private DataColumn columnIsParentable;
+            private DataColumn columnWebNonFunctional;
+            private DataColumn columnAllowsMultipleAddresses;
+            private DataColumn columnExtraValueRegex;
+            private DataColumn columnRelaysShowState;
+            private DataColumn columnCanTimeTravel;
+            private DataColumn columnOutofProcessMode;
+            private DataColumn columnControlType;
             public ServerTypeDataTable() {
                 this.TableName = "ServerType";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerTypeIDColumn {
-                get {
-                    return this.columnServerTypeID;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public global::System.Data.DataColumn DLLColumn {
-                get {
-                    return this.columnDLL;
-                }
-            }
-            public global::System.Data.DataColumn DLLDeviceTypeColumn {
-                get {
-                    return this.columnDLLDeviceType;
-                }
-            }
-            public global::System.Data.DataColumn DLLEventTypeColumn {
-                get {
-                    return this.columnDLLEventType;
-                }
-            }
-            public global::System.Data.DataColumn DLLRecorderTypeColumn {
-                get {
-                    return this.columnDLLRecorderType;
-                }
-            }
-            public global::System.Data.DataColumn NumCamerasColumn {
-                get {
-                    return this.columnNumCameras;
-                }
-            }
-            public global::System.Data.DataColumn NumRelaysColumn {
-                get {
-                    return this.columnNumRelays;
-                }
-            }
-            public global::System.Data.DataColumn NumAudioInputsColumn {
-                get {
-                    return this.columnNumAudioInputs;
-                }
-            }
-            public global::System.Data.DataColumn NumAudioOutputsColumn {
-                get {
-                    return this.columnNumAudioOutputs;
-                }
-            }
-            public global::System.Data.DataColumn NumAlarmInputsColumn {
-                get {
-                    return this.columnNumAlarmInputs;
-                }
-            }
-            public global::System.Data.DataColumn HasMatrixBuiltInColumn {
-                get {
-                    return this.columnHasMatrixBuiltIn;
-                }
-            }
-            public global::System.Data.DataColumn HasSerialPortColumn {
-                get {
-                    return this.columnHasSerialPort;
-                }
-            }
-            public global::System.Data.DataColumn IsSerialPTZColumn {
-                get {
-                    return this.columnIsSerialPTZ;
-                }
-            }
-            public global::System.Data.DataColumn IsDVRColumn {
-                get {
-                    return this.columnIsDVR;
-                }
-            }
-            public global::System.Data.DataColumn IsAlarmPanelColumn {
-                get {
-                    return this.columnIsAlarmPanel;
-                }
-            }
-            public global::System.Data.DataColumn IsAccessControlColumn {
-                get {
-                    return this.columnIsAccessControl;
-                }
-            }
-            public global::System.Data.DataColumn UsesExtraCameraIDsColumn {
-                get {
-                    return this.columnUsesExtraCameraIDs;
-                }
-            }
-            public global::System.Data.DataColumn UsesExtraRelayIDsColumn {
-                get {
-                    return this.columnUsesExtraRelayIDs;
-                }
-            }
-            public global::System.Data.DataColumn UsesExtraAudioIDsColumn {
-                get {
-                    return this.columnUsesExtraAudioIDs;
-                }
-            }
-            public global::System.Data.DataColumn UsesExtraAlarmIDsColumn {
-                get {
-                    return this.columnUsesExtraAlarmIDs;
-                }
-            }
-            public global::System.Data.DataColumn SupportsAnalyticsColumn {
-                get {
-                    return this.columnSupportsAnalytics;
-                }
-            }
-            public global::System.Data.DataColumn CannotRunAsSystemColumn {
-                get {
-                    return this.columnCannotRunAsSystem;
-                }
-            }
-            public global::System.Data.DataColumn PortsColumn {
-                get {
-                    return this.columnPorts;
-                }
-            }
-            public global::System.Data.DataColumn ExtraValueNameColumn {
-                get {
-                    return this.columnExtraValueName;
-                }
-            }
-            public global::System.Data.DataColumn HiddenColumn {
-                get {
-                    return this.columnHidden;
-                }
-            }
-            public global::System.Data.DataColumn EdgePathColumn {
-                get {
-                    return this.columnEdgePath;
-                }
-            }
-            public global::System.Data.DataColumn CommentColumn {
-                get {
-                    return this.columnComment;
-                }
-            }
-            public global::System.Data.DataColumn AlarmsCanBeSMTPColumn {
-                get {
-                    return this.columnAlarmsCanBeSMTP;
-                }
-            }
-            public global::System.Data.DataColumn AlarmPortColumn {
-                get {
-                    return this.columnAlarmPort;
-                }
-            }
-            public global::System.Data.DataColumn AlarmAddressColumn {
-                get {
-                    return this.columnAlarmAddress;
-                }
-            }
-            public global::System.Data.DataColumn SupportsSplitCameraColumn {
-                get {
-                    return this.columnSupportsSplitCamera;
-                }
-            }
-            public global::System.Data.DataColumn CanMultiviewColumn {
-                get {
-                    return this.columnCanMultiview;
-                }
-            }
-            public global::System.Data.DataColumn IsParentableColumn {
-                get {
-                    return this.columnIsParentable;
-                }
-            }
-            public global::System.Data.DataColumn WebNonFunctionalColumn {
-                get {
-                    return this.columnWebNonFunctional;
-                }
-            }
-            public global::System.Data.DataColumn AllowsMultipleAddressesColumn {
-                get {
-                    return this.columnAllowsMultipleAddresses;
-                }
-            }
-            public global::System.Data.DataColumn ExtraValueRegexColumn {
-                get {
-                    return this.columnExtraValueRegex;
-                }
-            }
-            public global::System.Data.DataColumn RelaysShowStateColumn {
-                get {
-                    return this.columnRelaysShowState;
-                }
-            }
-            public global::System.Data.DataColumn CanTimeTravelColumn {
-                get {
-                    return this.columnCanTimeTravel;
-                }
-            }
-            public global::System.Data.DataColumn OutofProcessModeColumn {
-                get {
-                    return this.columnOutofProcessMode;
-                }
-            }
-            public global::System.Data.DataColumn ControlTypeColumn {
-                get {
-                    return this.columnControlType;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServerTypeRow this[int index] {
-                get {
-                    return ((ServerTypeRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerTypeIDColumn { get { return this.columnServerTypeID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn DLLColumn { get { return this.columnDLL; } }
+            public DataColumn DLLDeviceTypeColumn { get { return this.columnDLLDeviceType; } }
+            public DataColumn DLLEventTypeColumn { get { return this.columnDLLEventType; } }
+            public DataColumn DLLRecorderTypeColumn { get { return this.columnDLLRecorderType; } }
+            public DataColumn NumCamerasColumn { get { return this.columnNumCameras; } }
+            public DataColumn NumRelaysColumn { get { return this.columnNumRelays; } }
+            public DataColumn NumAudioInputsColumn { get { return this.columnNumAudioInputs; } }
+            public DataColumn NumAudioOutputsColumn { get { return this.columnNumAudioOutputs; } }
+            public DataColumn NumAlarmInputsColumn { get { return this.columnNumAlarmInputs; } }
+            public DataColumn HasMatrixBuiltInColumn { get { return this.columnHasMatrixBuiltIn; } }
+            public DataColumn HasSerialPortColumn { get { return this.columnHasSerialPort; } }
+            public DataColumn IsSerialPTZColumn { get { return this.columnIsSerialPTZ; } }
+            public DataColumn IsDVRColumn { get { return this.columnIsDVR; } }
+            public DataColumn IsAlarmPanelColumn { get { return this.columnIsAlarmPanel; } }
+            public DataColumn IsAccessControlColumn { get { return this.columnIsAccessControl; } }
+            public DataColumn UsesExtraCameraIDsColumn { get { return this.columnUsesExtraCameraIDs; } }
+            public DataColumn UsesExtraRelayIDsColumn { get { return this.columnUsesExtraRelayIDs; } }
+            public DataColumn UsesExtraAudioIDsColumn { get { return this.columnUsesExtraAudioIDs; } }
+            public DataColumn UsesExtraAlarmIDsColumn { get { return this.columnUsesExtraAlarmIDs; } }
+            public DataColumn SupportsAnalyticsColumn { get { return this.columnSupportsAnalytics; } }
+            public DataColumn CannotRunAsSystemColumn { get { return this.columnCannotRunAsSystem; } }
+            public DataColumn PortsColumn { get { return this.columnPorts; } }
+            public DataColumn ExtraValueNameColumn { get { return this.columnExtraValueName; } }
+            public DataColumn HiddenColumn { get { return this.columnHidden; } }
+            public DataColumn EdgePathColumn { get { return this.columnEdgePath; } }
+            public DataColumn CommentColumn { get { return this.columnComment; } }
+            public DataColumn AlarmsCanBeSMTPColumn { get { return this.columnAlarmsCanBeSMTP; } }
+            public DataColumn AlarmPortColumn { get { return this.columnAlarmPort; } }
+            public DataColumn AlarmAddressColumn { get { return this.columnAlarmAddress; } }
+            public DataColumn SupportsSplitCameraColumn { get { return this.columnSupportsSplitCamera; } }
+            public DataColumn CanMultiviewColumn { get { return this.columnCanMultiview; } }
+            public DataColumn IsParentableColumn { get { return this.columnIsParentable; } }
+            public DataColumn WebNonFunctionalColumn { get { return this.columnWebNonFunctional; } }
+            public DataColumn AllowsMultipleAddressesColumn { get { return this.columnAllowsMultipleAddresses; } }
+            public DataColumn ExtraValueRegexColumn { get { return this.columnExtraValueRegex; } }
+            public DataColumn RelaysShowStateColumn { get { return this.columnRelaysShowState; } }
+            public DataColumn CanTimeTravelColumn { get { return this.columnCanTimeTravel; } }
+            public DataColumn OutofProcessModeColumn { get { return this.columnOutofProcessMode; } }
+            public DataColumn ControlTypeColumn { get { return this.columnControlType; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServerTypeRow this[int index] { get { return ((ServerTypeRow)(this.Rows[index])); } }
             public void AddServerTypeRow(ServerTypeRow row) {
                 this.Rows.Add(row);
             }
@@ -735,12 +421,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 ServerTypeDataTable cln = ((ServerTypeDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new ServerTypeDataTable();
             }
             internal void InitVars() {
@@ -787,89 +473,89 @@ namespace MidaDex.Types {
                 this.columnControlType = base.Columns["ControlType"];
             }
             private void InitClass() {
-                this.columnServerTypeID = new global::System.Data.DataColumn("ServerTypeID", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnServerTypeID = new DataColumn("ServerTypeID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnServerTypeID);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.columnDLL = new global::System.Data.DataColumn("DLL", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnDLL = new DataColumn("DLL", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnDLL);
-                this.columnDLLDeviceType = new global::System.Data.DataColumn("DLLDeviceType", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnDLLDeviceType = new DataColumn("DLLDeviceType", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnDLLDeviceType);
-                this.columnDLLEventType = new global::System.Data.DataColumn("DLLEventType", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnDLLEventType = new DataColumn("DLLEventType", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnDLLEventType);
-                this.columnDLLRecorderType = new global::System.Data.DataColumn("DLLRecorderType", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnDLLRecorderType = new DataColumn("DLLRecorderType", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnDLLRecorderType);
-                this.columnNumCameras = new global::System.Data.DataColumn("NumCameras", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnNumCameras = new DataColumn("NumCameras", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnNumCameras);
-                this.columnNumRelays = new global::System.Data.DataColumn("NumRelays", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnNumRelays = new DataColumn("NumRelays", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnNumRelays);
-                this.columnNumAudioInputs = new global::System.Data.DataColumn("NumAudioInputs", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnNumAudioInputs = new DataColumn("NumAudioInputs", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnNumAudioInputs);
-                this.columnNumAudioOutputs = new global::System.Data.DataColumn("NumAudioOutputs", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnNumAudioOutputs = new DataColumn("NumAudioOutputs", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnNumAudioOutputs);
-                this.columnNumAlarmInputs = new global::System.Data.DataColumn("NumAlarmInputs", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnNumAlarmInputs = new DataColumn("NumAlarmInputs", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnNumAlarmInputs);
-                this.columnHasMatrixBuiltIn = new global::System.Data.DataColumn("HasMatrixBuiltIn", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnHasMatrixBuiltIn = new DataColumn("HasMatrixBuiltIn", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnHasMatrixBuiltIn);
-                this.columnHasSerialPort = new global::System.Data.DataColumn("HasSerialPort", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnHasSerialPort = new DataColumn("HasSerialPort", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnHasSerialPort);
-                this.columnIsSerialPTZ = new global::System.Data.DataColumn("IsSerialPTZ", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsSerialPTZ = new DataColumn("IsSerialPTZ", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsSerialPTZ);
-                this.columnIsDVR = new global::System.Data.DataColumn("IsDVR", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsDVR = new DataColumn("IsDVR", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsDVR);
-                this.columnIsAlarmPanel = new global::System.Data.DataColumn("IsAlarmPanel", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsAlarmPanel = new DataColumn("IsAlarmPanel", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsAlarmPanel);
-                this.columnIsAccessControl = new global::System.Data.DataColumn("IsAccessControl", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsAccessControl = new DataColumn("IsAccessControl", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsAccessControl);
-                this.columnUsesExtraCameraIDs = new global::System.Data.DataColumn("UsesExtraCameraIDs", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnUsesExtraCameraIDs = new DataColumn("UsesExtraCameraIDs", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnUsesExtraCameraIDs);
-                this.columnUsesExtraRelayIDs = new global::System.Data.DataColumn("UsesExtraRelayIDs", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnUsesExtraRelayIDs = new DataColumn("UsesExtraRelayIDs", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnUsesExtraRelayIDs);
-                this.columnUsesExtraAudioIDs = new global::System.Data.DataColumn("UsesExtraAudioIDs", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnUsesExtraAudioIDs = new DataColumn("UsesExtraAudioIDs", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnUsesExtraAudioIDs);
-                this.columnUsesExtraAlarmIDs = new global::System.Data.DataColumn("UsesExtraAlarmIDs", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnUsesExtraAlarmIDs = new DataColumn("UsesExtraAlarmIDs", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnUsesExtraAlarmIDs);
-                this.columnSupportsAnalytics = new global::System.Data.DataColumn("SupportsAnalytics", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnSupportsAnalytics = new DataColumn("SupportsAnalytics", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnSupportsAnalytics);
-                this.columnCannotRunAsSystem = new global::System.Data.DataColumn("CannotRunAsSystem", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnCannotRunAsSystem = new DataColumn("CannotRunAsSystem", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnCannotRunAsSystem);
-                this.columnPorts = new global::System.Data.DataColumn("Ports", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnPorts = new DataColumn("Ports", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnPorts);
-                this.columnExtraValueName = new global::System.Data.DataColumn("ExtraValueName", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnExtraValueName = new DataColumn("ExtraValueName", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnExtraValueName);
-                this.columnHidden = new global::System.Data.DataColumn("Hidden", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnHidden = new DataColumn("Hidden", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnHidden);
-                this.columnEdgePath = new global::System.Data.DataColumn("EdgePath", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnEdgePath = new DataColumn("EdgePath", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnEdgePath);
-                this.columnComment = new global::System.Data.DataColumn("Comment", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnComment = new DataColumn("Comment", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnComment);
-                this.columnAlarmsCanBeSMTP = new global::System.Data.DataColumn("AlarmsCanBeSMTP", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnAlarmsCanBeSMTP = new DataColumn("AlarmsCanBeSMTP", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnAlarmsCanBeSMTP);
-                this.columnAlarmPort = new global::System.Data.DataColumn("AlarmPort", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnAlarmPort = new DataColumn("AlarmPort", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnAlarmPort);
-                this.columnAlarmAddress = new global::System.Data.DataColumn("AlarmAddress", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnAlarmAddress = new DataColumn("AlarmAddress", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnAlarmAddress);
-                this.columnSupportsSplitCamera = new global::System.Data.DataColumn("SupportsSplitCamera", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnSupportsSplitCamera = new DataColumn("SupportsSplitCamera", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnSupportsSplitCamera);
-                this.columnCanMultiview = new global::System.Data.DataColumn("CanMultiview", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnCanMultiview = new DataColumn("CanMultiview", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnCanMultiview);
-                this.columnIsParentable = new global::System.Data.DataColumn("IsParentable", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsParentable = new DataColumn("IsParentable", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsParentable);
-                this.columnWebNonFunctional = new global::System.Data.DataColumn("WebNonFunctional", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnWebNonFunctional = new DataColumn("WebNonFunctional", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnWebNonFunctional);
-                this.columnAllowsMultipleAddresses = new global::System.Data.DataColumn("AllowsMultipleAddresses", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnAllowsMultipleAddresses = new DataColumn("AllowsMultipleAddresses", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnAllowsMultipleAddresses);
-                this.columnExtraValueRegex = new global::System.Data.DataColumn("ExtraValueRegex", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnExtraValueRegex = new DataColumn("ExtraValueRegex", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnExtraValueRegex);
-                this.columnRelaysShowState = new global::System.Data.DataColumn("RelaysShowState", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnRelaysShowState = new DataColumn("RelaysShowState", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnRelaysShowState);
-                this.columnCanTimeTravel = new global::System.Data.DataColumn("CanTimeTravel", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnCanTimeTravel = new DataColumn("CanTimeTravel", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnCanTimeTravel);
-                this.columnOutofProcessMode = new global::System.Data.DataColumn("OutofProcessMode", typeof(byte), null, global::System.Data.MappingType.Element);
+                this.columnOutofProcessMode = new DataColumn("OutofProcessMode", typeof(byte), null, MappingType.Element);
                 base.Columns.Add(this.columnOutofProcessMode);
-                this.columnControlType = new global::System.Data.DataColumn("ControlType", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnControlType = new DataColumn("ControlType", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnControlType);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnServerTypeID}, true));
                 this.columnServerTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
@@ -902,7 +588,7 @@ namespace MidaDex.Types {
                 this.columnWebNonFunctional.AllowDBNull = false;
                 this.columnAllowsMultipleAddresses.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerTypeRow(builder);
             }
             protected override global::System.Type GetRowType() {
@@ -911,125 +597,49 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class ServerTypeEventsDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerTypeID;
-            private global::System.Data.DataColumn columnEventNum;
-            private global::System.Data.DataColumn columnTitle;
-            private global::System.Data.DataColumn columnIsDefault;
-            private global::System.Data.DataColumn columnDescription;
-            private global::System.Data.DataColumn columnEventCode;
-            private global::System.Data.DataColumn columnRestoreCode;
-            private global::System.Data.DataColumn columnIsRestorable;
-            private global::System.Data.DataColumn columnIsRestore;
-            private global::System.Data.DataColumn columnIsIncident;
-            private global::System.Data.DataColumn columnIsInput;
-            private global::System.Data.DataColumn columnIsSystem;
-            private global::System.Data.DataColumn columnDefaultAutoHandle;
-            private global::System.Data.DataColumn columnDefaultPriority;
-            private global::System.Data.DataColumn columnServerTypeEventProtocolTypeID;
-            private global::System.Data.DataColumn columnInput1Label;
-            private global::System.Data.DataColumn columnInput2Label;
+        public partial class ServerTypeEventsDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerTypeID;
+            private DataColumn columnEventNum;
+            private DataColumn columnTitle;
+            private DataColumn columnIsDefault;
+            private DataColumn columnDescription;
+            private DataColumn columnEventCode;
+            private DataColumn columnRestoreCode;
+            private DataColumn columnIsRestorable;
+            private DataColumn columnIsRestore;
+            private DataColumn columnIsIncident;
+            private DataColumn columnIsInput;
+            private DataColumn columnIsSystem;
+            private DataColumn columnDefaultAutoHandle;
+            private DataColumn columnDefaultPriority;
+            private DataColumn columnServerTypeEventProtocolTypeID;
+            private DataColumn columnInput1Label;
+            private DataColumn columnInput2Label;
             public ServerTypeEventsDataTable() {
                 this.TableName = "ServerTypeEvents";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerTypeIDColumn {
-                get {
-                    return this.columnServerTypeID;
-                }
-            }
-            public global::System.Data.DataColumn EventNumColumn {
-                get {
-                    return this.columnEventNum;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public global::System.Data.DataColumn IsDefaultColumn {
-                get {
-                    return this.columnIsDefault;
-                }
-            }
-            public global::System.Data.DataColumn DescriptionColumn {
-                get {
-                    return this.columnDescription;
-                }
-            }
-            public global::System.Data.DataColumn EventCodeColumn {
-                get {
-                    return this.columnEventCode;
-                }
-            }
-            public global::System.Data.DataColumn RestoreCodeColumn {
-                get {
-                    return this.columnRestoreCode;
-                }
-            }
-            public global::System.Data.DataColumn IsRestorableColumn {
-                get {
-                    return this.columnIsRestorable;
-                }
-            }
-            public global::System.Data.DataColumn IsRestoreColumn {
-                get {
-                    return this.columnIsRestore;
-                }
-            }
-            public global::System.Data.DataColumn IsIncidentColumn {
-                get {
-                    return this.columnIsIncident;
-                }
-            }
-            public global::System.Data.DataColumn IsInputColumn {
-                get {
-                    return this.columnIsInput;
-                }
-            }
-            public global::System.Data.DataColumn IsSystemColumn {
-                get {
-                    return this.columnIsSystem;
-                }
-            }
-            public global::System.Data.DataColumn DefaultAutoHandleColumn {
-                get {
-                    return this.columnDefaultAutoHandle;
-                }
-            }
-            public global::System.Data.DataColumn DefaultPriorityColumn {
-                get {
-                    return this.columnDefaultPriority;
-                }
-            }
-            public global::System.Data.DataColumn ServerTypeEventProtocolTypeIDColumn {
-                get {
-                    return this.columnServerTypeEventProtocolTypeID;
-                }
-            }
-            public global::System.Data.DataColumn Input1LabelColumn {
-                get {
-                    return this.columnInput1Label;
-                }
-            }
-            public global::System.Data.DataColumn Input2LabelColumn {
-                get {
-                    return this.columnInput2Label;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServerTypeEventsRow this[int index] {
-                get {
-                    return ((ServerTypeEventsRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerTypeIDColumn { get { return this.columnServerTypeID; } }
+            public DataColumn EventNumColumn { get { return this.columnEventNum; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn IsDefaultColumn { get { return this.columnIsDefault; } }
+            public DataColumn DescriptionColumn { get { return this.columnDescription; } }
+            public DataColumn EventCodeColumn { get { return this.columnEventCode; } }
+            public DataColumn RestoreCodeColumn { get { return this.columnRestoreCode; } }
+            public DataColumn IsRestorableColumn { get { return this.columnIsRestorable; } }
+            public DataColumn IsRestoreColumn { get { return this.columnIsRestore; } }
+            public DataColumn IsIncidentColumn { get { return this.columnIsIncident; } }
+            public DataColumn IsInputColumn { get { return this.columnIsInput; } }
+            public DataColumn IsSystemColumn { get { return this.columnIsSystem; } }
+            public DataColumn DefaultAutoHandleColumn { get { return this.columnDefaultAutoHandle; } }
+            public DataColumn DefaultPriorityColumn { get { return this.columnDefaultPriority; } }
+            public DataColumn ServerTypeEventProtocolTypeIDColumn { get { return this.columnServerTypeEventProtocolTypeID; } }
+            public DataColumn Input1LabelColumn { get { return this.columnInput1Label; } }
+            public DataColumn Input2LabelColumn { get { return this.columnInput2Label; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServerTypeEventsRow this[int index] { get { return ((ServerTypeEventsRow)(this.Rows[index])); } }
             public void AddServerTypeEventsRow(ServerTypeEventsRow row) {
                 this.Rows.Add(row);
             }
@@ -1044,12 +654,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 ServerTypeEventsDataTable cln = ((ServerTypeEventsDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new ServerTypeEventsDataTable();
             }
             internal void InitVars() {
@@ -1072,41 +682,41 @@ namespace MidaDex.Types {
                 this.columnInput2Label = base.Columns["Input2Label"];
             }
             private void InitClass() {
-                this.columnServerTypeID = new global::System.Data.DataColumn("ServerTypeID", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnServerTypeID = new DataColumn("ServerTypeID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnServerTypeID);
-                this.columnEventNum = new global::System.Data.DataColumn("EventNum", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnEventNum = new DataColumn("EventNum", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnEventNum);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.columnIsDefault = new global::System.Data.DataColumn("IsDefault", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsDefault = new DataColumn("IsDefault", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsDefault);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnDescription = new DataColumn("Description", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnDescription);
-                this.columnEventCode = new global::System.Data.DataColumn("EventCode", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnEventCode = new DataColumn("EventCode", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnEventCode);
-                this.columnRestoreCode = new global::System.Data.DataColumn("RestoreCode", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnRestoreCode = new DataColumn("RestoreCode", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnRestoreCode);
-                this.columnIsRestorable = new global::System.Data.DataColumn("IsRestorable", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsRestorable = new DataColumn("IsRestorable", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsRestorable);
-                this.columnIsRestore = new global::System.Data.DataColumn("IsRestore", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsRestore = new DataColumn("IsRestore", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsRestore);
-                this.columnIsIncident = new global::System.Data.DataColumn("IsIncident", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsIncident = new DataColumn("IsIncident", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsIncident);
-                this.columnIsInput = new global::System.Data.DataColumn("IsInput", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsInput = new DataColumn("IsInput", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsInput);
-                this.columnIsSystem = new global::System.Data.DataColumn("IsSystem", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnIsSystem = new DataColumn("IsSystem", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnIsSystem);
-                this.columnDefaultAutoHandle = new global::System.Data.DataColumn("DefaultAutoHandle", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnDefaultAutoHandle = new DataColumn("DefaultAutoHandle", typeof(bool), null, MappingType.Element);
                 base.Columns.Add(this.columnDefaultAutoHandle);
-                this.columnDefaultPriority = new global::System.Data.DataColumn("DefaultPriority", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnDefaultPriority = new DataColumn("DefaultPriority", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnDefaultPriority);
-                this.columnServerTypeEventProtocolTypeID = new global::System.Data.DataColumn("ServerTypeEventProtocolTypeID", typeof(byte), null, global::System.Data.MappingType.Element);
+                this.columnServerTypeEventProtocolTypeID = new DataColumn("ServerTypeEventProtocolTypeID", typeof(byte), null, MappingType.Element);
                 base.Columns.Add(this.columnServerTypeEventProtocolTypeID);
-                this.columnInput1Label = new global::System.Data.DataColumn("Input1Label", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnInput1Label = new DataColumn("Input1Label", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnInput1Label);
-                this.columnInput2Label = new global::System.Data.DataColumn("Input2Label", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnInput2Label = new DataColumn("Input2Label", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnInput2Label);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnServerTypeID,
                                 this.columnEventNum}, true));
                 this.columnServerTypeID.AllowDBNull = false;
@@ -1123,7 +733,7 @@ namespace MidaDex.Types {
                 this.columnIsSystem.AllowDBNull = false;
                 this.columnDefaultAutoHandle.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerTypeEventsRow(builder);
             }
             protected override global::System.Type GetRowType() {
@@ -1132,35 +742,19 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class ServerConnectionTypeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerConnectionTypeId;
-            private global::System.Data.DataColumn columnTitle;
+        public partial class ServerConnectionTypeDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerConnectionTypeId;
+            private DataColumn columnTitle;
             public ServerConnectionTypeDataTable() {
                 this.TableName = "ServerConnectionType";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerConnectionTypeIdColumn {
-                get {
-                    return this.columnServerConnectionTypeId;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServerConnectionTypeRow this[int index] {
-                get {
-                    return ((ServerConnectionTypeRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerConnectionTypeIdColumn { get { return this.columnServerConnectionTypeId; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServerConnectionTypeRow this[int index] { get { return ((ServerConnectionTypeRow)(this.Rows[index])); } }
             public void AddServerConnectionTypeRow(ServerConnectionTypeRow row) {
                 this.Rows.Add(row);
             }
@@ -1174,12 +768,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 ServerConnectionTypeDataTable cln = ((ServerConnectionTypeDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new ServerConnectionTypeDataTable();
             }
             internal void InitVars() {
@@ -1187,16 +781,16 @@ namespace MidaDex.Types {
                 this.columnTitle = base.Columns["Title"];
             }
             private void InitClass() {
-                this.columnServerConnectionTypeId = new global::System.Data.DataColumn("ServerConnectionTypeId", typeof(byte), null, global::System.Data.MappingType.Element);
+                this.columnServerConnectionTypeId = new DataColumn("ServerConnectionTypeId", typeof(byte), null, MappingType.Element);
                 base.Columns.Add(this.columnServerConnectionTypeId);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnServerConnectionTypeId}, true));
                 this.columnServerConnectionTypeId.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerConnectionTypeRow(builder);
             }
             protected override global::System.Type GetRowType() {
@@ -1205,35 +799,19 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class ServerTypeEventProtocolTypeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerTypeEventProtocolTypeID;
-            private global::System.Data.DataColumn columnTitle;
+        public partial class ServerTypeEventProtocolTypeDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerTypeEventProtocolTypeID;
+            private DataColumn columnTitle;
             public ServerTypeEventProtocolTypeDataTable() {
                 this.TableName = "ServerTypeEventProtocolType";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerTypeEventProtocolTypeIDColumn {
-                get {
-                    return this.columnServerTypeEventProtocolTypeID;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServerTypeEventProtocolTypeRow this[int index] {
-                get {
-                    return ((ServerTypeEventProtocolTypeRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerTypeEventProtocolTypeIDColumn { get { return this.columnServerTypeEventProtocolTypeID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServerTypeEventProtocolTypeRow this[int index] { get { return ((ServerTypeEventProtocolTypeRow)(this.Rows[index])); } }
             public void AddServerTypeEventProtocolTypeRow(ServerTypeEventProtocolTypeRow row) {
                 this.Rows.Add(row);
             }
@@ -1247,12 +825,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 ServerTypeEventProtocolTypeDataTable cln = ((ServerTypeEventProtocolTypeDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new ServerTypeEventProtocolTypeDataTable();
             }
             internal void InitVars() {
@@ -1260,42 +838,42 @@ namespace MidaDex.Types {
                 this.columnTitle = base.Columns["Title"];
             }
             private void InitClass() {
-                this.columnServerTypeEventProtocolTypeID = new global::System.Data.DataColumn("ServerTypeEventProtocolTypeID", typeof(byte), null, global::System.Data.MappingType.Element);
+                this.columnServerTypeEventProtocolTypeID = new DataColumn("ServerTypeEventProtocolTypeID", typeof(byte), null, MappingType.Element);
                 base.Columns.Add(this.columnServerTypeEventProtocolTypeID);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnServerTypeEventProtocolTypeID}, true));
                 this.columnServerTypeEventProtocolTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerTypeEventProtocolTypeRow(builder);
             }
             protected override global::System.Type GetRowType() {
                 return typeof(ServerTypeEventProtocolTypeRow);
             }
         }
-        public partial class DeviceTypeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+        public partial class DeviceTypeDataTable : DataTable, global::System.Collections.IEnumerable {
         }
-        public partial class DevicesDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnDeviceID;
-            private global::System.Data.DataColumn columnServerID;
-            private global::System.Data.DataColumn columnDeviceTypeID;
-            private global::System.Data.DataColumn columnInput1;
-            private global::System.Data.DataColumn columnInput2;
-            private global::System.Data.DataColumn columnTitle;
-            private global::System.Data.DataColumn columnGroupID;
-            private global::System.Data.DataColumn columnSettingsMeta;
-            private global::System.Data.DataColumn columnComment;
-            private global::System.Data.DataColumn columnAnalyticsTypeID;
-            private global::System.Data.DataColumn columnWebStartedAt;
-            private global::System.Data.DataColumn columnWebRefreshedAt;
-            private global::System.Data.DataColumn columnWebRecording;
-            private global::System.Data.DataColumn columnWebHidden;
-            private global::System.Data.DataColumn columnOrderNum;
-            private global::System.Data.DataColumn columnConnectedDeviceID;
-            private global::System.Data.DataColumn columnWorkstationHidden;
+        public partial class DevicesDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnDeviceID;
+            private DataColumn columnServerID;
+            private DataColumn columnDeviceTypeID;
+            private DataColumn columnInput1;
+            private DataColumn columnInput2;
+            private DataColumn columnTitle;
+            private DataColumn columnGroupID;
+            private DataColumn columnSettingsMeta;
+            private DataColumn columnComment;
+            private DataColumn columnAnalyticsTypeID;
+            private DataColumn columnWebStartedAt;
+            private DataColumn columnWebRefreshedAt;
+            private DataColumn columnWebRecording;
+            private DataColumn columnWebHidden;
+            private DataColumn columnOrderNum;
+            private DataColumn columnConnectedDeviceID;
+            private DataColumn columnWorkstationHidden;
             private DevicesRowChangeEventHandler ac;
             private DevicesRowChangeEventHandler ad;
             private DevicesRowChangeEventHandler ae;
@@ -1306,101 +884,25 @@ namespace MidaDex.Types {
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn DeviceIDColumn {
-                get {
-                    return this.columnDeviceID;
-                }
-            }
-            public global::System.Data.DataColumn ServerIDColumn {
-                get {
-                    return this.columnServerID;
-                }
-            }
-            public global::System.Data.DataColumn DeviceTypeIDColumn {
-                get {
-                    return this.columnDeviceTypeID;
-                }
-            }
-            public global::System.Data.DataColumn Input1Column {
-                get {
-                    return this.columnInput1;
-                }
-            }
-            public global::System.Data.DataColumn Input2Column {
-                get {
-                    return this.columnInput2;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public global::System.Data.DataColumn GroupIDColumn {
-                get {
-                    return this.columnGroupID;
-                }
-            }
-            public global::System.Data.DataColumn SettingsMetaColumn {
-                get {
-                    return this.columnSettingsMeta;
-                }
-            }
-            public global::System.Data.DataColumn CommentColumn {
-                get {
-                    return this.columnComment;
-                }
-            }
-            public global::System.Data.DataColumn AnalyticsTypeIDColumn {
-                get {
-                    return this.columnAnalyticsTypeID;
-                }
-            }
-            public global::System.Data.DataColumn WebStartedAtColumn {
-                get {
-                    return this.columnWebStartedAt;
-                }
-            }
-            public global::System.Data.DataColumn WebRefreshedAtColumn {
-                get {
-                    return this.columnWebRefreshedAt;
-                }
-            }
-            public global::System.Data.DataColumn WebRecordingColumn {
-                get {
-                    return this.columnWebRecording;
-                }
-            }
-            public global::System.Data.DataColumn WebHiddenColumn {
-                get {
-                    return this.columnWebHidden;
-                }
-            }
-            public global::System.Data.DataColumn OrderNumColumn {
-                get {
-                    return this.columnOrderNum;
-                }
-            }
-            public global::System.Data.DataColumn ConnectedDeviceIDColumn {
-                get {
-                    return this.columnConnectedDeviceID;
-                }
-            }
-            public global::System.Data.DataColumn WorkstationHiddenColumn {
-                get {
-                    return this.columnWorkstationHidden;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public DevicesRow this[int index] {
-                get {
-                    return ((DevicesRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn DeviceIDColumn { get { return this.columnDeviceID; } }
+            public DataColumn ServerIDColumn { get { return this.columnServerID; } }
+            public DataColumn DeviceTypeIDColumn { get { return this.columnDeviceTypeID; } }
+            public DataColumn Input1Column { get { return this.columnInput1; } }
+            public DataColumn Input2Column { get { return this.columnInput2; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn GroupIDColumn { get { return this.columnGroupID; } }
+            public DataColumn SettingsMetaColumn { get { return this.columnSettingsMeta; } }
+            public DataColumn CommentColumn { get { return this.columnComment; } }
+            public DataColumn AnalyticsTypeIDColumn { get { return this.columnAnalyticsTypeID; } }
+            public DataColumn WebStartedAtColumn { get { return this.columnWebStartedAt; } }
+            public DataColumn WebRefreshedAtColumn { get { return this.columnWebRefreshedAt; } }
+            public DataColumn WebRecordingColumn { get { return this.columnWebRecording; } }
+            public DataColumn WebHiddenColumn { get { return this.columnWebHidden; } }
+            public DataColumn OrderNumColumn { get { return this.columnOrderNum; } }
+            public DataColumn ConnectedDeviceIDColumn { get { return this.columnConnectedDeviceID; } }
+            public DataColumn WorkstationHiddenColumn { get { return this.columnWorkstationHidden; } }
+            public int Count { get { return this.Rows.Count; } }
+            public DevicesRow this[int index] { get { return ((DevicesRow)(this.Rows[index])); } }
             public event DevicesRowChangeEventHandler DevicesRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
@@ -1458,12 +960,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 DevicesDataTable cln = ((DevicesDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new DevicesDataTable();
             }
             internal void InitVars() {
@@ -1488,35 +990,19 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class DeviceSettingTypeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnDeviceSettingTypeID;
-            private global::System.Data.DataColumn columnTitle;
+        public partial class DeviceSettingTypeDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnDeviceSettingTypeID;
+            private DataColumn columnTitle;
             public DeviceSettingTypeDataTable() {
                 this.TableName = "DeviceSettingType";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn DeviceSettingTypeIDColumn {
-                get {
-                    return this.columnDeviceSettingTypeID;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public DeviceSettingTypeRow this[int index] {
-                get {
-                    return ((DeviceSettingTypeRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn DeviceSettingTypeIDColumn { get { return this.columnDeviceSettingTypeID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public int Count { get { return this.Rows.Count; } }
+            public DeviceSettingTypeRow this[int index] { get { return ((DeviceSettingTypeRow)(this.Rows[index])); } }
             public void AddDeviceSettingTypeRow(DeviceSettingTypeRow row) {
                 this.Rows.Add(row);
             }
@@ -1530,12 +1016,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 DeviceSettingTypeDataTable cln = ((DeviceSettingTypeDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new DeviceSettingTypeDataTable();
             }
             internal void InitVars() {
@@ -1543,16 +1029,16 @@ namespace MidaDex.Types {
                 this.columnTitle = base.Columns["Title"];
             }
             private void InitClass() {
-                this.columnDeviceSettingTypeID = new global::System.Data.DataColumn("DeviceSettingTypeID", typeof(short), null, global::System.Data.MappingType.Element);
+                this.columnDeviceSettingTypeID = new DataColumn("DeviceSettingTypeID", typeof(short), null, MappingType.Element);
                 base.Columns.Add(this.columnDeviceSettingTypeID);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnDeviceSettingTypeID}, true));
                 this.columnDeviceSettingTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new DeviceSettingTypeRow(builder);
             }
             protected override global::System.Type GetRowType() {
@@ -1561,53 +1047,25 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class DeviceSettingsDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnDeviceID;
-            private global::System.Data.DataColumn columnDeviceSettingTypeID;
-            private global::System.Data.DataColumn columnSettingNumber;
-            private global::System.Data.DataColumn columnTitle;
-            private global::System.Data.DataColumn columnSetting;
+        public partial class DeviceSettingsDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnDeviceID;
+            private DataColumn columnDeviceSettingTypeID;
+            private DataColumn columnSettingNumber;
+            private DataColumn columnTitle;
+            private DataColumn columnSetting;
             public DeviceSettingsDataTable() {
                 this.TableName = "DeviceSettings";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn DeviceIDColumn {
-                get {
-                    return this.columnDeviceID;
-                }
-            }
-            public global::System.Data.DataColumn DeviceSettingTypeIDColumn {
-                get {
-                    return this.columnDeviceSettingTypeID;
-                }
-            }
-            public global::System.Data.DataColumn SettingNumberColumn {
-                get {
-                    return this.columnSettingNumber;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public global::System.Data.DataColumn SettingColumn {
-                get {
-                    return this.columnSetting;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public DeviceSettingsRow this[int index] {
-                get {
-                    return ((DeviceSettingsRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn DeviceIDColumn { get { return this.columnDeviceID; } }
+            public DataColumn DeviceSettingTypeIDColumn { get { return this.columnDeviceSettingTypeID; } }
+            public DataColumn SettingNumberColumn { get { return this.columnSettingNumber; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn SettingColumn { get { return this.columnSetting; } }
+            public int Count { get { return this.Rows.Count; } }
+            public DeviceSettingsRow this[int index] { get { return ((DeviceSettingsRow)(this.Rows[index])); } }
             public void AddDeviceSettingsRow(DeviceSettingsRow row) {
                 this.Rows.Add(row);
             }
@@ -1623,12 +1081,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 DeviceSettingsDataTable cln = ((DeviceSettingsDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new DeviceSettingsDataTable();
             }
             internal void InitVars() {
@@ -1639,17 +1097,17 @@ namespace MidaDex.Types {
                 this.columnSetting = base.Columns["Setting"];
             }
             private void InitClass() {
-                this.columnDeviceID = new global::System.Data.DataColumn("DeviceID", typeof(long), null, global::System.Data.MappingType.Element);
+                this.columnDeviceID = new DataColumn("DeviceID", typeof(long), null, MappingType.Element);
                 base.Columns.Add(this.columnDeviceID);
-                this.columnDeviceSettingTypeID = new global::System.Data.DataColumn("DeviceSettingTypeID", typeof(short), null, global::System.Data.MappingType.Element);
+                this.columnDeviceSettingTypeID = new DataColumn("DeviceSettingTypeID", typeof(short), null, MappingType.Element);
                 base.Columns.Add(this.columnDeviceSettingTypeID);
-                this.columnSettingNumber = new global::System.Data.DataColumn("SettingNumber", typeof(int), null, global::System.Data.MappingType.Element);
+                this.columnSettingNumber = new DataColumn("SettingNumber", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnSettingNumber);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.columnSetting = new global::System.Data.DataColumn("Setting", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnSetting = new DataColumn("Setting", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnSetting);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnDeviceID,
                                 this.columnDeviceSettingTypeID,
                                 this.columnSettingNumber}, true));
@@ -1659,7 +1117,7 @@ namespace MidaDex.Types {
                 this.columnTitle.AllowDBNull = false;
                 this.columnSetting.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new DeviceSettingsRow(builder);
             }
             protected override global::System.Type GetRowType() {
@@ -1668,35 +1126,19 @@ namespace MidaDex.Types {
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public partial class ServerLineProfilesDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerLineProfileID;
-            private global::System.Data.DataColumn columnTitle;
+        public partial class ServerLineProfilesDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerLineProfileID;
+            private DataColumn columnTitle;
             public ServerLineProfilesDataTable() {
                 this.TableName = "ServerLineProfiles";
                 this.BeginInit();
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerLineProfileIDColumn {
-                get {
-                    return this.columnServerLineProfileID;
-                }
-            }
-            public global::System.Data.DataColumn TitleColumn {
-                get {
-                    return this.columnTitle;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServerLineProfilesRow this[int index] {
-                get {
-                    return ((ServerLineProfilesRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerLineProfileIDColumn { get { return this.columnServerLineProfileID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServerLineProfilesRow this[int index] { get { return ((ServerLineProfilesRow)(this.Rows[index])); } }
             public void AddServerLineProfilesRow(ServerLineProfilesRow row) {
                 this.Rows.Add(row);
             }
@@ -1710,12 +1152,12 @@ namespace MidaDex.Types {
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
-            public override global::System.Data.DataTable Clone() {
+            public override DataTable Clone() {
                 ServerLineProfilesDataTable cln = ((ServerLineProfilesDataTable)(base.Clone()));
                 cln.InitVars();
                 return cln;
             }
-            protected override global::System.Data.DataTable CreateInstance() {
+            protected override DataTable CreateInstance() {
                 return new ServerLineProfilesDataTable();
             }
             internal void InitVars() {
@@ -1723,25 +1165,25 @@ namespace MidaDex.Types {
                 this.columnTitle = base.Columns["Title"];
             }
             private void InitClass() {
-                this.columnServerLineProfileID = new global::System.Data.DataColumn("ServerLineProfileID", typeof(short), null, global::System.Data.MappingType.Element);
+                this.columnServerLineProfileID = new DataColumn("ServerLineProfileID", typeof(short), null, MappingType.Element);
                 base.Columns.Add(this.columnServerLineProfileID);
-                this.columnTitle = new global::System.Data.DataColumn("Title", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTitle);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
                                 this.columnServerLineProfileID}, true));
                 this.columnServerLineProfileID.AllowDBNull = false;
             }
-            protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerLineProfilesRow(builder);
             }
             protected override global::System.Type GetRowType() {
                 return typeof(ServerLineProfilesRow);
             }
         }
-        public partial class ServerLineProfileEntriesDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private global::System.Data.DataColumn columnServerLineProfileID;
-            private global::System.Data.DataColumn columnServerID;
-            private global::System.Data.DataColumn columnLineNumber;
+        public partial class ServerLineProfileEntriesDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnServerLineProfileID;
+            private DataColumn columnServerID;
+            private DataColumn columnLineNumber;
             private ServerLineProfileEntriesRowChangeEventHandler bb;
             private ServerLineProfileEntriesRowChangeEventHandler bc;
             private ServerLineProfileEntriesRowChangeEventHandler bd;
@@ -1752,31 +1194,11 @@ namespace MidaDex.Types {
                 this.InitClass();
                 this.EndInit();
             }
-            public global::System.Data.DataColumn ServerLineProfileIDColumn {
-                get {
-                    return this.columnServerLineProfileID;
-                }
-            }
-            public global::System.Data.DataColumn ServerIDColumn {
-                get {
-                    return this.columnServerID;
-                }
-            }
-            public global::System.Data.DataColumn LineNumberColumn {
-                get {
-                    return this.columnLineNumber;
-                }
-            }
-            public int Count {
-                get {
-                    return this.Rows.Count;
-                }
-            }
-            public ServerLineProfileEntriesRow this[int index] {
-                get {
-                    return ((ServerLineProfileEntriesRow)(this.Rows[index]));
-                }
-            }
+            public DataColumn ServerLineProfileIDColumn { get { return this.columnServerLineProfileID; } }
+            public DataColumn ServerIDColumn { get { return this.columnServerID; } }
+            public DataColumn LineNumberColumn { get { return this.columnLineNumber; } }
+            public int Count { get { return this.Rows.Count; } }
+            public ServerLineProfileEntriesRow this[int index] { get { return ((ServerLineProfileEntriesRow)(this.Rows[index])); } }
             public event ServerLineProfileEntriesRowChangeEventHandler ServerLineProfileEntriesRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
@@ -1795,8 +1217,8 @@ namespace MidaDex.Types {
         public delegate void DeviceTypeRowChangeEventHandler(object sender, DeviceTypeRowChangeEvent e);
         public class DeviceTypeRowChangeEvent : global::System.EventArgs {
             private DeviceTypeRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            public DeviceTypeRowChangeEvent(DeviceTypeRow row, global::System.Data.DataRowAction action) {
+            private DataRowAction eventAction;
+            public DeviceTypeRowChangeEvent(DeviceTypeRow row, DataRowAction action) {
                 this.eventRow = row;
                 this.eventAction = action;
             }
@@ -1805,7 +1227,7 @@ namespace MidaDex.Types {
                     return this.eventRow;
                 }
             }
-            public global::System.Data.DataRowAction Action {
+            public DataRowAction Action {
                 get {
                     return this.eventAction;
                 }
@@ -1814,8 +1236,8 @@ namespace MidaDex.Types {
         public delegate void DevicesRowChangeEventHandler(object sender, DevicesRowChangeEvent e);
         public class DevicesRowChangeEvent : global::System.EventArgs {
             private DevicesRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            public DevicesRowChangeEvent(DevicesRow row, global::System.Data.DataRowAction action) {
+            private DataRowAction eventAction;
+            public DevicesRowChangeEvent(DevicesRow row, DataRowAction action) {
                 this.eventRow = row;
                 this.eventAction = action;
             }
@@ -1824,7 +1246,7 @@ namespace MidaDex.Types {
                     return this.eventRow;
                 }
             }
-            public global::System.Data.DataRowAction Action {
+            public DataRowAction Action {
                 get {
                     return this.eventAction;
                 }
@@ -1833,8 +1255,8 @@ namespace MidaDex.Types {
         public delegate void ServerLineProfileEntriesRowChangeEventHandler(object sender, ServerLineProfileEntriesRowChangeEvent e);
         public class ServerLineProfileEntriesRowChangeEvent : global::System.EventArgs {
             private ServerLineProfileEntriesRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            public ServerLineProfileEntriesRowChangeEvent(ServerLineProfileEntriesRow row, global::System.Data.DataRowAction action) {
+            private DataRowAction eventAction;
+            public ServerLineProfileEntriesRowChangeEvent(ServerLineProfileEntriesRow row, DataRowAction action) {
                 this.eventRow = row;
                 this.eventAction = action;
             }
@@ -1843,7 +1265,7 @@ namespace MidaDex.Types {
                     return this.eventRow;
                 }
             }
-            public global::System.Data.DataRowAction Action {
+            public DataRowAction Action {
                 get {
                     return this.eventAction;
                 }
