@@ -1,0 +1,212 @@
+// The typed DataSet SystemData: preferences and public holidays, with the columns that DataStore
+// and the ISystemDataSource calls name.
+using System.Data;
+
+namespace MidaDex.Types {
+    public partial class SystemData : DataSet {
+        private PrefsDataTable tablePrefs;
+        private PublicHolidaysDataTable tablePublicHolidays;
+        public SystemData() {
+            this.BeginInit();
+            this.InitClass();
+            this.EndInit();
+        }
+        public PrefsDataTable Prefs { get { return this.tablePrefs; } }
+        public PublicHolidaysDataTable PublicHolidays { get { return this.tablePublicHolidays; } }
+        public override DataSet Clone() {
+            SystemData cln = ((SystemData)(base.Clone()));
+            cln.InitVars();
+            return cln;
+        }
+        internal void InitVars() {
+            this.tablePrefs = ((PrefsDataTable)(base.Tables["Prefs"]));
+            if ((this.tablePrefs != null)) {
+                this.tablePrefs.InitVars();
+            }
+            this.tablePublicHolidays = ((PublicHolidaysDataTable)(base.Tables["PublicHolidays"]));
+            if ((this.tablePublicHolidays != null)) {
+                this.tablePublicHolidays.InitVars();
+            }
+        }
+        private void InitClass() {
+            this.DataSetName = "SystemData";
+            this.Prefix = "";
+            this.Namespace = "http://tempuri.org/SystemData.xsd";
+            this.EnforceConstraints = true;
+            this.tablePrefs = new PrefsDataTable();
+            base.Tables.Add(this.tablePrefs);
+            this.tablePublicHolidays = new PublicHolidaysDataTable();
+            base.Tables.Add(this.tablePublicHolidays);
+        }
+        [global::System.Serializable()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public partial class PrefsDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnPrefID;
+            private DataColumn columnTitle;
+            private DataColumn columnValue;
+            public PrefsDataTable() {
+                this.TableName = "Prefs";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            public DataColumn PrefIDColumn { get { return this.columnPrefID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn ValueColumn { get { return this.columnValue; } }
+            public int Count { get { return this.Rows.Count; } }
+            public PrefsRow this[int index] { get { return ((PrefsRow)(this.Rows[index])); } }
+            public void AddPrefsRow(PrefsRow row) {
+                this.Rows.Add(row);
+            }
+            public PrefsRow NewPrefsRow() {
+                return ((PrefsRow)(this.NewRow()));
+            }
+            public PrefsRow FindByPrefID(int PrefID) {
+                return ((PrefsRow)(this.Rows.Find(new object[] {
+                            PrefID})));
+            }
+            public virtual global::System.Collections.IEnumerator GetEnumerator() {
+                return this.Rows.GetEnumerator();
+            }
+            public override DataTable Clone() {
+                PrefsDataTable cln = ((PrefsDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            protected override DataTable CreateInstance() {
+                return new PrefsDataTable();
+            }
+            internal void InitVars() {
+                this.columnPrefID = base.Columns["PrefID"];
+                this.columnTitle = base.Columns["Title"];
+                this.columnValue = base.Columns["Value"];
+            }
+            private void InitClass() {
+                this.columnPrefID = new DataColumn("PrefID", typeof(int), null, MappingType.Element);
+                base.Columns.Add(this.columnPrefID);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnTitle);
+                this.columnValue = new DataColumn("Value", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnValue);
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
+                                this.columnPrefID}, true));
+                this.columnPrefID.AllowDBNull = false;
+                this.columnTitle.AllowDBNull = false;
+            }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
+                return new PrefsRow(builder);
+            }
+            protected override global::System.Type GetRowType() {
+                return typeof(PrefsRow);
+            }
+        }
+        public partial class PrefsRow : DataRow {
+            private PrefsDataTable tablePrefs;
+            internal PrefsRow(DataRowBuilder rb) : 
+                    base(rb) {
+                this.tablePrefs = ((PrefsDataTable)(this.Table));
+            }
+            public int PrefID {
+                get { return ((int)(this[this.tablePrefs.PrefIDColumn])); }
+                set { this[this.tablePrefs.PrefIDColumn] = value; }
+            }
+            public string Title {
+                get { return ((string)(this[this.tablePrefs.TitleColumn])); }
+                set { this[this.tablePrefs.TitleColumn] = value; }
+            }
+            public string Value {
+                get {
+                    try { return ((string)(this[this.tablePrefs.ValueColumn])); }
+                    catch (global::System.InvalidCastException e) {
+                        throw new StrongTypingException("The value for column \'Value\' in table \'Prefs\' is DBNull.", e);
+                    }
+                }
+                set { this[this.tablePrefs.ValueColumn] = value; }
+            }
+            public bool IsValueNull() { return this.IsNull(this.tablePrefs.ValueColumn); }
+            public void SetValueNull() { this[this.tablePrefs.ValueColumn] = global::System.Convert.DBNull; }
+        }
+        [global::System.Serializable()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public partial class PublicHolidaysDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnPublicHolidayID;
+            private DataColumn columnTitle;
+            private DataColumn columnDay;
+            public PublicHolidaysDataTable() {
+                this.TableName = "PublicHolidays";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            public DataColumn PublicHolidayIDColumn { get { return this.columnPublicHolidayID; } }
+            public DataColumn TitleColumn { get { return this.columnTitle; } }
+            public DataColumn DayColumn { get { return this.columnDay; } }
+            public int Count { get { return this.Rows.Count; } }
+            public PublicHolidaysRow this[int index] { get { return ((PublicHolidaysRow)(this.Rows[index])); } }
+            public void AddPublicHolidaysRow(PublicHolidaysRow row) {
+                this.Rows.Add(row);
+            }
+            public PublicHolidaysRow NewPublicHolidaysRow() {
+                return ((PublicHolidaysRow)(this.NewRow()));
+            }
+            public PublicHolidaysRow FindByPublicHolidayID(int PublicHolidayID) {
+                return ((PublicHolidaysRow)(this.Rows.Find(new object[] {
+                            PublicHolidayID})));
+            }
+            public virtual global::System.Collections.IEnumerator GetEnumerator() {
+                return this.Rows.GetEnumerator();
+            }
+            public override DataTable Clone() {
+                PublicHolidaysDataTable cln = ((PublicHolidaysDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            protected override DataTable CreateInstance() {
+                return new PublicHolidaysDataTable();
+            }
+            internal void InitVars() {
+                this.columnPublicHolidayID = base.Columns["PublicHolidayID"];
+                this.columnTitle = base.Columns["Title"];
+                this.columnDay = base.Columns["Day"];
+            }
+            private void InitClass() {
+                this.columnPublicHolidayID = new DataColumn("PublicHolidayID", typeof(int), null, MappingType.Element);
+                base.Columns.Add(this.columnPublicHolidayID);
+                this.columnTitle = new DataColumn("Title", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnTitle);
+                this.columnDay = new DataColumn("Day", typeof(global::System.DateTime), null, MappingType.Element);
+                base.Columns.Add(this.columnDay);
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
+                                this.columnPublicHolidayID}, true));
+                this.columnPublicHolidayID.AllowDBNull = false;
+                this.columnTitle.AllowDBNull = false;
+                this.columnDay.AllowDBNull = false;
+            }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
+                return new PublicHolidaysRow(builder);
+            }
+            protected override global::System.Type GetRowType() {
+                return typeof(PublicHolidaysRow);
+            }
+        }
+        public partial class PublicHolidaysRow : DataRow {
+            private PublicHolidaysDataTable tablePublicHolidays;
+            internal PublicHolidaysRow(DataRowBuilder rb) : 
+                    base(rb) {
+                this.tablePublicHolidays = ((PublicHolidaysDataTable)(this.Table));
+            }
+            public int PublicHolidayID {
+                get { return ((int)(this[this.tablePublicHolidays.PublicHolidayIDColumn])); }
+                set { this[this.tablePublicHolidays.PublicHolidayIDColumn] = value; }
+            }
+            public string Title {
+                get { return ((string)(this[this.tablePublicHolidays.TitleColumn])); }
+                set { this[this.tablePublicHolidays.TitleColumn] = value; }
+            }
+            public global::System.DateTime Day {
+                get { return ((global::System.DateTime)(this[this.tablePublicHolidays.DayColumn])); }
+                set { this[this.tablePublicHolidays.DayColumn] = value; }
+            }
+        }
+    }
+}
