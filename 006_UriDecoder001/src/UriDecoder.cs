@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
 using System.Threading;
 using MidaDex.Media;
 using MidaDex.Media.FFmpeg;
@@ -80,10 +83,7 @@ namespace UriDecoder_001
 
         public virtual void raise_RGBFrameAvailable(Object sender, FrameEventArgs e)
         {
-            // Invokes the delegate without a null check, so raising with no subscriber throws
-            // NullReferenceException; the same holds for the other raise_ methods except
-            // raise_EndOfStreamEvent.
-            rgbFrameHandler(sender, e);
+            rgbFrameHandler?.Invoke(sender, e);
         }
 
         public virtual event YUVFrameEventHandler YUVFrameAvailable
@@ -100,7 +100,7 @@ namespace UriDecoder_001
 
         public virtual void raise_YUVFrameAvailable(Object sender, FrameEventArgs e)
         {
-            yuvFrameHandler(sender, e);
+            yuvFrameHandler?.Invoke(sender, e);
         }
 
         public virtual event DecodedFrameEventHandler DecodedFrameAvailable
@@ -117,7 +117,7 @@ namespace UriDecoder_001
 
         public virtual void raise_DecodedFrameAvailable(Object sender, DecodedFrameEventArgs e)
         {
-            decodedFrameHandler(sender, e);
+            decodedFrameHandler?.Invoke(sender, e);
         }
 
         public virtual event DataFrameEventHandler DataFrameAvailable
@@ -134,7 +134,7 @@ namespace UriDecoder_001
 
         public virtual void raise_DataFrameAvailable(Object sender, DataFrameEventArgs e)
         {
-            dataFrameHandler(sender, e);
+            dataFrameHandler?.Invoke(sender, e);
         }
 
         public virtual event DecodedAudioFrameEventHandler AudioFrameAvailable
@@ -151,11 +151,139 @@ namespace UriDecoder_001
 
         public virtual void raise_AudioFrameAvailable(Object sender, DecodedAudioFrameEventArgs e)
         {
-            audioFrameHandler(sender, e);
+            audioFrameHandler?.Invoke(sender, e);
         }
 
         public UriDecoder()
         {
+        }
+
+        // Held in a static field so that the collector never frees the callback FFmpeg polls.
+        private static readonly unsafe LanguageSupport.interrupt_func interruptCallback = Interrupted;
+
+        /// <summary>
+        /// FFmpeg's interrupt callback: stops a blocking open or read once InterruptNow was called,
+        /// or once an armed timeout has passed.
+        /// </summary>
+        private static unsafe int Interrupted(void* ctx)
+        {
+            InterruptStruct* ts = (InterruptStruct*)ctx;
+            return ts->Interrupt != 0 || (ts->Wait != 0 && Environment.TickCount > ts->Timeout) ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Opens the URL with FFmpeg and starts decoding its video on a thread of its own. Each
+        /// option goes to FFmpeg by name (e.g. rtsp_transport); probe_size sets how many bytes are
+        /// probed and connection_timeout how many milliseconds the open may take (10000 if unset).
+        /// Throws when the URL cannot be opened.
+        /// </summary>
+        public unsafe void Start(string url, NameValueCollection options)
+        {
+            Stop();
+            timeoutStruct = (InterruptStruct*)LanguageSupport.av_malloc((ulong)sizeof(InterruptStruct));
+            LanguageSupport.memset(timeoutStruct, 0, (ulong)sizeof(InterruptStruct));
+            AVFormatContext* context = LanguageSupport.avformat_alloc_context();
+            int_cb = &context->interrupt_callback;
+            int_cb->callback = Marshal.GetFunctionPointerForDelegate(interruptCallback).ToPointer();
+            int_cb->opaque = timeoutStruct;
+
+            AVDictionary* dict = null;
+            int value;
+            if (options != null)
+            {
+                foreach (string key in options.AllKeys)
+                {
+                    LanguageSupport.av_dict_set(&dict, key, options[key], 0);
+                }
+                if (int.TryParse(options["probe_size"], out value))
+                {
+                    context->probesize = value;
+                }
+            }
+            SetTimeout(timeoutStruct, options != null && int.TryParse(options["connection_timeout"], out value) ? value : 10000);
+            int ret = LanguageSupport.avformat_open_input(&context, url, null, &dict);
+            LanguageSupport.av_dict_free(&dict);
+            if (ret >= 0)
+            {
+                ret = LanguageSupport.avformat_find_stream_info(context, null);
+            }
+            CancelTimeout(timeoutStruct);
+            if (ret < 0)
+            {
+                LanguageSupport.avformat_close_input(&context);
+                throw new InvalidOperationException(Error.ErrorCodeToString(ret));
+            }
+
+            formatContext = context;
+            reading = true;
+            readThread = new Thread(ReadThread);
+            readThread.IsBackground = true;
+            readThread.Start();
+        }
+
+        /// <summary>
+        /// Interrupts the read and waits for the decoding thread to end.
+        /// </summary>
+        public unsafe void Stop()
+        {
+            if (readThread != null)
+            {
+                reading = false;
+                InterruptNow(timeoutStruct);
+                readThread.Join();
+                readThread = null;
+            }
+            if (timeoutStruct != null)
+            {
+                LanguageSupport.av_free(timeoutStruct);
+                timeoutStruct = null;
+            }
+        }
+
+        /// <summary>
+        /// Reads and decodes the first video stream until Stop, the end of the stream or an error,
+        /// raising each picture; an end that Stop did not ask for raises EndOfStreamEvent.
+        /// </summary>
+        private unsafe void ReadThread()
+        {
+            AVFormatContext* context = formatContext;
+            AVCodecContext* decoder = null;
+            AVPacket* packet = LanguageSupport.av_packet_alloc();
+            try
+            {
+                for (int i = 0; i < context->nb_streams; i++)
+                {
+                    AVCodecParameters* parameters = context->streams[i]->codecpar;
+                    if (parameters->codec_type == AVMediaType.AVMEDIA_TYPE_VIDEO)
+                    {
+                        decoder = LanguageSupport.open_decoder(LanguageSupport.avcodec_find_decoder(parameters->codec_id), parameters);
+                        while (reading && LanguageSupport.av_read_frame(context, packet) >= 0)
+                        {
+                            if (packet->stream_index == i)
+                            {
+                                LanguageSupport.decode_packet(this, decoder, packet, 0, -1, decodedFrameHandler, yuvFrameHandler, rgbFrameHandler);
+                            }
+                            LanguageSupport.av_packet_unref(packet);
+                        }
+                        break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine("Error decoding the stream. " + ex);
+            }
+            finally
+            {
+                LanguageSupport.avcodec_free_context(&decoder);
+                LanguageSupport.av_packet_free(&packet);
+                LanguageSupport.avformat_close_input(&context);
+                formatContext = null;
+            }
+            if (reading)
+            {
+                raise_EndOfStreamEvent(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -47,23 +47,21 @@ public partial class BufferDecoder : IDecoder, IDecoderDataInput, IDecoderCallba
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)
     {
-        // Raising with no subscriber throws a NullReferenceException, because the handler is not
-        // checked for null.
-        this.RGBFrameAvailable(sender, e);
+        this.RGBFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual event YUVFrameEventHandler YUVFrameAvailable;
 
     public virtual void raise_YUVFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.YUVFrameAvailable(sender, e);
+        this.YUVFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual event DecodedFrameEventHandler DecodedFrameAvailable;
 
     public virtual void raise_DecodedFrameAvailable(object sender, DecodedFrameEventArgs e)
     {
-        this.DecodedFrameAvailable(sender, e);
+        this.DecodedFrameAvailable?.Invoke(sender, e);
     }
 
     public BufferDecoder(int probeSize)

@@ -53,6 +53,7 @@ public unsafe partial class FLVVideoEncoder: IDisposable
 
         frame->width = width;
         frame->height = height;
+        frame->format = (int)pix_fmt;
 
         {
             AVFrame* rturnPtrVariable = frame;

@@ -36,8 +36,7 @@ public class FileDecoder: IDecoder, IDecoderCallbackYUV
     public event EventHandler EndOfStreamEvent;
 
     /// <summary>
-    /// This checks for null, unlike the frame raisers, so end of stream is safe to raise with no
-    /// subscriber.
+    /// Like the frame raisers, this is safe to raise with no subscriber.
     /// </summary>
     protected void raise_EndOfStreamEvent(object sender, EventArgs e)
     {
@@ -50,17 +49,16 @@ public class FileDecoder: IDecoder, IDecoderCallbackYUV
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)
     {
-        // Throws a NullReferenceException when no handler is attached.
-        this.RGBFrameAvailable(sender, e);
+        this.RGBFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_YUVFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.YUVFrameAvailable(sender, e);
+        this.YUVFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_DecodedFrameAvailable(object sender, DecodedFrameEventArgs e)
     {
-        this.DecodedFrameAvailable(sender, e);
+        this.DecodedFrameAvailable?.Invoke(sender, e);
     }
 }

@@ -78,17 +78,17 @@ public partial class JpegDecoder : IDecoderCallbackYUV, IDecoderDataInputWithTim
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.RGBFrameAvailable(sender, e);
+        this.RGBFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_YUVFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.YUVFrameAvailable(sender, e);
+        this.YUVFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_DecodedFrameAvailable(object sender, DecodedFrameEventArgs e)
     {
-        this.DecodedFrameAvailable(sender, e);
+        this.DecodedFrameAvailable?.Invoke(sender, e);
     }
 
     /// <summary>

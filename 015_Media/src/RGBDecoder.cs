@@ -44,12 +44,29 @@ public class RGBDecoder: IDecoderDataInputDimensionsRequired, IDecoderMultipleSt
 
     public virtual void raise_DecodedFrameAvailable(object sender, DecodedFrameEventArgs e)
     {
-        this.DecodedFrameAvailable(sender, e);
+        this.DecodedFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.RGBFrameAvailable(sender, e);
+        this.RGBFrameAvailable?.Invoke(sender, e);
+    }
+
+    public virtual void AddData(byte[] data, int streamId)
+    {
+        throw new InvalidOperationException("Current decoder type requires the frame width and height to be passed as an argument.");
+    }
+
+    /// <summary>
+    /// Raises one frame of 24-bit rows, blue first as in a Format24bppRgb bitmap, top row first,
+    /// for a stream this decoder handles; other streams are dropped.
+    /// </summary>
+    public virtual unsafe void AddData(byte[] data, int streamId, int width, int height)
+    {
+        if (this.Streams.Contains(streamId))
+        {
+            LanguageSupport.raise_raw_picture(this, this.yuvFrame, data, PixelFormat.PIX_FMT_BGR24, false, width, height, streamId, this.DecodedFrameAvailable, this.RGBFrameAvailable);
+        }
     }
 
     /// <summary>

@@ -128,6 +128,19 @@ namespace System.IO
             }
         }
 
+        /// <summary>
+        /// True once the stream is closed: reads return nothing and writes throw.
+        /// </summary>
+        public bool IsClosed
+        {
+            get { return this.disposing; }
+        }
+
+        public void CloseStream()
+        {
+            this.Close();
+        }
+
         public int Capacity
         {
             get { return this.buffer.Capacity; }
