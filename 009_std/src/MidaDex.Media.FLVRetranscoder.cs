@@ -50,7 +50,7 @@ public class FLVRetranscoder
             AVStream *pjStream;
             AVCodecContext *pjContext = Module1.avcodec_alloc_context3(has_codec);
             pjStream = Module1.avformat_new_stream(context, has_codec);
-            Module1.avcodec_open(pjStream->codec, has_codec);
+            Module1.avcodec_open2(pjContext, has_codec, null);
         }
     }
 }

@@ -51,9 +51,7 @@ public class StreamDecoder : IDecoder,
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)
     {
-        // The delegate is null until a handler is added, so raising with no subscribers throws
-        // NullReferenceException.
-        rgbFrameHandler(sender, e);
+        rgbFrameHandler?.Invoke(sender, e);
     }
 
     public virtual event YUVFrameEventHandler YUVFrameAvailable
@@ -64,7 +62,7 @@ public class StreamDecoder : IDecoder,
 
     public virtual void raise_YUVFrameAvailable(object sender, FrameEventArgs e)
     {
-        yuvFrameHandler(sender, e);
+        yuvFrameHandler?.Invoke(sender, e);
     }
 
     public virtual event DecodedFrameEventHandler DecodedFrameAvailable
@@ -75,7 +73,7 @@ public class StreamDecoder : IDecoder,
 
     public virtual void raise_DecodedFrameAvailable(object sender, DecodedFrameEventArgs e)
     {
-        decodedFrameHandler(sender, e);
+        decodedFrameHandler?.Invoke(sender, e);
     }
 
     public virtual event DataFrameEventHandler DataFrameAvailable
@@ -86,7 +84,7 @@ public class StreamDecoder : IDecoder,
 
     public virtual void raise_DataFrameAvailable(object sender, DataFrameEventArgs e)
     {
-        dataFrameHandler(sender, e);
+        dataFrameHandler?.Invoke(sender, e);
     }
 
     public virtual event DecodedAudioFrameEventHandler AudioFrameAvailable
@@ -97,7 +95,7 @@ public class StreamDecoder : IDecoder,
 
     public virtual void raise_AudioFrameAvailable(object sender, DecodedAudioFrameEventArgs e)
     {
-        audioFrameHandler(sender, e);
+        audioFrameHandler?.Invoke(sender, e);
     }
 
     #endregion

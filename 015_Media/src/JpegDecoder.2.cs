@@ -10,20 +10,12 @@ public partial class JpegDecoder
 
     private unsafe void AddStream(AVFormatContext* context, CodecID codecId, int streamId)
     {
-        this.decoders[streamId] = new IntPtr(LanguageSupport.open_decoder(LanguageSupport.avcodec_find_decoder(codecId), null));
-        this.Streams.Add(streamId);
-        this.Streams.Sort();
+        LanguageSupport.add_stream_decoder(this.decoders, this.Streams, LanguageSupport.avcodec_find_decoder(codecId), streamId);
     }
 
     private unsafe void DeleteStreams()
     {
-        foreach (IntPtr decoder in this.decoders.Values)
-        {
-            AVCodecContext* context = (AVCodecContext*)decoder.ToPointer();
-            LanguageSupport.avcodec_free_context(&context);
-        }
-        this.decoders.Clear();
-        this.Streams.Clear();
+        LanguageSupport.free_stream_decoders(this.decoders, this.Streams);
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace MidaDex.Media
@@ -191,6 +192,28 @@ namespace MidaDex.Media
                 throw new InvalidOperationException(Error.ErrorCodeToString(ret));
             }
             return context;
+        }
+
+        /// <summary>
+        /// Opens the codec as the decoder of a stream id, kept in decoders, and adds the id to the
+        /// sorted stream list.
+        /// </summary>
+        internal static unsafe void add_stream_decoder(Dictionary<int, IntPtr> decoders, List<int> streams, AVCodec* codec, int streamId)
+        {
+            decoders[streamId] = new IntPtr(open_decoder(codec, null));
+            streams.Add(streamId);
+            streams.Sort();
+        }
+
+        internal static unsafe void free_stream_decoders(Dictionary<int, IntPtr> decoders, List<int> streams)
+        {
+            foreach (IntPtr decoder in decoders.Values)
+            {
+                AVCodecContext* context = (AVCodecContext*)decoder.ToPointer();
+                avcodec_free_context(&context);
+            }
+            decoders.Clear();
+            streams.Clear();
         }
 
         /// <summary>
