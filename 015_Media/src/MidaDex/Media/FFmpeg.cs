@@ -9,17 +9,13 @@ namespace MidaDex.Media.FFmpeg
 
     public enum PixelFormat
     {
-        PIX_FMT_NONE = -1,
         PIX_FMT_YUV420P = 0,
-        PIX_FMT_RGB24 = 2,
         PIX_FMT_BGR24 = 3,
     }
 
     public enum CodecID
     {
-        CODEC_ID_NONE = 0,
         CODEC_ID_MJPEG = 7,
-        CODEC_ID_MPEG4 = 12,
         CODEC_ID_H264 = 27,
         CODEC_ID_AAC = 86018,
     }
@@ -27,7 +23,6 @@ namespace MidaDex.Media.FFmpeg
     public enum AVMediaType
     {
         AVMEDIA_TYPE_VIDEO = 0,
-        AVMEDIA_TYPE_AUDIO = 1,
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -106,7 +101,6 @@ namespace MidaDex.Media.FFmpeg
     [StructLayout(LayoutKind.Explicit)]
     public unsafe struct AVStream
     {
-        [FieldOffset(0)] public int index;
         [FieldOffset(16)] public AVRational time_base;
         [FieldOffset(208)] public AVCodecParameters* codecpar;
     }
