@@ -155,7 +155,7 @@ namespace DevDwSpectrum
             InitializeResources();
         }
         /// <summary>
-        /// Finalizer: DeviceDisconnect dereferences agent, which is only set by DeviceConnect.
+        /// Finalizer: agent is only set by DeviceConnect, so DeviceDisconnect checks it.
         /// </summary>
         ~DwSpectrum()
         {
@@ -288,7 +288,8 @@ namespace DevDwSpectrum
 
         public void DeviceDisconnect()
         {
-            agent.closeSpectrumInfo();
+            if (agent != null)
+                agent.closeSpectrumInfo();
         }
         /* END */
         /* ICameraDataEvent */
@@ -516,8 +517,8 @@ namespace DevDwSpectrum
         }
 
         /// <summary>
-        /// Maps the quality to the adaptor's stream mode: the low qualities give 1, and IEQuarter,
-        /// CIF and any unlisted quality give 0.
+        /// Maps the quality to the adaptor's stream mode: the low qualities give 1, and Medium,
+        /// High and any unlisted quality give 0.
         /// </summary>
         private int GetResolution()
         {
@@ -525,12 +526,11 @@ namespace DevDwSpectrum
             switch (this.cameraQuality)
             {
                 case Quality.Low:
-                case Quality.VeryLow:
-                case Quality.SuperLow:
+                case Quality.Lowest:
                     mode = 1;
                     break;
-                case Quality.IEQuarter:
-                case Quality.CIF:
+                case Quality.Medium:
+                case Quality.High:
                     mode = 0;
                     break;
             }
@@ -604,7 +604,7 @@ namespace DevDwSpectrum
             {
                 return;
             }
-            if (Spectrum.API.PTZ.move(agent.Info, cameraIndex, (int)Direction.Stop, 0.0f) == false)
+            if (Spectrum.API.PTZ.move(agent.Info, cameraIndex, (int)Direction.None, 0.0f) == false)
             {
                 Trace.WriteLine("Failed to move PTZ.");
             }
@@ -793,9 +793,7 @@ namespace DevDwSpectrum
                     return;
                 }
 
-                // This goes through addInterface, not interfaceIdWithChannel as AudioReceiveOn
-                // does, to get the interface ID of the audio channel.
-                string interfaceID = agent.Info.addInterface(m_nAudioChannel);
+                string interfaceID = agent.Info.interfaceIdWithChannel(m_nAudioChannel);
                 setAudioEnabled(m_pAdaptorAgency, interfaceID, false);
                 Trace.WriteLine("Stop audio. CH:" + (m_nAudioChannel + 1));
 
@@ -865,7 +863,7 @@ namespace DevDwSpectrum
                 return;
             }
 
-            string cameraUUID = agent.Info.CameraInterfaceMap[id];
+            string cameraUUID = agent.Info.CameraList[agent.Info.CameraInterfaceMap[id]].CameraUUID;
             Trace.WriteLine("Error from Agent. error: " + errorCode + ", message: " + errorMessage);
         }
 
