@@ -151,10 +151,17 @@ namespace MidaDex.Media.Renderer
                     prevDivision = division;
                 }
 
-                // The bitmap reads the caller's memory in place, with a row stride of width * 3
-                // bytes. It is disposed before the lock is released, so the pointer is only used
-                // during this call.
-                using ( Bitmap camImage = new Bitmap( width, height, width * 3, PixelFormat.Format24bppRgb, rgb24Data ) ) {
+                // The caller's rows (width * 3 bytes each) are copied into the bitmap's own memory:
+                // Mono's GDI+ keeps 24-bit images at 4 bytes a pixel and draws black from a 3-byte
+                // buffer it is handed. The pointer is only used during this call.
+                using ( Bitmap camImage = new Bitmap( width, height, PixelFormat.Format24bppRgb ) ) {
+                    BitmapData bits = camImage.LockBits( new Rectangle( 0, 0, width, height ), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb );
+                    byte[] row = new byte[ width * 3 ];
+                    for ( int y = 0; y < height; y++ ) {
+                        Marshal.Copy( rgb24Data + y * row.Length, row, 0, row.Length );
+                        Marshal.Copy( row, 0, bits.Scan0 + y * bits.Stride, row.Length );
+                    }
+                    camImage.UnlockBits( bits );
                     gBackBuffer.DrawImage( camImage, xPos, yPos, xBlockSize, yBlockSize );
                     using ( Graphics g = ctrl.CreateGraphics() ) {
                         // The whole back buffer is repainted, scaled to the visible area, so every

@@ -1,7 +1,7 @@
 /* Stand-in for the recorder SDK AdaptorAgency.dll (built as libAdaptorAgency.so): the client
  * exports used by the DevDwSpectrum plug-in. openClient checks that the server answers on its
  * port, then a thread per client sends generated YUV420 frames (WxH from "resolution=WxH" in the
- * parameter, else 640x480) ten times a second, and 16 kHz 16-bit mono PCM while audio is enabled.
+ * parameter, else 640x480; planes Y, V, U) ten times a second, and 16 kHz 16-bit mono PCM while audio is enabled.
  * A server that cannot be reached is answered through the reply callback (16, failed to connect). */
 #include <math.h>
 #include <netdb.h>
@@ -47,11 +47,12 @@ static int server_answers(const char *host, const char *port)
 	return ok;
 }
 
-/* A grey ramp that moves one step per frame, coloured by channel through U and V. */
+/* A grey ramp that moves one step per frame, coloured by channel through U and V. The planes
+ * follow Y in the order the plug-in reads them: V, then U. */
 static void draw_frame(struct spectrum_client *c, unsigned char *yuv, int n)
 {
 	int w = c->width, h = c->height, x, y;
-	unsigned char *u = yuv + w * h, *v = u + (w / 2) * (h / 2);
+	unsigned char *v = yuv + w * h, *u = v + (w / 2) * (h / 2);
 	static const unsigned char tint[][2] = { { 90, 240 }, { 54, 34 }, { 240, 110 }, { 16, 146 } };
 	for (y = 0; y < h; y++)
 		for (x = 0; x < w; x++)
