@@ -99,19 +99,19 @@ namespace DeviceProxyWorker
                 {
                     // Emulate continuous ptz; perhaps it should be optional?
                     {
-                        // Higher speed gives a shorter wait between zoom steps: 20 gives 2000 ms,
-                        // 100 gives 100 ms, anything else 1000 ms.
+                        // Higher speed gives a shorter wait between zoom steps: Slowest gives 2000 ms,
+                        // Fastest gives 100 ms, anything else 1000 ms.
                         int delay = 1000;
 
                         if (speed != null)
                         {
                             switch (speed.TelemetrySpeed)
                             {
-                                case Speed._20: delay = 2000; break;
-                                case Speed._40: delay = 1500; break;
-                                case Speed._60: delay = 1000; break;
-                                case Speed._80: delay = 500; break;
-                                case Speed._100: delay = 100; break;
+                                case Speed.Slowest: delay = 2000; break;
+                                case Speed.Slow: delay = 1500; break;
+                                case Speed.Medium: delay = 1000; break;
+                                case Speed.Fast: delay = 500; break;
+                                case Speed.Fastest: delay = 100; break;
                                 default: delay = 1000; break;
                             }
                         }

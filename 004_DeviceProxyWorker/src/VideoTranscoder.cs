@@ -75,8 +75,7 @@ namespace DeviceProxyWorker
         }
 
         /// <summary>
-        /// Throws for any decoder that does not implement IDecoderMultipleStreams. Both AddData
-        /// overloads read this property, so they require a multi-stream decoder.
+        /// A decoder that does not implement IDecoderMultipleStreams has the one stream.
         /// </summary>
         public int StreamCount
         {
@@ -92,7 +91,7 @@ namespace DeviceProxyWorker
                 }
                 else
                 {
-                    throw new ArgumentNullException("Decoder is not a multi-decoder");
+                    return 1;
                 }
             }
         }

@@ -693,6 +693,7 @@ namespace DeviceProxyWorker
                             if (_frameCounter == 0)
                             {
                                 _firstFrameTime = DateTime.Now;
+                                this._frameCounter++;
                             }
                             else if (_frameCounter == 1)
                             {
@@ -897,7 +898,7 @@ namespace DeviceProxyWorker
                 throw new NotImplementedException(string.Format("Integration does not support IOutputState [{0}]", Environment.MachineName));
             }
 
-            OutputState state = OutputState.Closed;
+            OutputState state = OutputState.Unknown;
             InvokeOnUIThread(this, () => state = outputState.OutputGetState());
             return state;
         }
@@ -1464,7 +1465,7 @@ namespace DeviceProxyWorker
             }
 
             TelemetryConnect();
-            InvokeOnUIThread(this, () => telemetryPresetGoto.TelemetryPresetGoTo(presetNumber));
+            InvokeOnUIThread(this, () => telemetryPresetSave.TelemetryPresetSave(presetNumber));
         }
 
         public void PresetGoTo(int presetNumber)
@@ -1527,14 +1528,14 @@ namespace DeviceProxyWorker
             #region Log Settings
 
             // Every setting is logged on one line, except that values whose key contains
-            // "password" in any case are masked.
+            // "pass" in any case are masked.
             string debugMessage = "Worker settings: ";
             int cnt = 0;
             foreach (string item in Settings.AllKeys)
             {
                 cnt++;
                 string value = Settings[item];
-                if (item != null && item.IndexOf("password", StringComparison.OrdinalIgnoreCase) >= 0)
+                if (item != null && item.IndexOf("pass", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     value = "****";
                 }
