@@ -37,13 +37,16 @@ namespace DeviceProxyWorker
 
     /// <summary>
     /// Tags every call to the proxy with the worker's session id, which the proxy reads from the
-    /// "SessionId" header in the empty namespace.
+    /// "SessionId" header in the empty namespace, and with the address where the worker takes the
+    /// proxy's calls ("WorkerAddress", see WorkerChannelHost) once that is set.
     /// </summary>
     public class ClientInspector : IClientMessageInspector
     {
         private const string HeaderName = "SessionId";
 
         public string SessionId { get; private set; }
+
+        public string WorkerAddress { get; set; }
 
         public ClientInspector(string sessionId)
         {
@@ -57,6 +60,10 @@ namespace DeviceProxyWorker
         public object BeforeSendRequest(ref Message request, IClientChannel channel)
         {
             request.Headers.Add(MessageHeader.CreateHeader(HeaderName, "", SessionId));
+            if (WorkerAddress != null)
+            {
+                request.Headers.Add(MessageHeader.CreateHeader("WorkerAddress", "", WorkerAddress));
+            }
             return request;
         }
     }

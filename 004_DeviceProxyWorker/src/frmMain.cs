@@ -29,6 +29,7 @@ namespace DeviceProxyWorker
     /// </summary>
     [WcfClientErrorBehavior]
     [CallbackBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class frmMain : Form, IProxyChannelCallback
     {
         #region Private Properties
@@ -113,6 +114,7 @@ namespace DeviceProxyWorker
         private bool telemetryConnected = false;
 
         private ProxyChannelClient proxyClient;
+        private ServiceHost workerHost;
         public static NameValueCollection Settings;
 
         private DLLLoader dllLoader;
@@ -1564,7 +1566,8 @@ namespace DeviceProxyWorker
                 WorkerTrace.Log("Attempting to open a channel to the proxy for sessionId: " + sessionId);
                 var instanceContext = new InstanceContext(this);
                 proxyClient = new ProxyChannelClient(instanceContext);
-                proxyClient.Endpoint.Behaviors.Add(new ClientBehaviour(new ClientInspector(sessionId)));
+                workerHost = WorkerChannelHost.Open(this, proxyClient.Endpoint.Binding);
+                proxyClient.Endpoint.Behaviors.Add(new ClientBehaviour(new ClientInspector(sessionId) { WorkerAddress = WorkerChannelHost.Address(workerHost) }));
                 proxyClient.OpenChannel();
             }
             catch (Exception ex)
@@ -1780,6 +1783,11 @@ namespace DeviceProxyWorker
                 {
                     proxyClient = null;
                 }
+            }
+            if (workerHost != null)
+            {
+                workerHost.Abort();
+                workerHost = null;
             }
         }
 

@@ -2,7 +2,6 @@ namespace DeviceProxyWorker.RalroRo {
     using System.Runtime.Serialization;
     using System;
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="DataType", Namespace="http://schemas.datacontract.org/2004/07/DeviceProxyIPC")]
     public enum DataType : int {
@@ -19,7 +18,6 @@ namespace DeviceProxyWorker.RalroRo {
     using System.Runtime.Serialization;
     using System;
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="RalroRo.IProxyChannel", CallbackContract=typeof(IProxyChannelCallback))]
     public interface IProxyChannel {
@@ -35,6 +33,7 @@ namespace DeviceProxyWorker.RalroRo {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute()]
     public interface IProxyChannelCallback {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProxyChannel/LoadDllAndType", ReplyAction="http://tempuri.org/IProxyChannel/LoadDllAndTypeResponse")]
