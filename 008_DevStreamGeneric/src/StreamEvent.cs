@@ -106,9 +106,9 @@ namespace DevStreamGeneric
         /// <returns></returns>
         public static string QuotedPrintableToText(string data)
         {
-            // Captures the body after a text part's quoted-printable header up to the first line
-            // containing '-'. Bodies that contain a hyphen are cut short at that point.
-            Regex regex = new Regex(@"Content-Type: text.*\nContent-Transfer-Encoding:\s*quoted-printable\s?\n([^\-]+\n?)+(\n--)?", RegexOptions.IgnoreCase);
+            // Captures the body after a text part's quoted-printable header up to the first "--"
+            // (the MIME boundary); single hyphens, as in dates, belong to the body.
+            Regex regex = new Regex(@"Content-Type: text.*\nContent-Transfer-Encoding:\s*quoted-printable\s?\n((?:[^\-]|-(?!-))+\n?)+(\n--)?", RegexOptions.IgnoreCase);
             Match match = regex.Match(data);
             if (match.Success)
             {
