@@ -172,10 +172,18 @@ namespace MidaDex.Types {
                 this.columnEventTypeID.AllowDBNull = false;
                 this.columnCreated.AllowDBNull = false;
                 this.columnVideoCreate.AllowDBNull = false;
+                this.columnVideoCreate.DefaultValue = ((object)(false));
                 this.columnVideoCreated.AllowDBNull = false;
+                this.columnVideoCreated.DefaultValue = ((object)(false));
                 this.columnFilesDeleted.AllowDBNull = false;
+                this.columnFilesDeleted.DefaultValue = ((object)(false));
                 this.columnPreserved.AllowDBNull = false;
+                this.columnPreserved.DefaultValue = ((object)(false));
                 this.columnRequiresIncidentProcessing.AllowDBNull = false;
+                this.columnRequiresIncidentProcessing.DefaultValue = ((object)(false));
+                this.columnEventID.AutoIncrement = true;
+                this.columnEventID.AutoIncrementSeed = -1;
+                this.columnEventID.AutoIncrementStep = -1;
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new EventRow(builder);
@@ -334,6 +342,9 @@ namespace MidaDex.Types {
                 this.columnEventID.AllowDBNull = false;
                 this.columnEventRecordTypeID.AllowDBNull = false;
                 this.columnCreated.AllowDBNull = false;
+                this.columnEventRecordID.AutoIncrement = true;
+                this.columnEventRecordID.AutoIncrementSeed = -1;
+                this.columnEventRecordID.AutoIncrementStep = -1;
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new EventRecordRow(builder);
@@ -442,6 +453,7 @@ namespace MidaDex.Types {
                 this.columnEventOutcomeID.AllowDBNull = false;
                 this.columnEventTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new EventOutcomesRow(builder);
@@ -518,6 +530,7 @@ namespace MidaDex.Types {
                                 this.columnEventRecordTypeID}, true));
                 this.columnEventRecordTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new EventRecordTypeRow(builder);
@@ -590,6 +603,7 @@ namespace MidaDex.Types {
                                 this.columnEventTypeID}, true));
                 this.columnEventTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new EventTypeRow(builder);

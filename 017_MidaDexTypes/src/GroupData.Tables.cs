@@ -193,7 +193,9 @@ namespace MidaDex.Types {
                                 this.columnNoteID}, true));
                 this.columnNoteID.AllowDBNull = false;
                 this.columnEntry.AllowDBNull = false;
+                this.columnEntry.DefaultValue = ((object)(""));
                 this.columnUserName.AllowDBNull = false;
+                this.columnUserName.DefaultValue = ((object)(""));
                 this.columnCreated.AllowDBNull = false;
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
@@ -434,6 +436,7 @@ namespace MidaDex.Types {
                                 this.columnMapID}, true));
                 this.columnMapID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new MapsRow(builder);
@@ -517,6 +520,7 @@ namespace MidaDex.Types {
                                 this.columnMapActionTypeID}, true));
                 this.columnMapActionTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new MapActionTypeRow(builder);
@@ -601,6 +605,7 @@ namespace MidaDex.Types {
                 this.columnMapID.AllowDBNull = false;
                 this.columnMapActionTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new MapActionsRow(builder);
@@ -711,9 +716,13 @@ namespace MidaDex.Types {
                                 this.columnUserID}, true));
                 this.columnUserID.AllowDBNull = false;
                 this.columnUsername.AllowDBNull = false;
+                this.columnUsername.DefaultValue = ((object)(""));
                 this.columnPassword.AllowDBNull = false;
+                this.columnPassword.DefaultValue = ((object)(""));
                 this.columnIsCallList.AllowDBNull = false;
+                this.columnIsCallList.DefaultValue = ((object)(false));
                 this.columnReceiveIncidentEmails.AllowDBNull = false;
+                this.columnReceiveIncidentEmails.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new UsersRow(builder);
@@ -836,7 +845,9 @@ namespace MidaDex.Types {
                                 this.columnFileStoreID}, true));
                 this.columnFileStoreID.AllowDBNull = false;
                 this.columnPath.AllowDBNull = false;
+                this.columnPath.DefaultValue = ((object)(""));
                 this.columnActive.AllowDBNull = false;
+                this.columnActive.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new FileStoresRow(builder);
@@ -912,6 +923,7 @@ namespace MidaDex.Types {
                                 this.columnGroupTypeID}, true));
                 this.columnGroupTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new GroupTypeRow(builder);
@@ -1390,8 +1402,11 @@ namespace MidaDex.Types {
                                 this.columnReportTypeID}, true));
                 this.columnReportTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnHidden.AllowDBNull = false;
+                this.columnHidden.DefaultValue = ((object)(false));
                 this.columnIsDynamic.AllowDBNull = false;
+                this.columnIsDynamic.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ReportTypeRow(builder);
@@ -1465,6 +1480,7 @@ namespace MidaDex.Types {
                 this.columnReportID.AllowDBNull = false;
                 this.columnReportTypeID.AllowDBNull = false;
                 this.columnFileCreated.AllowDBNull = false;
+                this.columnFileCreated.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ReportsRow(builder);
@@ -1557,7 +1573,9 @@ namespace MidaDex.Types {
                                 this.columnProblemID}, true));
                 this.columnProblemID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnComment.AllowDBNull = false;
+                this.columnComment.DefaultValue = ((object)(""));
                 this.columnProblemStatusID.AllowDBNull = false;
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
@@ -1830,6 +1848,7 @@ namespace MidaDex.Types {
                 this.columnMultiviewPresetID.AllowDBNull = false;
                 this.columnGroupID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new MultiviewPresetsRow(builder);

@@ -130,6 +130,7 @@ namespace MidaDex.Types {
                                 this.columnResponseActionTypeID}, true));
                 this.columnResponseActionTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ResponseActionTypeRow(builder);
@@ -361,7 +362,9 @@ namespace MidaDex.Types {
                                 this.columnResponseAlarmTypeID}, true));
                 this.columnResponseAlarmTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnIsIncident.AllowDBNull = false;
+                this.columnIsIncident.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ResponseAlarmTypeRow(builder);
@@ -528,13 +531,17 @@ namespace MidaDex.Types {
                 this.columnInput2.AllowDBNull = false;
                 this.columnServerTypeEventNum.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnArmed.AllowDBNull = false;
+                this.columnArmed.DefaultValue = ((object)(false));
                 this.columnPriority.AllowDBNull = false;
                 this.columnAutoHandle.AllowDBNull = false;
+                this.columnAutoHandle.DefaultValue = ((object)(false));
                 this.columnRunawayThreshold.AllowDBNull = false;
                 this.columnRunawayMinutes.AllowDBNull = false;
                 this.columnRunawayCount.AllowDBNull = false;
                 this.columnAwaitingRestore.AllowDBNull = false;
+                this.columnAwaitingRestore.DefaultValue = ((object)(false));
                 this.columnResponseID.Unique = true;
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
@@ -621,6 +628,7 @@ namespace MidaDex.Types {
                 this.columnResponseID.AllowDBNull = false;
                 this.columnCreated.AllowDBNull = false;
                 this.columnExtraText.AllowDBNull = false;
+                this.columnExtraText.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ResponseQueueRow(builder);

@@ -295,18 +295,26 @@ namespace MidaDex.Types {
                 this.columnServerID.AllowDBNull = false;
                 this.columnServerTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnPort.AllowDBNull = false;
                 this.columnUsername.AllowDBNull = false;
+                this.columnUsername.DefaultValue = ((object)(""));
                 this.columnPassword.AllowDBNull = false;
+                this.columnPassword.DefaultValue = ((object)(""));
                 this.columnReceiveUndefinedAlarms.AllowDBNull = false;
+                this.columnReceiveUndefinedAlarms.DefaultValue = ((object)(false));
                 this.columnComment.AllowDBNull = false;
+                this.columnComment.DefaultValue = ((object)(""));
                 this.columnBackupHost.AllowDBNull = false;
+                this.columnBackupHost.DefaultValue = ((object)(""));
                 this.columnBackupPort.AllowDBNull = false;
                 this.columnHeartbeatFailCount.AllowDBNull = false;
                 this.columnHeartbeatFailThreshold.AllowDBNull = false;
                 this.columnHeartbeatInterval.AllowDBNull = false;
                 this.columnAccountNumber.AllowDBNull = false;
+                this.columnAccountNumber.DefaultValue = ((object)(""));
                 this.columnLogDisarmedAlarms.AllowDBNull = false;
+                this.columnLogDisarmedAlarms.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServersRow(builder);
@@ -559,34 +567,58 @@ namespace MidaDex.Types {
                                 this.columnServerTypeID}, true));
                 this.columnServerTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnDLL.AllowDBNull = false;
+                this.columnDLL.DefaultValue = ((object)(""));
                 this.columnDLLRecorderType.AllowDBNull = false;
+                this.columnDLLRecorderType.DefaultValue = ((object)(""));
                 this.columnNumCameras.AllowDBNull = false;
                 this.columnNumRelays.AllowDBNull = false;
                 this.columnNumAudioInputs.AllowDBNull = false;
                 this.columnNumAudioOutputs.AllowDBNull = false;
                 this.columnNumAlarmInputs.AllowDBNull = false;
                 this.columnHasMatrixBuiltIn.AllowDBNull = false;
+                this.columnHasMatrixBuiltIn.DefaultValue = ((object)(false));
                 this.columnHasSerialPort.AllowDBNull = false;
+                this.columnHasSerialPort.DefaultValue = ((object)(false));
                 this.columnIsSerialPTZ.AllowDBNull = false;
+                this.columnIsSerialPTZ.DefaultValue = ((object)(false));
                 this.columnIsDVR.AllowDBNull = false;
+                this.columnIsDVR.DefaultValue = ((object)(false));
                 this.columnIsAlarmPanel.AllowDBNull = false;
+                this.columnIsAlarmPanel.DefaultValue = ((object)(false));
                 this.columnIsAccessControl.AllowDBNull = false;
+                this.columnIsAccessControl.DefaultValue = ((object)(false));
                 this.columnUsesExtraCameraIDs.AllowDBNull = false;
+                this.columnUsesExtraCameraIDs.DefaultValue = ((object)(false));
                 this.columnUsesExtraRelayIDs.AllowDBNull = false;
+                this.columnUsesExtraRelayIDs.DefaultValue = ((object)(false));
                 this.columnUsesExtraAudioIDs.AllowDBNull = false;
+                this.columnUsesExtraAudioIDs.DefaultValue = ((object)(false));
                 this.columnUsesExtraAlarmIDs.AllowDBNull = false;
+                this.columnUsesExtraAlarmIDs.DefaultValue = ((object)(false));
                 this.columnSupportsAnalytics.AllowDBNull = false;
+                this.columnSupportsAnalytics.DefaultValue = ((object)(false));
                 this.columnCannotRunAsSystem.AllowDBNull = false;
+                this.columnCannotRunAsSystem.DefaultValue = ((object)(false));
                 this.columnPorts.AllowDBNull = false;
+                this.columnPorts.DefaultValue = ((object)(""));
                 this.columnExtraValueName.AllowDBNull = false;
+                this.columnExtraValueName.DefaultValue = ((object)(""));
                 this.columnHidden.AllowDBNull = false;
+                this.columnHidden.DefaultValue = ((object)(false));
                 this.columnEdgePath.AllowDBNull = false;
+                this.columnEdgePath.DefaultValue = ((object)(""));
                 this.columnComment.AllowDBNull = false;
+                this.columnComment.DefaultValue = ((object)(""));
                 this.columnAlarmsCanBeSMTP.AllowDBNull = false;
+                this.columnAlarmsCanBeSMTP.DefaultValue = ((object)(false));
                 this.columnAlarmAddress.AllowDBNull = false;
+                this.columnAlarmAddress.DefaultValue = ((object)(""));
                 this.columnWebNonFunctional.AllowDBNull = false;
+                this.columnWebNonFunctional.DefaultValue = ((object)(false));
                 this.columnAllowsMultipleAddresses.AllowDBNull = false;
+                this.columnAllowsMultipleAddresses.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerTypeRow(builder);
@@ -722,16 +754,27 @@ namespace MidaDex.Types {
                 this.columnServerTypeID.AllowDBNull = false;
                 this.columnEventNum.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnIsDefault.AllowDBNull = false;
+                this.columnIsDefault.DefaultValue = ((object)(false));
                 this.columnDescription.AllowDBNull = false;
+                this.columnDescription.DefaultValue = ((object)(""));
                 this.columnEventCode.AllowDBNull = false;
+                this.columnEventCode.DefaultValue = ((object)(""));
                 this.columnRestoreCode.AllowDBNull = false;
+                this.columnRestoreCode.DefaultValue = ((object)(""));
                 this.columnIsRestorable.AllowDBNull = false;
+                this.columnIsRestorable.DefaultValue = ((object)(false));
                 this.columnIsRestore.AllowDBNull = false;
+                this.columnIsRestore.DefaultValue = ((object)(false));
                 this.columnIsIncident.AllowDBNull = false;
+                this.columnIsIncident.DefaultValue = ((object)(false));
                 this.columnIsInput.AllowDBNull = false;
+                this.columnIsInput.DefaultValue = ((object)(false));
                 this.columnIsSystem.AllowDBNull = false;
+                this.columnIsSystem.DefaultValue = ((object)(false));
                 this.columnDefaultAutoHandle.AllowDBNull = false;
+                this.columnDefaultAutoHandle.DefaultValue = ((object)(false));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerTypeEventsRow(builder);
@@ -789,6 +832,7 @@ namespace MidaDex.Types {
                                 this.columnServerConnectionTypeId}, true));
                 this.columnServerConnectionTypeId.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerConnectionTypeRow(builder);
@@ -846,6 +890,7 @@ namespace MidaDex.Types {
                                 this.columnServerTypeEventProtocolTypeID}, true));
                 this.columnServerTypeEventProtocolTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new ServerTypeEventProtocolTypeRow(builder);
@@ -1037,6 +1082,7 @@ namespace MidaDex.Types {
                                 this.columnDeviceSettingTypeID}, true));
                 this.columnDeviceSettingTypeID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new DeviceSettingTypeRow(builder);
@@ -1115,7 +1161,9 @@ namespace MidaDex.Types {
                 this.columnDeviceSettingTypeID.AllowDBNull = false;
                 this.columnSettingNumber.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnSetting.AllowDBNull = false;
+                this.columnSetting.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new DeviceSettingsRow(builder);

@@ -92,6 +92,7 @@ namespace MidaDex.Types {
                                 this.columnPrefID}, true));
                 this.columnPrefID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
                 return new PrefsRow(builder);
@@ -180,6 +181,7 @@ namespace MidaDex.Types {
                                 this.columnPublicHolidayID}, true));
                 this.columnPublicHolidayID.AllowDBNull = false;
                 this.columnTitle.AllowDBNull = false;
+                this.columnTitle.DefaultValue = ((object)(""));
                 this.columnDay.AllowDBNull = false;
             }
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
