@@ -87,16 +87,19 @@ namespace MidaDex.Data
             {
                 DataTable store = _data.Tables[changes.TableName];
                 DataColumn[] key = changes.PrimaryKey;
+                bool counts = key.Length == 1 && key[0].AutoIncrement, readOnly = counts && key[0].ReadOnly;
+                long next = counts ? store.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[key[0].ColumnName])).DefaultIfEmpty(0).Max() : 0;
                 int count = 0;
                 foreach (DataRow row in changes.Rows)
                 {
                     if (row.RowState == DataRowState.Unchanged || row.RowState == DataRowState.Detached)
                         continue;
                     count++;
-                    if (row.RowState == DataRowState.Added && key.Length == 1 && key[0].AutoIncrement)
+                    if (row.RowState == DataRowState.Added && counts)
                     {
-                        long next = store.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[key[0].ColumnName])).DefaultIfEmpty(0).Max() + 1;
-                        row[key[0]] = Convert.ChangeType(next, key[0].DataType);
+                        key[0].ReadOnly = false;
+                        row[key[0]] = Convert.ChangeType(++next, key[0].DataType);
+                        key[0].ReadOnly = readOnly;
                     }
                 }
                 DataTable delta = changes.GetChanges();
