@@ -170,9 +170,9 @@ namespace MidaDex.Services
                 // Additional headers if supplied
                 data = Headers.ToData();
 
-                // The separator is added only when top-level headers exist, so an empty header set
-                // does not yield a leading blank line.
-                if (data.Length > 0) data += CrLf;
+                // The separator is added only when top-level and body headers both exist, so an
+                // empty header set does not yield a blank line.
+                if (data.Length > 0 && Body.Headers.Count > 0) data += CrLf;
                 data += Body.Headers.ToData();
                 data += "\r\n\r\n";
                 data += Body.Content;
