@@ -160,11 +160,11 @@ public class ServicesTests
         manager.CheckInterval = 200;
         var cpu = (CPUMonitor)manager.FindByType(typeof(CPUMonitor)).Single();
         var memory = (MemoryMonitor)manager.FindByType(typeof(MemoryMonitor)).Single();
-        var events = new BlockingCollection<string>();
-        CPULimitExceeded cpuHigh = (s, e) => events.Add("cpu " + e.CurrentStatus);
-        CPULimitRestored cpuLow = (s, e) => events.Add("cpu restored");
-        MemoryLimitExceeded memHigh = (s, e) => events.Add("memory " + e.CurrentStatus);
-        MemoryLimitRestored memLow = (s, e) => events.Add("memory restored");
+        var events = new ConcurrentQueue<string>();
+        CPULimitExceeded cpuHigh = (s, e) => events.Enqueue("cpu " + e.CurrentStatus);
+        CPULimitRestored cpuLow = (s, e) => events.Enqueue("cpu restored");
+        MemoryLimitExceeded memHigh = (s, e) => events.Enqueue("memory " + e.CurrentStatus);
+        MemoryLimitRestored memLow = (s, e) => events.Enqueue("memory restored");
         cpu.CPULimitExceeded += cpuHigh;
         cpu.CPULimitRestored += cpuLow;
         memory.MemoryLimitExceeded += memHigh;
@@ -179,8 +179,8 @@ public class ServicesTests
         manager.Start();
         try
         {
-            Assert.True(WaitFor(events, "cpu Maximum"));
-            Assert.True(WaitFor(events, "memory Maximum"));
+            Assert.True(WaitFor(events, "cpu Maximum"), "cpu Maximum");
+            Assert.True(WaitFor(events, "memory Maximum"), "memory Maximum");
             Assert.InRange(cpu.CurrentCPUUsage, 1, 100);
             Assert.InRange(memory.AvailablePhysical, 1, memory.TotalPhysicalMb - 1);
             Assert.InRange(memory.UsedPercent, 1, 99);
@@ -188,8 +188,8 @@ public class ServicesTests
             cpu.MaximumThreshold = memory.MaximumThreshold = 1000;
             cpu.VideowallThreshold = memory.VideowallThreshold = 999;
             cpu.EndUserThreshold = memory.EndUserThreshold = 998;
-            Assert.True(WaitFor(events, "cpu restored"));
-            Assert.True(WaitFor(events, "memory restored"));
+            Assert.True(WaitFor(events, "cpu restored"), "cpu restored");
+            Assert.True(WaitFor(events, "memory restored"), "memory restored");
         }
         finally
         {
@@ -203,12 +203,9 @@ public class ServicesTests
         Assert.DoesNotContain(manager.MonitorList, m => m.StillRunning);
     }
 
-    static bool WaitFor(BlockingCollection<string> events, string wanted)
+    static bool WaitFor(ConcurrentQueue<string> events, string wanted)
     {
-        string e;
-        while (events.TryTake(out e, 10000))
-            if (e == wanted) return true;
-        return false;
+        return SpinWait.SpinUntil(() => events.Contains(wanted), 20000);
     }
 
     [Fact]
