@@ -441,10 +441,8 @@ namespace DevDwSpectrum
             {
                 m_nOpenChannels = new int[] { cameraNumber };
             }
-            // The result of Distinct is discarded, so duplicate channels stay in the array. The
-            // sort is in place, so with a caller-supplied CameraNumbers the caller's array is
-            // reordered.
-            m_nOpenChannels.Distinct();
+            // Each channel is opened once, in ascending order.
+            m_nOpenChannels = m_nOpenChannels.Distinct().ToArray();
             Array.Sort(m_nOpenChannels);
             // After sorting, only the smallest channel is checked against 0 and the largest bound.
             // Negative channels are not rejected here.
@@ -540,7 +538,7 @@ namespace DevDwSpectrum
         private void Render(byte[] rgb24Data, int channel, int width, int height)
         {
             int[] current_cameraNumbers = ((cameraNumbers == null) || (cameraNumbers.Length == 0)) ? new int[] { cameraNumber } : cameraNumbers;
-            current_cameraNumbers.Distinct();
+            current_cameraNumbers = current_cameraNumbers.Distinct().ToArray();
             Array.Sort(current_cameraNumbers);
             screenRenderer.Draw(rgb24Data, width, height, channel, current_cameraNumbers);
         }

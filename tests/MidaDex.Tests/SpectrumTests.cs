@@ -148,7 +148,7 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
     {
         IDevice device = Device();
         ((IDeviceConnectDisconnect)device).DeviceConnect();
-        ((ICameraMultiple)device).CameraNumbers = new[] { 1, 2, 3 };
+        ((ICameraMultiple)device).CameraNumbers = new[] { 3, 1, 2, 1 };
         Thread.Sleep(800);
         Bitmap image = Snapshot(device);
         Stop(device);
