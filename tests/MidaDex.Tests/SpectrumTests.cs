@@ -60,7 +60,9 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
     IDevice Device(string user = "admin", string password = "admin123")
     {
         string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DevDwSpectrum.dll");
-        IDevice device = (IDevice)Assembly.LoadFile(dll).CreateInstance("DevDwSpectrum.DwSpectrum", true);
+        IDevice device;
+        using (var loader = new DeviceProxyWorker.DLLLoader())
+            device = (IDevice)loader.LoadFromDLL(dll, "DevDwSpectrum.DwSpectrum");
         device.Server = new ServerDetails("127.0.0.1", server.Port, user, password);
         ((System.Windows.Forms.Control)device).Size = new Size(320, 240);
         return device;
