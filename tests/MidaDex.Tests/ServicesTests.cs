@@ -154,6 +154,18 @@ public class ServicesTests
     }
 
     [Fact]
+    public void TcpTraceClientRefusesAServiceThatIsNotATraceListener()
+    {
+        int port = FreePort();
+        Receive(port, new BlockingCollection<Email>());
+        using (var client = new TcpTraceClient())
+        {
+            Assert.Throws<InvalidOperationException>(() => client.Connect("127.0.0.1", port));
+            Assert.False(client.Connected);
+        }
+    }
+
+    [Fact]
     public void MonitorManagerReportsLoadAndRaisesLimitEvents()
     {
         var manager = MonitorManager.Instance;

@@ -55,7 +55,12 @@ namespace MidaDex.Services.Monitors
                 {
                     if (!_running) return null;
                     TimeSpan time;
-                    try { time = p.TotalProcessorTime; }
+                    try
+                    {
+                        time = p.TotalProcessorTime;
+                        // Read while the process runs: the name stays known once it has exited.
+                        if (!_usage.ContainsKey(p.Id)) _ = p.ProcessName;
+                    }
                     catch (Exception) { p.Dispose(); continue; }
                     seen.Add(p.Id);
                     ProcessUsage u;
