@@ -344,8 +344,7 @@ namespace DeviceProxyWorker
         /// </summary>
         void dec_RGBFrameAvailable(object sender, FrameEventArgs e)
         {
-            using (Bitmap bmp = new Bitmap(e.Width, e.Height, e.Stride,
-                System.Drawing.Imaging.PixelFormat.Format24bppRgb, e.Data))
+            using (Bitmap bmp = WindowsUI.Bitmap24(e.Data, e.Width, e.Height, e.Stride))
             {
                 using (MemoryStream stream = new MemoryStream())
                 {

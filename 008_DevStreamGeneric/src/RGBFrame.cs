@@ -113,7 +113,7 @@ namespace DevStreamGeneric
             try
             {
                // Create a bitmap from the pinned memory for the source image
-               using (Bitmap source = new Bitmap(this.Width, this.Height, stride, PixelFormat.Format24bppRgb, handle.AddrOfPinnedObject()))
+               using (Bitmap source = MidaDex.Devices.WindowsUI.Bitmap24(handle.AddrOfPinnedObject(), this.Width, this.Height, stride))
                {
                   // save the bitmap
                   source.Save(fileName);

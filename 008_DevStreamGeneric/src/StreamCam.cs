@@ -200,7 +200,7 @@ namespace DevStreamGeneric
                 GCHandle handle = GCHandle.Alloc(rgbdata, GCHandleType.Pinned);
 
                 // The stride is width * 3, which assumes 24-bit pixels packed with no row padding.
-                using (Bitmap rgbImage = new Bitmap(e.Width, e.Height, e.Width * 3, System.Drawing.Imaging.PixelFormat.Format24bppRgb, handle.AddrOfPinnedObject()))
+                using (Bitmap rgbImage = WindowsUI.Bitmap24(handle.AddrOfPinnedObject(), e.Width, e.Height, e.Width * 3))
                 {
                     using (Graphics gImg = this.CreateGraphics())
                     {
@@ -251,7 +251,7 @@ namespace DevStreamGeneric
 
             // Wraps e.Data directly, so the draw must complete inside this callback while the
             // decoder still owns the buffer.
-            using (Bitmap rgbImage = new Bitmap(e.Width, e.Height, e.Stride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, e.Data))
+            using (Bitmap rgbImage = WindowsUI.Bitmap24(e.Data, e.Width, e.Height, e.Stride))
             {
                 using (Graphics gImg = this.CreateGraphics())
                 {
@@ -316,7 +316,7 @@ namespace DevStreamGeneric
                 try
                 {
                     Trace.WriteLine(url.Scheme + "://" + url.Host + ":" + url.Port + url.Path);
-                    Trace.WriteLine(Server.ExtraValue.ToString());
+                    Trace.WriteLine(Server.ExtraValue);
                     // Reading CameraDecoder here is what first attaches the frame handler, so
                     // CameraDataReceived must already be subscribed if proxied frames are wanted.
                     CameraDecoder.Start(url.ToString(), _options);

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace MidaDex.Devices
@@ -35,6 +36,24 @@ namespace MidaDex.Devices
                 control.DrawToBitmap(whole, new Rectangle(Point.Empty, whole.Size));
                 graphics.DrawImage(whole, new Rectangle(0, 0, width, height), new Rectangle(x, y, width, height), GraphicsUnit.Pixel);
             }
+            return bitmap;
+        }
+
+        /// <summary>
+        /// A new Bitmap holding a copy of the 24-bit rows at data: Mono's GDI+ keeps 24-bit images
+        /// at 4 bytes a pixel and misreads a 3-byte buffer handed to the Bitmap constructor.
+        /// </summary>
+        public static Bitmap Bitmap24(IntPtr data, int width, int height, int stride)
+        {
+            Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            BitmapData bits = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+            byte[] row = new byte[width * 3];
+            for (int y = 0; y < height; y++)
+            {
+                Marshal.Copy(data + y * stride, row, 0, row.Length);
+                Marshal.Copy(row, 0, bits.Scan0 + y * bits.Stride, row.Length);
+            }
+            bitmap.UnlockBits(bits);
             return bitmap;
         }
 
