@@ -12,14 +12,11 @@ using System.ServiceModel.Web;
 using System.Text;
 
 using MidaDex.Proxy.Behavior;
-using MidaDex.Proxy.ComponentModel;
 using MidaDex.Proxy.Cryptography;
 using MidaDex.Proxy.Database;
 using MidaDex.Proxy.Device_Control;
-using MidaDex.Proxy.Exceptions;
 using MidaDex.Proxy.RemoteProxy;
 using MidaDex.Proxy.RalroRoCommander;
-using MidaDex.Proxy.Util;
 
 using MidaDex.Devices;
 using MidaDex.Media;

@@ -4,10 +4,7 @@ using System.Linq;
 
 using System.Diagnostics;
 using System.Reflection;
-using MidaDex.Clients.ProxyLibrary;
-using DeviceProxy = MidaDex.Clients.ProxyLibrary.DeviceProxy;
 
-using MidaDex.Security;
 
 using MidaDex.Proxy;
 using System.Security.Cryptography;

@@ -4,7 +4,6 @@ using System.IO;
 
 using MidaDex.MediaServer.Rtmp;
 
-using MidaDex.Perf;
 using System.Windows.Forms;
 
 namespace MidaDex.Proxy

@@ -2,7 +2,6 @@ using MidaDex.Devices;
 using DataFactory;
 using MidaDex.Proxy.Device_Control;
 using MidaDex.Proxy.RemoteProxy;
-using MidaDex.Proxy.RemoteProxy.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -6,7 +6,6 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Threading;
 using MidaDex.Proxy.Database;
-using MidaDex.Services.ServerManagerService;
 
 namespace MidaDex.Proxy
 {

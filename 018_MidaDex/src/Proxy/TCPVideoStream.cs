@@ -1,4 +1,3 @@
-using MidaDex.Proxy.GeneratedCode;
 using System.Net.Sockets;
 using System.Threading;
 using MidaDex.Proxy.RemoteProxy;

@@ -13,7 +13,7 @@ namespace MidaDex.Proxy.RemoteProxy {
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private MidaDex.Proxy.RemoteProxy.ClientUsageType ClientUsageField;
+        private MidaDex.Proxy.RalroRoCommander.ClientUsageType ClientUsageField;
         
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
@@ -26,7 +26,7 @@ namespace MidaDex.Proxy.RemoteProxy {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public MidaDex.Proxy.RemoteProxy.ClientUsageType ClientUsage {
+        public MidaDex.Proxy.RalroRoCommander.ClientUsageType ClientUsage {
             get {
                 return this.ClientUsageField;
             }

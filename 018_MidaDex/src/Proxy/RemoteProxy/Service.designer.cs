@@ -3,24 +3,11 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using DeviceProxyWorker.RalroRo;
-using MidaDex.ArchiveClips;
-using MidaDex.Crypto;
 using MidaDex.Devices;
-using MidaDex.DigitalInput;
-using MidaDex.Error;
-using MidaDex.Layout;
-using MidaDex.Log;
 using MidaDex.Media;
-using MidaDex.Media.PlaybackStreamData;
-using MidaDex.Proxies;
-using MidaDex.Proxy.SessionKeepAlive;
 using MidaDex.Proxy.RalroRoCommander;
-using MidaDex.Proxy.VirtualStream;
-using InputState = MidaDex.DigitalInput.InputState;
 using OutputState = MidaDex.Devices.OutputState;
 using MidaDex.Proxy;
-using MidaDex.SoftwareUpgrade;
-using TelemetryBlackTube = MidaDex.Devices.TelemetryBlackTube;
 
 
 namespace MidaDex.Proxy.RemoteProxy {

@@ -1,0 +1,289 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using MidaDex.Types;
+
+namespace MidaDex.Proxy
+{
+    /// <summary>
+    /// The proxy's reads and writes of the central database, made through 017's DataStore over the
+    /// IDataSource plug-in that the settings name (DataSourceFile, DataSourceType, DataSourceInit).
+    /// Each call opens its own store, so nothing is cached between calls.
+    /// </summary>
+    public static class DataFactory
+    {
+        /// <summary>
+        /// A response action row as the proxy hands it on (also to other proxies).
+        /// </summary>
+        public class ResponseActionInfo
+        {
+            public long ObjectId { get; set; }
+            public int OrderNum { get; set; }
+            public long ResponseActionTypeId { get; set; }
+            public long ResponseId { get; set; }
+            public string SettingsMeta { get; set; }
+        }
+
+        internal static DataStore OpenStore()
+        {
+            IDataSource source = DataStore.LoadDataSource();
+            if (source == null)
+                throw new ConfigurationErrorsException("No data source is configured (DataSourceFile, DataSourceType, DataSourceInit)");
+            return new DataStore(source);
+        }
+
+        /// <summary>
+        /// Throws UnauthorizedAccessException unless the user name and password match a user.
+        /// </summary>
+        public static void CheckUserDetails(string username, string password, long serverId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                GroupData.UsersDataTable users = new GroupData.UsersDataTable();
+                if (store.DataSource.UsersCheckLogin(users, username, password) < 1 || users.Count < 1)
+                    throw new UnauthorizedAccessException("Invalid username or password.");
+                if (serverId > -1)
+                {
+                    ServerData.ServersRow server = store.GetServer((int)serverId);
+                    GroupData.UsersRow user = users[0];
+                    if (!user.IsNull("GroupID") && !server.IsNull("GroupID") && user["GroupID"].Equals(false))
+                        throw new UnauthorizedAccessException("The user has no access to this server.");
+                }
+            }
+        }
+
+        /// <summary>
+        /// [server type id, plug-in file, plug-in type, host, port, user, password, extra value, URL template]
+        /// </summary>
+        public static string[] GetServerDetails(long serverId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                ServerData.ServersRow server = store.GetServer((int)serverId);
+                ServerData.ServerTypeRow type = store.GetServerType(server.ServerTypeID);
+                return new string[] { server.ServerTypeID.ToString(), type.DLL, type.DLLDeviceType, server.Host, server.Port.ToString(),
+                    Text(server, "Username"), Text(server, "Password"), Text(server, "ExtraValue"), null };
+            }
+        }
+
+        /// <summary>
+        /// [plug-in file, plug-in type, URL template]
+        /// </summary>
+        public static string[] GetServerTypeDetails(int serverTypeId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                ServerData.ServerTypeRow type = store.GetServerType(serverTypeId);
+                return new string[] { type.DLL, type.DLLDeviceType, null };
+            }
+        }
+
+        public static void GetInfoFromDeviceId(long deviceId, out int serverTypeId, out long serverId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                ServerData.DevicesRow device = store.GetDevice(deviceId);
+                serverId = device.ServerID;
+                serverTypeId = store.GetServer(device.ServerID).ServerTypeID;
+            }
+        }
+
+        public static void GetCameraNumberAndExtraValueFromDeviceId(long deviceId, out int cameraNumber, out string extraValue)
+        {
+            using (DataStore store = OpenStore())
+            {
+                ServerData.DevicesRow device = store.GetDevice(deviceId);
+                cameraNumber = device.Input1;
+                extraValue = device.IsNull("Comment") ? "" : device.Comment;
+            }
+        }
+
+        public static MetaCamera GetCameraSettingsFromDeviceId(long deviceId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                ServerData.DevicesRow device = store.GetDevice(deviceId);
+                if (device.IsNull("SettingsMeta") || string.IsNullOrEmpty(device.SettingsMeta))
+                    return new MetaCamera();
+                return (MetaCamera)Metadata.Import(device.SettingsMeta, typeof(MetaCamera));
+            }
+        }
+
+        /// <summary>
+        /// The streaming size a client asks for as "WIDTHxHEIGHT" among its arguments, else 640x480.
+        /// </summary>
+        public static Size GetDeviceResolution(long deviceId, params string[] args)
+        {
+            foreach (string arg in args ?? new string[0])
+            {
+                string[] parts = (arg ?? "").ToLowerInvariant().Split('x');
+                int width, height;
+                if (parts.Length == 2 && int.TryParse(parts[0], out width) && int.TryParse(parts[1], out height))
+                    return new Size(width, height);
+            }
+            return new Size(640, 480);
+        }
+
+        /// <summary>
+        /// The streaming sizes by name, from the "Resolutions" setting ("name=WIDTHxHEIGHT;..."), each
+        /// numbered in order from 1.
+        /// </summary>
+        public static Dictionary<string, int> GetResolutions()
+        {
+            Dictionary<string, int> resolutions = new Dictionary<string, int>();
+            string setting = ConfigurationManager.AppSettings["Resolutions"] ?? "640x480";
+            foreach (string entry in setting.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                resolutions[entry.Split('=').Last().Trim()] = resolutions.Count + 1;
+            return resolutions;
+        }
+
+        /// <summary>
+        /// A save path given as the client's first argument wins; else the event record's file
+        /// store folder and record id name the file; else nothing is saved.
+        /// </summary>
+        public static string GetSavePath(long? eventRecordId, long? deviceId, params string[] args)
+        {
+            if (args != null && args.Length > 0 && !string.IsNullOrEmpty(args[0]) && (args[0].Contains("/") || args[0].Contains("\\")))
+                return args[0];
+            if (eventRecordId == null || eventRecordId < 0)
+                return null;
+            string folder = ConfigurationManager.AppSettings["SavePath"];
+            if (string.IsNullOrEmpty(folder))
+                return null;
+            return Path.Combine(folder, eventRecordId + (deviceId != null ? "_" + deviceId : "") + ".flv");
+        }
+
+        public static string GetPrefValue(int prefId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                SystemData.PrefsRow pref = store.GetPref(prefId);
+                return pref.IsValueNull() ? "" : pref.Value;
+            }
+        }
+
+        public static ResponseActionInfo GetResponseAction(long responseActionId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                ResponseData.ResponseActionsDataTable actions = new ResponseData.ResponseActionsDataTable();
+                store.DataSource.ResponseActionsGetByID(actions, responseActionId);
+                ResponseData.ResponseActionsRow row = actions.FirstOrDefault(a => a.ResponseActionID == responseActionId);
+                if (row == null)
+                    throw new ArgumentOutOfRangeException("responseActionId", responseActionId, "No response action exists with this ID.");
+                return new ResponseActionInfo { ObjectId = row.ObjectID, OrderNum = row.OrderNum, ResponseActionTypeId = row.ResponseActionTypeID, ResponseId = row.ResponseID, SettingsMeta = row.SettingsMeta };
+            }
+        }
+
+        /// <summary>
+        /// A recorder action's object is the device it records.
+        /// </summary>
+        public static long GetServerIdFromResponseActionId(long responseActionId)
+        {
+            ResponseActionInfo info = GetResponseAction(responseActionId);
+            using (DataStore store = OpenStore())
+            {
+                return store.GetDevice(info.ObjectId).ServerID;
+            }
+        }
+
+        /// <summary>
+        /// A notification action's object is the server that sends it.
+        /// </summary>
+        public static long GetServerIdFromNotificationResponseActionId(long responseActionId)
+        {
+            return GetResponseAction(responseActionId).ObjectId;
+        }
+
+        public static NotificationMessageTemplateAndUsers GetNotificationTemplateUsersAndMessage(long notificationMessageTemplateId)
+        {
+            throw new NotSupportedException("The data model (017) holds no notification message templates.");
+        }
+
+        public static void AddAuditEventRecord(long eventId, int eventRecordTypeId, string details)
+        {
+            if (eventId < 0)
+                return;
+            using (DataStore store = OpenStore())
+            {
+                EventData.EventRecordDataTable records = new EventData.EventRecordDataTable();
+                EventData.EventRecordRow record = records.NewEventRecordRow();
+                record.EventID = eventId;
+                record.EventRecordTypeID = (short)eventRecordTypeId;
+                record.Details = details;
+                records.AddEventRecordRow(record);
+                store.DataSource.EventRecordsUpdate(records);
+            }
+        }
+
+        public static void SaveReferenceShot(long deviceId, int settingNumber, byte[] imageData)
+        {
+            throw new NotSupportedException("The data model (017) holds no reference shots.");
+        }
+
+        public static void SaveNewReferenceShot(long deviceId, byte[] imageData, bool isDefault)
+        {
+            throw new NotSupportedException("The data model (017) holds no reference shots.");
+        }
+
+        /// <summary>
+        /// Raises an alarm of the proxy itself: written to the trace and the event log.
+        /// </summary>
+        public static void ProcessIncomingSystemAlarm(string message)
+        {
+            DeviceProxy.LogError("[SYSTEM_ALARM] " + message);
+        }
+
+        private static string Text(System.Data.DataRow row, string column)
+        {
+            return row.IsNull(column) ? "" : row[column].ToString();
+        }
+    }
+}
+
+namespace MidaDex.Proxy.Device_Control
+{
+    using MidaDex.Types;
+
+    /// <summary>
+    /// Event record reads for the recorder's back-in-time playback.
+    /// </summary>
+    public static class DataFactory
+    {
+        /// <summary>
+        /// [device trigger time, client trigger time] of the event the record belongs to; empty
+        /// strings when unknown.
+        /// </summary>
+        public static string[] GetDateTimeForBackInTime(long eventRecordId)
+        {
+            using (DataStore store = MidaDex.Proxy.DataFactory.OpenStore())
+            {
+                EventData.EventRow ev = EventOf(store, eventRecordId);
+                if (ev == null)
+                    return new string[] { "", "" };
+                return new string[] { ev.Table.Columns.Contains("DeviceTriggeredAt") && !ev.IsNull("DeviceTriggeredAt") ? ev["DeviceTriggeredAt"].ToString() : "",
+                    ev.Table.Columns.Contains("CreatedAt") && !ev.IsNull("CreatedAt") ? ev["CreatedAt"].ToString() : "" };
+            }
+        }
+
+        public static string GetTimeZoneIDForEventRecord(long eventRecordId)
+        {
+            using (DataStore store = MidaDex.Proxy.DataFactory.OpenStore())
+            {
+                EventData.EventRow ev = EventOf(store, eventRecordId);
+                return ev != null && ev.Table.Columns.Contains("TimeZoneID") && !ev.IsNull("TimeZoneID") ? ev["TimeZoneID"].ToString() : null;
+            }
+        }
+
+        private static EventData.EventRow EventOf(DataStore store, long eventRecordId)
+        {
+            EventData.EventRecordDataTable records = new EventData.EventRecordDataTable();
+            store.DataSource.EventRecordsGetByID(records, eventRecordId);
+            EventData.EventRecordRow record = records.FirstOrDefault(r => r.EventRecordID == eventRecordId);
+            return record == null ? null : store.GetEvent(record.EventID);
+        }
+    }
+}
