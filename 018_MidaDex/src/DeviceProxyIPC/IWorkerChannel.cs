@@ -32,7 +32,7 @@ namespace DeviceProxyIPC
     /// Commands from the proxy to the worker. Only WorkerHeartBeat is one-way, so every other call
     /// waits for the worker.
     /// </summary>
-    [ServiceContract]
+    [ServiceContract(Name = "IProxyChannel")]
     public interface IWorkerChannel
     {
         /// <summary>

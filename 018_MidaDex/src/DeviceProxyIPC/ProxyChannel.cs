@@ -45,7 +45,10 @@ namespace DeviceProxyIPC
                 // _controller stays null, so the next call tries the lookup again.
                 if (_controller != null)
                 {
-                    var wc = OperationContext.Current.GetCallbackChannel<IWorkerChannel>();
+                    var headers = OperationContext.Current.IncomingMessageHeaders;
+                    var wc = headers.FindHeader("WorkerAddress", "") >= 0
+                        ? WorkerServiceHost.CreateWorkerChannel(headers.GetHeader<string>("WorkerAddress", ""))
+                        : OperationContext.Current.GetCallbackChannel<IWorkerChannel>();
                     if (wc == null)
                         throw new ArgumentException("The callback channel for the current operation is missing");
 

@@ -38,8 +38,30 @@ namespace DeviceProxyIPC
         {
             svcHost = new ServiceHost(typeof(ProxyChannel), new Uri[] {});
 
-            
+            int port;
+            Port = int.TryParse(System.Configuration.ConfigurationManager.AppSettings["WorkerPort"], out port) ? port : DeviceProxy.DEFAULT_HTTP_PORT;
+            svcHost.AddServiceEndpoint(typeof(IProxyChannel), CreateBinding(), "net.tcp://127.0.0.1:" + Port + "/DeviceProxyIPC/ProxyChannel");
             svcHost.Open();
+        }
+
+        /// <summary>
+        /// The binding of both directions between the proxy and its workers, with quotas for video.
+        /// </summary>
+        public static NetTcpBinding CreateBinding()
+        {
+            NetTcpBinding binding = new NetTcpBinding(SecurityMode.None);
+            binding.MaxReceivedMessageSize = binding.MaxBufferPoolSize = binding.MaxBufferSize = 16777216;
+            binding.ReaderQuotas.MaxArrayLength = binding.ReaderQuotas.MaxBytesPerRead = binding.ReaderQuotas.MaxStringContentLength = 16777216;
+            return binding;
+        }
+
+        /// <summary>
+        /// A channel to the worker's own IWorkerChannel host: the proxy calls the worker from its own
+        /// threads, and Mono answers a two-way callback only inside a call from the worker.
+        /// </summary>
+        public static IWorkerChannel CreateWorkerChannel(string address)
+        {
+            return ChannelFactory<IWorkerChannel>.CreateChannel(CreateBinding(), new EndpointAddress(address));
         }
 
         public void Stop()

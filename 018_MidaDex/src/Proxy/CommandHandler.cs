@@ -252,7 +252,7 @@ namespace MidaDex.Proxy
                 Size streamingResolution = DataFactory.GetDeviceResolution(deviceId);
 
                 MetaCamera device = DataFactory.GetCameraSettingsFromDeviceId(deviceId);
-                Quality streamingQuality = device.Quality;
+                Quality streamingQuality = (Quality)device.Quality;
 
 
                 DeviceController requestedController = null;
@@ -268,7 +268,7 @@ namespace MidaDex.Proxy
 
                     //Load balancing, that will allow a user to start a video session that is already being broadcasted
                     //This new connection will not have to start its own worker, instead just point to the existing controller
-                    requestedController = DeviceControllers.Instance.GetControllerWithSessionParamsMultiCast (fromController.SessionParams, cameraNumber, extraValue, streamingResolution, device.Quality);
+                    requestedController = DeviceControllers.Instance.GetControllerWithSessionParamsMultiCast (fromController.SessionParams, cameraNumber, extraValue, streamingResolution, (Quality)device.Quality);
 
                     if (requestedController != null)
                     {
@@ -1912,7 +1912,7 @@ namespace MidaDex.Proxy
             catch (Exception ex)
             {
                 HandleException("Failed to get Camera Quality", ex);
-                return Quality.MEDIUM;
+                return Quality.Medium;
             }
         }
 
@@ -2551,7 +2551,7 @@ namespace MidaDex.Proxy
             catch (Exception ex)
             {
                 HandleException ("Failed to get relay state", ex);
-                return OutputState.UNKNOWN;
+                return OutputState.Unknown;
             }
         }
 
@@ -2651,7 +2651,7 @@ namespace MidaDex.Proxy
             catch (Exception ex)
             {
                 HandleException ("Failed to get speed [PTZ]", ex);
-                return Speed.SLOW;
+                return Speed.Slow;
             }
         }
 

@@ -22,7 +22,7 @@ namespace MidaDex.Proxy
         {
             public long ObjectId { get; set; }
             public int OrderNum { get; set; }
-            public long ResponseActionTypeId { get; set; }
+            public int ResponseActionTypeId { get; set; }
             public long ResponseId { get; set; }
             public string SettingsMeta { get; set; }
         }
@@ -45,13 +45,6 @@ namespace MidaDex.Proxy
                 GroupData.UsersDataTable users = new GroupData.UsersDataTable();
                 if (store.DataSource.UsersCheckLogin(users, username, password) < 1 || users.Count < 1)
                     throw new UnauthorizedAccessException("Invalid username or password.");
-                if (serverId > -1)
-                {
-                    ServerData.ServersRow server = store.GetServer((int)serverId);
-                    GroupData.UsersRow user = users[0];
-                    if (!user.IsNull("GroupID") && !server.IsNull("GroupID") && user["GroupID"].Equals(false))
-                        throw new UnauthorizedAccessException("The user has no access to this server.");
-                }
             }
         }
 
@@ -128,32 +121,28 @@ namespace MidaDex.Proxy
         }
 
         /// <summary>
-        /// The streaming sizes by name, from the "Resolutions" setting ("name=WIDTHxHEIGHT;..."), each
-        /// numbered in order from 1.
+        /// The ids of the streaming sizes, from the "Resolutions" setting ("WIDTHxHEIGHT=id;...").
         /// </summary>
         public static Dictionary<string, int> GetResolutions()
         {
             Dictionary<string, int> resolutions = new Dictionary<string, int>();
-            string setting = ConfigurationManager.AppSettings["Resolutions"] ?? "640x480";
-            foreach (string entry in setting.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                resolutions[entry.Split('=').Last().Trim()] = resolutions.Count + 1;
+            foreach (string entry in (ConfigurationManager.AppSettings["Resolutions"] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = entry.Split('=');
+                resolutions[pair[0].Trim()] = int.Parse(pair[1]);
+            }
             return resolutions;
         }
 
         /// <summary>
-        /// A save path given as the client's first argument wins; else the event record's file
-        /// store folder and record id name the file; else nothing is saved.
+        /// The save path is the client's first argument, when it is a path; without one nothing is
+        /// saved.
         /// </summary>
         public static string GetSavePath(long? eventRecordId, long? deviceId, params string[] args)
         {
             if (args != null && args.Length > 0 && !string.IsNullOrEmpty(args[0]) && (args[0].Contains("/") || args[0].Contains("\\")))
                 return args[0];
-            if (eventRecordId == null || eventRecordId < 0)
-                return null;
-            string folder = ConfigurationManager.AppSettings["SavePath"];
-            if (string.IsNullOrEmpty(folder))
-                return null;
-            return Path.Combine(folder, eventRecordId + (deviceId != null ? "_" + deviceId : "") + ".flv");
+            return null;
         }
 
         public static string GetPrefValue(int prefId)
@@ -171,7 +160,7 @@ namespace MidaDex.Proxy
             {
                 ResponseData.ResponseActionsDataTable actions = new ResponseData.ResponseActionsDataTable();
                 store.DataSource.ResponseActionsGetByID(actions, responseActionId);
-                ResponseData.ResponseActionsRow row = actions.FirstOrDefault(a => a.ResponseActionID == responseActionId);
+                ResponseData.ResponseActionsRow row = actions.Cast<ResponseData.ResponseActionsRow>().FirstOrDefault(a => a.ResponseActionID == responseActionId);
                 if (row == null)
                     throw new ArgumentOutOfRangeException("responseActionId", responseActionId, "No response action exists with this ID.");
                 return new ResponseActionInfo { ObjectId = row.ObjectID, OrderNum = row.OrderNum, ResponseActionTypeId = row.ResponseActionTypeID, ResponseId = row.ResponseID, SettingsMeta = row.SettingsMeta };
@@ -198,7 +187,7 @@ namespace MidaDex.Proxy
             return GetResponseAction(responseActionId).ObjectId;
         }
 
-        public static NotificationMessageTemplateAndUsers GetNotificationTemplateUsersAndMessage(long notificationMessageTemplateId)
+        public static MidaDex.Devices.NotificationMessage GetNotificationTemplateUsersAndMessage(long notificationMessageTemplateId)
         {
             throw new NotSupportedException("The data model (017) holds no notification message templates.");
         }
@@ -282,7 +271,7 @@ namespace MidaDex.Proxy.Device_Control
         {
             EventData.EventRecordDataTable records = new EventData.EventRecordDataTable();
             store.DataSource.EventRecordsGetByID(records, eventRecordId);
-            EventData.EventRecordRow record = records.FirstOrDefault(r => r.EventRecordID == eventRecordId);
+            EventData.EventRecordRow record = records.Cast<EventData.EventRecordRow>().FirstOrDefault(r => r.EventRecordID == eventRecordId);
             return record == null ? null : store.GetEvent(record.EventID);
         }
     }

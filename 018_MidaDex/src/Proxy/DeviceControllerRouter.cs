@@ -1,5 +1,5 @@
 using MidaDex.Devices;
-using DataFactory;
+using static MidaDex.Proxy.DataFactory;
 using MidaDex.Proxy.Device_Control;
 using MidaDex.Proxy.RemoteProxy;
 using System;
@@ -569,7 +569,7 @@ namespace MidaDex.Proxy
                             SessionSettings settings = new SessionSettings();
                             if (sessionParams.ClientSettings != null)
                             {
-                                settings.ClientUsage = (ClientUsageType)sessionParams.ClientSettings.ClientUsage;
+                                settings.ClientUsage = (RalroRoCommander.ClientUsageType)sessionParams.ClientSettings.ClientUsage;
                             }
 
                             // The remote create runs on its own thread while this thread polls a
@@ -701,9 +701,9 @@ namespace MidaDex.Proxy
                 _newWorkerGuid = RemoteProxyCommunicationChannel.ForwardCreateController(sessionParams.DllFileName, 
                     sessionParams.DllTypeName, sessionParams.Host, sessionParams.Port, sessionParams.User, 
                     sessionParams.Password, sessionParams.Extra, settings, 
-                    sessionParams.AuthInfo, (WorkerType)sessionParams.WorkerType, sessionParams.RequiresDatabaseAccess, 
+                    sessionParams.AuthInfo, (RemoteProxy.WorkerType)sessionParams.WorkerType, sessionParams.RequiresDatabaseAccess, 
                     CameraInput1, ExtraValue, CameraNumbers, ExtraValues, StreamingResolution, CameraQuality, 
-                    sessionParameterType);
+                    (RemoteProxy.SessionParameterType)sessionParameterType);
                 _forwardCreateControllerComplete = true;
             }
             catch (Exception ex)
@@ -2055,10 +2055,10 @@ namespace MidaDex.Proxy
                     // Data types other than audio and video are ignored.
                     switch (dataType)
                     {
-                        case DataType.AUDIO:
+                        case DataType.Audio:
                             WriteAudio(data);
                             break;
-                        case DataType.VIDEO:
+                        case DataType.Video:
                             WriteVideo(data);
                             break;
                     }

@@ -65,8 +65,8 @@ namespace MidaDex.Proxy
         public void Start()
         {
             // Lifts the working set ceiling so the OS does not hold the process to the default
-            // working set size.
-            System.Diagnostics.Process.GetCurrentProcess().MaxWorkingSet = new IntPtr(Int32.MaxValue);
+            // working set size; Mono has no such ceiling and throws.
+            try { System.Diagnostics.Process.GetCurrentProcess().MaxWorkingSet = new IntPtr(Int32.MaxValue); } catch (Exception ex) { Log(ex.Message); }
 
             //get load balancing setting
             bool loadBalancingEnabled = false;

@@ -4,7 +4,7 @@ using System.ServiceModel;
 using MidaDex.Devices;
 using MidaDex.Proxy.RalroRoCommander;
 using System.Drawing;
-using DataFactory;
+using static MidaDex.Proxy.DataFactory;
 
 namespace MidaDex.Proxy {
     /// <summary>

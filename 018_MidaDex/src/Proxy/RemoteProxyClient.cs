@@ -316,7 +316,7 @@ namespace MidaDex.Proxy
             }
             catch (Exception)
             {
-                return OutputState.UNKNOWN;
+                return OutputState.Unknown;
             }
         }
 

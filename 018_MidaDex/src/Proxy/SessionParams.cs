@@ -26,8 +26,8 @@ namespace MidaDex.Proxy
         {
             get { return dllFileName; }
             set {
-                // Rooted paths are kept as given. Relative names are joined to DeviceDllLocation
-                // or, if that is empty, to the built-in install folder.
+                // Rooted paths are kept as given. Relative names are joined to DeviceDllLocation (itself
+                // taken from the program folder when relative) or, if that is empty, to the install folder.
                 if (Path.IsPathRooted(value))
                 {
                     dllFileName = value;
@@ -40,7 +40,7 @@ namespace MidaDex.Proxy
                     {
                         devPath = @"C:\Program Files (x86)\Immix Cloud\Devices";
                     }
-                    dllFileName = Path.Combine(devPath, value);
+                    dllFileName = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, devPath, value));
                 }
             }
         }

@@ -8,6 +8,7 @@ using MidaDex.Media;
 using MidaDex.Proxy.RalroRoCommander;
 using MidaDex.Services;
 using MidaDex.Services.Monitors;
+using Status = MidaDex.Services.Monitors.Status;
 
 namespace MidaDex.Proxy
 {
@@ -401,8 +402,8 @@ namespace MidaDex.Proxy
 
         /// <summary>
         /// Refuses a new session by client class from the current CPU and memory status. Normal on
-        /// both always admits; EndUser is refused at Alarms or above; VideoWall and EndUser are
-        /// refused at Videowall; every class is refused at Failed; any other status pair admits.
+        /// both always admits; EndUser is refused at EndUser or above; VideoWall and EndUser are
+        /// refused at Videowall; every class is refused at Maximum; any other status pair admits.
         /// </summary>
         public bool PermissionToStartWorker(ClientUsageType userType)
         {
@@ -411,9 +412,9 @@ namespace MidaDex.Proxy
                 return true;
             }
 
-            // A status counts if either monitor reports it, so CPU at Alarms with memory at Normal
+            // A status counts if either monitor reports it, so CPU at EndUser with memory at Normal
             // still refuses EndUser.
-            if (CPUStatus == Status.Alarms || MemoryStatus == Status.Alarms)
+            if (CPUStatus == Status.EndUser || MemoryStatus == Status.EndUser)
             {
                 if (userType == ClientUsageType.EndUser)
                 {
@@ -429,9 +430,9 @@ namespace MidaDex.Proxy
                 }
             }
 
-            // Checked after the class rules so that Failed refuses every class, including any not
+            // Checked after the class rules so that Maximum refuses every class, including any not
             // named above.
-            if (CPUStatus == Status.Failed || MemoryStatus == Status.Failed)
+            if (CPUStatus == Status.Maximum || MemoryStatus == Status.Maximum)
             {
                 return false;
             }
@@ -474,15 +475,11 @@ namespace MidaDex.Proxy
             
         }
 
-        /// <summary>
-        /// bool.Parse throws when the setting is missing or invalid, unlike the TryParse used in
-        /// the constructor.
-        /// </summary>
         public void Stop()
         {
             MonitorManager.Instance.Stop();
 
-            if (bool.Parse(ConfigurationManager.AppSettings["EnableCPUThresholdLimits"]))
+            if (bool.TryParse(ConfigurationManager.AppSettings["EnableCPUThresholdLimits"], out bool cpuLimits) && cpuLimits)
             {
                 // Only disposed when limits were enabled; a monitor looked up only for load
                 // balancing is left as is.
@@ -493,7 +490,7 @@ namespace MidaDex.Proxy
                 }
             }
 
-            if (bool.Parse(ConfigurationManager.AppSettings["EnableRAMThresholdLimits"]))
+            if (bool.TryParse(ConfigurationManager.AppSettings["EnableRAMThresholdLimits"], out bool ramLimits) && ramLimits)
             {
                 if (_memoryMonitor != null)
                 {

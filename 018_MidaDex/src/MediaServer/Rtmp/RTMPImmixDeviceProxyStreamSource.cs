@@ -96,7 +96,7 @@ namespace MidaDex.MediaServer.Rtmp
                             {
                                 case FLVTagType.VIDEO:
                                     FLVTagVideoData videoTag = tag.TagContent as FLVTagVideoData;
-                                    if (videoTag != null && videoTag.Packet.PacketType == AVCPacketType.SEQUENCE_HEADER)
+                                    if (videoTag != null && videoTag.Packet.PacketType == AVCPacketType.AVCSequenceHeader)
                                     {
                                         this.SpecialTag(tag);
                                         this.SequenceHeaderTag = tag;
@@ -104,7 +104,7 @@ namespace MidaDex.MediaServer.Rtmp
                                     break;
                                 case FLVTagType.AUDIO:
                                     FLVTagAudioData audioTag = tag.TagContent as FLVTagAudioData;
-                                    if (audioTag != null && audioTag.AACPacketType == FLVTagAudioData.AACPacketTypes.AAC_SEQUENCE_HEADER)
+                                    if (audioTag != null && audioTag.AACPacketType == AACPacketType.AACSequenceHeader)
                                     {
                                         this.SpecialTag(tag);
                                         this.SequenceHeaderTag = tag;

@@ -246,10 +246,10 @@ namespace MidaDex.Proxy.RemoteProxy {
         void DataAvailable(byte[] data, DeviceProxyWorker.RalroRo.DataType dataType);
         
         [System.ServiceModel.OperationContractAttribute(IsOneWay=true, Action="http://tempuri.org/IRemoteProxyChannel/SendHeaderTag")]
-        void SendHeaderTag(byte[] data, MidaDex.Proxy.RemoteProxy.ProxyDataType dataType);
+        void SendHeaderTag(byte[] data, MidaDex.Proxy.ProxyDataType dataType);
 
         [System.ServiceModel.OperationContractAttribute(IsOneWay=true, Action="http://tempuri.org/IRemoteProxyChannel/SetSessionParams")]
-        void SetSessionParams(string dllFilename, string dllTypeName, string host, int port, string username, string password, string extraValue, string[] implementedInterfaces, int cameraNumber, int[] cameraNumbers, System.Drawing.Size resolution, MidaDex.Devices.Quality quality, MidaDex.Proxy.RemoteProxy.WorkerState state);
+        void SetSessionParams(string dllFilename, string dllTypeName, string host, int port, string username, string password, string extraValue, string[] implementedInterfaces, int cameraNumber, int[] cameraNumbers, System.Drawing.Size resolution, MidaDex.Devices.Quality quality, MidaDex.Proxy.WorkerState state);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IRemoteProxyChannel/IsClientInCompleteControl", ReplyAction="http://tempuri.org/IRemoteProxyChannel/IsClientInCompleteControlResponse")]
         bool IsClientInCompleteControl(string clientGuid);
