@@ -109,9 +109,10 @@ namespace DeviceProxyIPC
 
             _svcHost = new ServiceHost(typeof(CommandHandler), httpBaseAddress);
             
-            _svcHost.AddServiceEndpoint(typeof(IPolicyRetriever), new WebHttpBinding(), httpBaseAddress).Behaviors.Add(new WebHttpBehavior());
             _svcHost.AddServiceEndpoint(typeof(ICommandHandler), new WebHttpBinding(), new Uri(httpBaseAddress, "RESTCommandHandler")).Behaviors.Add(new WebHttpBehavior { HelpEnabled = true });
             _svcHost.AddServiceEndpoint(typeof(ICommandHandler), new BasicHttpBinding(), new Uri(httpBaseAddress, "CommandHandler"));
+            // Last, so that Mono matches the longer addresses above before the base address.
+            _svcHost.AddServiceEndpoint(typeof(IPolicyRetriever), new WebHttpBinding(), httpBaseAddress).Behaviors.Add(new WebHttpBehavior());
       
 
             // Turn on Metadataexchange -> http://localhost:8000/CommandHandler?wsdl
