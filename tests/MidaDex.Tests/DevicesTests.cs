@@ -151,6 +151,32 @@ public class DevicesTests
     }
 
     [Fact]
+    public void RendererDrawsEachCameraInItsCell()
+    {
+        using (Panel panel = new Panel { Size = new Size(200, 200) })
+        {
+            panel.CreateControl();
+            MidaDex.Media.Renderer.Renderer renderer = new MidaDex.Media.Renderer.Renderer(panel.Handle);
+            byte[] red = new byte[10 * 10 * 3];
+            for (int i = 2; i < red.Length; i += 3) red[i] = 255;
+            int[] cameras = { 1, 2, 3, 4 };
+            renderer.Draw(red, 10, 10, 2, cameras);
+            renderer.Draw(new byte[300], 10, 10, 5, cameras);
+            using (MemoryStream stream = new MemoryStream())
+            {
+                renderer.Export(stream, System.Drawing.Imaging.ImageFormat.Png);
+                using (Bitmap shown = new Bitmap(stream))
+                {
+                    Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(150, 50).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(50, 50).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(150, 150).ToArgb());
+                }
+            }
+            Assert.Throws<InvalidOperationException>(() => renderer.Draw(red, 10, 10, 1, null));
+        }
+    }
+
+    [Fact]
     public void MetaDataXmlRoundTrips()
     {
         CameraMetaData camera = new CameraMetaData { Quality = QualityMeta.High, HasPTZ = true, PTZSpeed = SpeedMeta.Fast };
