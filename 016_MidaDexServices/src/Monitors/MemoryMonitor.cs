@@ -140,7 +140,7 @@ namespace MidaDex.Services.Monitors
 			}
 			catch (NotImplementedException)
 			{
-				// No WMI (Mono): the same figure in megabytes from the operating system.
+				// No WMI (Mono): the memory available to programs, in megabytes, from /proc/meminfo.
 				this.AvailablePhysical = PerformanceInfo.AvailableMemory();
 			}
 
