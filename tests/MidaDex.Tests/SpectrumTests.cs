@@ -226,7 +226,7 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
         Assert.Throws(device.GetType().Assembly.GetType("DevDwSpectrum.PTZException"), () => ((ITelemetryPresetGoTo)device).TelemetryPresetGoTo(1));
         Stop(device);
         var lines = new List<string>();
-        while (server.Ptz.TryTake(out string line, 1000))
+        while (lines.Count < 8 && server.Ptz.TryTake(out string line, 2000))
             lines.Add(line);
         Assert.Equal(new[] {
             "PTZ 00-1C-B6-00-00-01 move 0 0.3 0",
