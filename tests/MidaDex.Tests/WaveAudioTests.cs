@@ -10,7 +10,11 @@ using Xunit;
 namespace MidaDex.Tests
 {
     // WaveAudio over the sound card stand-in (stubs/winmm), which plays into WINMM_OUT_FILE and
-    // records from WINMM_IN_FILE.
+    // records from WINMM_IN_FILE. Alone, so that no plug-in opens the device meanwhile.
+    [CollectionDefinition("Sound card", DisableParallelization = true)]
+    public class SoundCard { }
+
+    [Collection("Sound card")]
     public class WaveAudioTests
     {
         static readonly WaveFormat Pcm8k = new WaveFormat(1, 1, 8000, 16);
@@ -42,25 +46,32 @@ namespace MidaDex.Tests
             var played = new MemoryStream();
             int full = 0, empty = 0;
             var watch = Stopwatch.StartNew();
-            using (var audio = new WaveAudio(-1, Pcm8k, false))
+            try
             {
-                audio.BufferFull += (s, e) => Interlocked.Increment(ref full);
-                audio.BufferEmpty += (s, e) =>
+                using (var audio = new WaveAudio(-1, Pcm8k, false))
                 {
-                    Interlocked.Increment(ref empty);
-                    GC.Collect(); // the device's headers must not move while it holds them
-                };
-                audio.Start(4, 1600);
-                for (int n = 0; n < 20; n++)
-                {
-                    byte[] data = Tone(1600, n * 800);
-                    played.Write(data, 0, data.Length);
-                    // Play throws while every buffer is queued: the data is offered again.
-                    for (int tries = 0; ; tries++)
-                        try { audio.Play(data, data.Length); break; }
-                        catch (InvalidOperationException) when (tries < 1000) { Thread.Sleep(5); }
+                    audio.BufferFull += (s, e) => Interlocked.Increment(ref full);
+                    audio.BufferEmpty += (s, e) =>
+                    {
+                        Interlocked.Increment(ref empty);
+                        GC.Collect(); // the device's headers must not move while it holds them
+                    };
+                    audio.Start(4, 1600);
+                    for (int n = 0; n < 20; n++)
+                    {
+                        byte[] data = Tone(1600, n * 800);
+                        played.Write(data, 0, data.Length);
+                        // Play throws while every buffer is queued: the data is offered again.
+                        for (int tries = 0; ; tries++)
+                            try { audio.Play(data, data.Length); break; }
+                            catch (InvalidOperationException) when (tries < 1000) { Thread.Sleep(5); }
+                    }
+                    audio.Stop();
                 }
-                audio.Stop();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("WINMM_OUT_FILE", null);
             }
             double seconds = watch.Elapsed.TotalSeconds;
             byte[] wave = File.ReadAllBytes(file);
