@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using DeviceProxyWorker.RalroRo;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MidaDex.Tests")]
+
 namespace DeviceProxyWorker
 {
     /// <summary>
