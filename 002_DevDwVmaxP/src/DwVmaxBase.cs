@@ -11,7 +11,7 @@ namespace DevDwVmaxP
     /// Base control for one recorder. Subclasses override the connect, camera, telemetry and audio
     /// hooks. This class handles rendering, proxying and audio chunking.
     /// </summary>
-    public abstract class DwVmaxBase : UserControl, IDeviceConnectDisconnect, IDeviceConnectTimeout, ICameraMultipleNumbers, ICameraMultiple, ICameraBackInTime, ICameraQuality, ICameraNewImageEvent, ICameraSave, ICameraDataInfo, ICameraDataEvent, ICamera, IOutputOnOff, IOutputMultipleNumbers, IOutput, ITelemetryMoveContinuous, ITelemetryMove, ITelemetryPresetGoTo, ITelemetrySpeed, ITelemetryZoomContinuous, ITelemetryZoom, ITelemetry, IDevice
+    public abstract class DwVmaxBase : UserControl, IDeviceConnectDisconnect, IDeviceConnectTimeout, ICameraMultipleNumbers, ICameraMultiple, ICameraBackInTime, ICameraQuality, ICameraNewImageEvent, ICameraSave, ICameraDataInfo, ICameraDataEvent, ICamera, IOutputOnOff, IOutputMultipleNumbers, IOutput, ITelemetryMoveContinuous, ITelemetryMove, ITelemetryPresetGoTo, ITelemetrySpeed, ITelemetryZoomContinuous, ITelemetryZoom, ITelemetry, IAudioMultipleNumbers, IAudioReceiveDataEvent, IAudioReceive, IAudio, IDevice
     {
         private Renderer screenRenderer = null;
 

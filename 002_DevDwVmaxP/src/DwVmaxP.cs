@@ -227,6 +227,11 @@ namespace DevDwVmaxP
 			setReplyVideoDelegate(m_pAdaptorAgency, m_replyVideoFrame);
 			setReplyAudioDelegate(m_pAdaptorAgency, m_replyAudioFrame);
 
+			// Nok (-1) marks "no reply yet". The poll below waits until response() replaces it or
+			// the timeout runs out. It is set before the request, so an early reply is not lost.
+			m_errorCode = AppErrorCode.eAppError_Nok;
+			m_sError = "";
+
 			// A true result only means the request was sent. The login outcome comes later through
 			// response(), which sets m_errorCode.
 			bool bConnected = connectAdaptor(m_pAdaptorAgency, sAddress, nPort, sUserId, sPassword);
@@ -234,11 +239,6 @@ namespace DevDwVmaxP
 				throw new ConnectionException("Network connection failed.");
 
 			DateTime dtOldDateTime = DateTime.Now.AddMilliseconds(DeviceConnectTimeout);
-
-			// Nok (-1) marks "no reply yet". The poll below waits until response() replaces it or
-			// the timeout runs out.
-			m_errorCode = AppErrorCode.eAppError_Nok;
-			m_sError = "";
 			// The loop polls every 20 ms until DeviceConnectTimeout ms have passed. For example,
 			// with 5000 ms it checks about 250 times before throwing "Timeout.".
 			while (DateTime.Now < dtOldDateTime)
@@ -284,6 +284,10 @@ namespace DevDwVmaxP
 			m_bIsConnected = false;
 			m_bIsLive = false;
 			m_bIsPlayback = false;
+
+			// The wave-out device opened by DeviceConnect is closed with its session.
+			audioRx?.Dispose();
+			audioRx = null;
 
 			if (m_pAdaptorAgency == IntPtr.Zero)
 				return;
@@ -411,13 +415,13 @@ namespace DevDwVmaxP
 			int nResolution = 0;
 			switch (cameraQuality)
 			{
-				case Quality.VeryHigh:
+				case Quality.Highest:
 				case Quality.High:
-				case Quality.Mid:
+				case Quality.Medium:
 					nResolution = 1;
 					break;
 				case Quality.Low:
-				case Quality.VeryLow:
+				case Quality.Lowest:
 					nResolution = 0;
 					break;
 			}
