@@ -47,6 +47,7 @@ public sealed class SpectrumServerFixture : IDisposable
     }
 }
 
+[Collection("Sound card")]
 public class SpectrumTests : IClassFixture<SpectrumServerFixture>
 {
     readonly SpectrumServerFixture server;

@@ -17,7 +17,10 @@ namespace MidaDex.Tests
     /// the worker loads them, over the stand-in libAdaptorAgency.so (stubs/AdaptorAgency/vmax.c,
     /// account admin/admin). Frames carry the stand-in's on-screen display: rows of 32 blocks of
     /// 8x8 pixels holding the recording time, pan, tilt, zoom and the relay outputs.
+    /// Each connect opens the sound card stand-in, whose output file WINMM_OUT_FILE other tests set
+    /// for the process: the tests that open it run one at a time.
     /// </summary>
+    [Collection("Sound card")]
     public class VmaxTests
     {
         static string Beside(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
