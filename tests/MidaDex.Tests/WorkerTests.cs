@@ -263,6 +263,10 @@ public class WorkerTests : IDisposable
 
                 channel.CameraStartLive(new Size(W, H));
                 Assert.True(WaitFor(() => proxy.Received(DataType.Video).Length > 4000, 15), trace.ToString());
+                using (Image snapshot = Image.FromStream(new MemoryStream(channel.CurrentCameraGetSnapshot())))
+                {
+                    Assert.Equal(new Size(W, H), snapshot.Size);
+                }
                 channel.CloseWorker();
                 Assert.True(worker.WaitForExit(30000), trace.ToString());
                 worker.WaitForExit();
