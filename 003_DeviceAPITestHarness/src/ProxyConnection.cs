@@ -32,6 +32,36 @@ namespace DeviceAPITestHarness
         }
     }
 
+    /// <summary>
+    /// Endpoint behaviour that adds one message inspector to the client.
+    /// </summary>
+    public class ClientBehaviour : IEndpointBehavior
+    {
+        private IClientMessageInspector inspector;
+
+        public ClientBehaviour(IClientMessageInspector inspector)
+        {
+            this.inspector = inspector;
+        }
+
+        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
+        {
+        }
+
+        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+        {
+            clientRuntime.MessageInspectors.Add(inspector);
+        }
+
+        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        {
+        }
+
+        public void Validate(ServiceEndpoint endpoint)
+        {
+        }
+    }
+
     public class ClientInspector : IClientMessageInspector
     {
         private const string HeaderName = "ProxyClientVersion";
@@ -43,11 +73,11 @@ namespace DeviceAPITestHarness
 
         }
 
-        public void AfterReceiveReply(ref Message reply, object correlationState)
+        public void AfterReceiveReply(ref System.ServiceModel.Channels.Message reply, object correlationState)
         {
         }
 
-        public object BeforeSendRequest(ref Message request, IClientChannel channel)
+        public object BeforeSendRequest(ref System.ServiceModel.Channels.Message request, IClientChannel channel)
         {
             request.Headers.Add(MessageHeader.CreateHeader(HeaderName, "", Version));
             return request;

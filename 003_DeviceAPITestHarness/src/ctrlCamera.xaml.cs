@@ -234,9 +234,9 @@ namespace DeviceAPITestHarness
                 {
                     try
                     {
-                        // Casts SelectedIndex straight to Quality, so the Low, Medium, High items
-                        // must stay in the same order as the enum's numbering.
-                        Quality newValue = (Quality) this.comboCameraQuality.SelectedIndex;
+                        // The Low, Medium, High items follow Quality's Lowest, so the index is one
+                        // below the member.
+                        Quality newValue = (Quality) (this.comboCameraQuality.SelectedIndex + 1);
                         device.CameraQuality = newValue;
                         Logger.Log("Camera quality changed to " + newValue);
                     }

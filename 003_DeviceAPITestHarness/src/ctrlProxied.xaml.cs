@@ -43,11 +43,11 @@ namespace DeviceAPITestHarness
 			try
 			{
 				// create the wave capture object but don't record immediately
-				audioCapture = new WaveAudio(-1, new WaveFormatEx(WaveCodec.Pcm, 1, 8000, 16), true);
+				audioCapture = new WaveAudio(-1, new WaveFormat((short)WaveCodec.Pcm, 1, 8000, 16), true);
 				audioCapture.BufferFull += new EventHandler<WaveBufferEventArgs>(audioCapture_BufferFull);
 
                 // create the wave capture object for notifications
-                notificationAudioCapture = new WaveAudio(-1, new WaveFormatEx(WaveCodec.Pcm, 1, 8000, 16), true);
+                notificationAudioCapture = new WaveAudio(-1, new WaveFormat((short)WaveCodec.Pcm, 1, 8000, 16), true);
                 notificationAudioCapture.BufferFull += new EventHandler<WaveBufferEventArgs>(notificationAudioCapture_BufferFull);
 			}
 			catch (Exception exc)
@@ -123,7 +123,7 @@ namespace DeviceAPITestHarness
 					// PTZ speed starts at Medium whenever the device supports speed setting.
 					if (client.SupportsPTZSpeed(context.ClientId))
 					{
-                        client.SetTelemetrySpeed(context.ClientId, Speed.Medium);
+                        client.SetTelemetrySpeed(context.ClientId, RalroRo.Speed.Medium);
 					}
 
                     // The heartbeat starts only after every setup call above has succeeded. An
@@ -621,7 +621,7 @@ namespace DeviceAPITestHarness
 		/// on selects the action: true switches the output on, false switches it off, and null
 		/// pulses it.
 		/// </summary>
-		private void DoRelay(bool? on, int outputNumber1, int outputNumber2, OutputType outputType, string outputExtraValue)
+		private void DoRelay(bool? on, int outputNumber1, int outputNumber2, RalroRo.OutputType outputType, string outputExtraValue)
 		{
 			IntegrationContext context = this.DataContext as IntegrationContext;
 			if (context != null)
@@ -1065,9 +1065,9 @@ namespace DeviceAPITestHarness
             var data = new byte[e.Length];
             Marshal.Copy(e.Data, data, 0, e.Length);
 
-            // Queued sends happen only while _notificationTx is false. The copy above is made
-            // either way.
-            if (_notificationTx)
+            // Queued sends happen only while _notificationTx is true (Transmit held down). The
+            // copy above is made either way.
+            if (!_notificationTx)
                 return;
 
             this.Dispatcher.BeginInvoke(new Action(() =>

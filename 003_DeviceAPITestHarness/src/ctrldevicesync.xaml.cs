@@ -115,9 +115,8 @@ namespace DeviceAPITestHarness
         {
             IntegrationContext context = this.DataContext as IntegrationContext;
 
-            // A device is created before the session is torn down, which keeps this handler in the
-            // same order as loading.
-            context.CreateDevice();
+            // The device loaded for the sync is destroyed before the session is torn down.
+            context.DestroyDevice();
 
             if (context != null)
             {

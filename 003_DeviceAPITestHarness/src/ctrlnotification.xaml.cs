@@ -27,7 +27,7 @@ namespace DeviceAPITestHarness
         /// Audio format shared by capture and playback: PCM, mono, 8000 samples per second, 16
         /// bits, so 16000 bytes per second; a 2048-byte buffer holds 1024 samples, about 128 ms.
         /// </summary>
-        private WaveFormatEx _waveFormat = new WaveFormatEx(WaveCodec.PCM, 1, 8000, 16);
+        private WaveFormat _waveFormat = new WaveFormat((short)WaveCodec.Pcm, 1, 8000, 16);
         private WaveAudio _waveReceive;
         private WaveAudio _waveAudio;
 
@@ -269,6 +269,22 @@ namespace DeviceAPITestHarness
                 Marshal.Copy(e.Data, data, 0, data.Length);
                 if (!_audioTransmitting)
                     return;
+
+                // The device is read on the UI thread that owns DataContext.
+                Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    IntegrationContext config = DataContext as IntegrationContext;
+                    INotifyRadio dev = config == null ? null : config.Device as INotifyRadio;
+                    try
+                    {
+                        if (dev != null)
+                            dev.TransmitNotifyAudio(data);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Log(ex.Message);
+                    }
+                }));
             }
             catch (Exception ex)
             {

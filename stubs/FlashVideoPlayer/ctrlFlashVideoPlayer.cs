@@ -1,0 +1,49 @@
+// Stand-in for the harness's Flash RTMP player control (a Flash movie that played the proxy's RTMP stream inside
+// the proxied tab). Flash is not to be had here: this Windows Forms control plays the stream with Debian's ffplay
+// (package ffmpeg), in a window of its own, and shows the address it plays. Compiled into DeviceAPITestHarness.
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace DeviceAPITestHarness
+{
+    public class ctrlFlashVideoPlayer : UserControl
+    {
+        private readonly Label address = new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
+        private Process player;
+
+        public ctrlFlashVideoPlayer()
+        {
+            Controls.Add(address);
+        }
+
+        /// <summary>
+        /// Plays the stream named streamName of the RTMP application at url, as Flash's
+        /// NetConnection.connect(url) and NetStream.play(streamName) do.
+        /// </summary>
+        public void ConnectFlashRTMP(string url, string streamName)
+        {
+            DisconnectFlashRTMP();
+            string stream = url.TrimEnd('/') + "/" + streamName;
+            address.Text = stream;
+            player = Process.Start(new ProcessStartInfo("ffplay", "-loglevel error -window_title \"" + streamName + "\" \"" + stream + "\"") { UseShellExecute = false });
+        }
+
+        public void DisconnectFlashRTMP()
+        {
+            address.Text = "";
+            if (player == null)
+                return;
+            if (!player.HasExited)
+                player.Kill();
+            player.Dispose();
+            player = null;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                DisconnectFlashRTMP();
+            base.Dispose(disposing);
+        }
+    }
+}
