@@ -71,8 +71,8 @@ namespace DeviceAPITestHarness
         }
 
         /// <summary>
-        /// Disconnects the device and disposes it when it is disposable, as the worker does on
-        /// closing.
+        /// Stops the camera, disconnects the device and disposes it, as the worker does on closing;
+        /// a failing step is logged and the next one still runs.
         /// </summary>
         public void DestroyDevice()
         {
@@ -83,16 +83,27 @@ namespace DeviceAPITestHarness
 
             try
             {
+                ICamera camera = device as ICamera;
+                if (camera != null)
+                    camera.CameraStop();
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(ex.Message);
+            }
+            try
+            {
                 IDeviceConnectDisconnect connection = device as IDeviceConnectDisconnect;
                 if (connection != null)
                     connection.DeviceDisconnect();
             }
-            finally
+            catch (Exception ex)
             {
-                IDisposable disposable = device as IDisposable;
-                if (disposable != null)
-                    disposable.Dispose();
+                Logger.Log(ex.Message);
             }
+            IDisposable disposable = device as IDisposable;
+            if (disposable != null)
+                disposable.Dispose();
         }
 
         private void RaisePropertyChanged(string propertyName)
