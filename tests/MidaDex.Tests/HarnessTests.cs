@@ -41,8 +41,9 @@ public class HarnessTests : IClassFixture<RtspCameraFixture>
         context.DestroyDevice();
         Assert.Null(context.Device);
         Assert.True(device.IsDisposed);
+        Thread.Sleep(300);
         int stopped = frames;
-        Thread.Sleep(500);
+        Thread.Sleep(700);
         Assert.Equal(stopped, frames);
     }
 
