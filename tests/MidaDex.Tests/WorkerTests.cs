@@ -20,8 +20,8 @@ using Xunit;
 
 /// <summary>
 /// The plug-in of WorkerTests, loaded by the worker by file and type name: frames of its
-/// CameraDataFormat while live, and a record of the PTZ and audio calls it gets. It reports the
-/// last preset it saved as its PrefID.
+/// CameraDataFormat while live, 25 a second or one every ExtraValue milliseconds, and a record of
+/// the PTZ and audio calls it gets. It reports the last preset it saved as its PrefID.
 /// </summary>
 public class WorkerTestCamera : ICameraDataInfo, ITelemetryMove, ITelemetrySpeed, ITelemetryZoom, ITelemetryPresetSave, ITelemetryPresetGoTo, IAudioReceiveDataEvent, IDeviceRequiresPref
 {
@@ -43,6 +43,7 @@ public class WorkerTestCamera : ICameraDataInfo, ITelemetryMove, ITelemetrySpeed
     public void CameraStartLive()
     {
         live = true;
+        int interval = int.TryParse(Server?.ExtraValue as string, out int ms) ? ms : 40;
         new Thread(() =>
         {
             byte[] frame = new byte[W * H * 3 / 2];
@@ -53,7 +54,7 @@ public class WorkerTestCamera : ICameraDataInfo, ITelemetryMove, ITelemetrySpeed
                     frame[i] = (byte)(i % W + n);
                 }
                 CameraDataReceived?.Invoke(this, new DeviceDataEventArgs(frame, CameraDataFormat, 1, 0, frame.Length, W, H));
-                Thread.Sleep(40);
+                Thread.Sleep(interval);
             }
         }) { IsBackground = true }.Start();
     }
@@ -205,7 +206,7 @@ public class WorkerTests : IDisposable
     {
         string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".flv");
         File.WriteAllBytes(file, flv);
-        return Run("ffprobe", "-v error -show_entries stream=codec_name,codec_type,width,height,sample_rate -of default=nw=1 " + file);
+        return Run("ffprobe", "-v error -count_frames -show_entries stream=codec_name,codec_type,width,height,sample_rate,nb_read_frames -of default=nw=1 " + file);
     }
 
     /// <summary>
@@ -261,12 +262,20 @@ public class WorkerTests : IDisposable
                 channel.PresetSave(3);
                 Assert.Equal(3, channel.GetPrefId());
 
+                // A camera of under 2 frames a second: each frame after the first goes to the
+                // encoder 3 times.
+                channel.SetServerDetails("", 0, "", "", "550");
                 channel.CameraStartLive(new Size(W, H));
-                Assert.True(WaitFor(() => proxy.Received(DataType.Video).Length > 4000, 15), trace.ToString());
+                Thread.Sleep(3000);
                 using (Image snapshot = Image.FromStream(new MemoryStream(channel.CurrentCameraGetSnapshot())))
                 {
                     Assert.Equal(new Size(W, H), snapshot.Size);
                 }
+                channel.CameraStop();
+                string probe = Probe(proxy.Received(DataType.Video));
+                Assert.Contains("width=" + W, probe);
+                int frames = int.Parse(probe.Split('\n').First(l => l.StartsWith("nb_read_frames=")).Substring(15));
+                Assert.InRange(frames, 12, 25);
                 channel.CloseWorker();
                 Assert.True(worker.WaitForExit(30000), trace.ToString());
                 worker.WaitForExit();
