@@ -17,15 +17,15 @@ namespace DeviceAPITestHarness
         }
 
         /// <summary>
-        /// Plays the stream named streamName of the RTMP application at url, as Flash's
-        /// NetConnection.connect(url) and NetStream.play(streamName) do.
+        /// Plays the session's video of the RTMP application at url: the proxy's media server names
+        /// it "video:" and the session id.
         /// </summary>
-        public void ConnectFlashRTMP(string url, string streamName)
+        public void ConnectFlashRTMP(string url, string clientId)
         {
             DisconnectFlashRTMP();
-            string stream = url.TrimEnd('/') + "/" + streamName;
+            string stream = url.TrimEnd('/') + "/video:" + clientId;
             address.Text = stream;
-            player = Process.Start(new ProcessStartInfo("ffplay", "-loglevel error -window_title \"" + streamName + "\" \"" + stream + "\"") { UseShellExecute = false });
+            player = Process.Start(new ProcessStartInfo("ffplay", "-loglevel error -window_title \"" + clientId + "\" \"" + stream + "\"") { UseShellExecute = false });
         }
 
         public void DisconnectFlashRTMP()
