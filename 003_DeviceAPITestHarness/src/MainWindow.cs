@@ -287,6 +287,9 @@ namespace DeviceAPITestHarness
                     }
                 }
 
+                //add alarmdecoder related stuff (before the selection below, which returns once it finds the last used type)
+                this.ctrlAlarmDecoder.UpdateUI();
+
                 //select the correct integration type  from dropdown
                 if (comboDeviceTypes.Items.Count > 0)
                 {
@@ -306,9 +309,6 @@ namespace DeviceAPITestHarness
                     //otherwise set combobox selection to the first item
                     comboDeviceTypes.SelectedItem = comboDeviceTypes.Items[0];
                 }
-
-                //add alarmdecoder related stuff
-                this.ctrlAlarmDecoder.UpdateUI();
             }
             //if errors occur reset all the fields
             catch (ReflectionTypeLoadException ex)
