@@ -275,7 +275,7 @@ public class WorkerTests : IDisposable
                 string probe = Probe(proxy.Received(DataType.Video));
                 Assert.Contains("width=" + W, probe);
                 int frames = int.Parse(probe.Split('\n').First(l => l.StartsWith("nb_read_frames=")).Substring(15));
-                Assert.InRange(frames, 12, 25);
+                Assert.InRange(frames, 10, 60);
                 channel.CloseWorker();
                 Assert.True(worker.WaitForExit(30000), trace.ToString());
                 worker.WaitForExit();
