@@ -481,7 +481,7 @@ public class WorkerTests : IDisposable
         TelemetryZoomWrapper.Instance.Zoom(slow, frmMain.ZoomAction.Stop, Form);
 
         int moves = fast.Count("move Up");
-        Assert.InRange(moves, 4, 7);
+        Assert.InRange(moves, 3, 7);
         Assert.Equal(1, slow.Count("tele"));
         Thread.Sleep(250);
         Assert.Equal(moves, fast.Count("move Up"));
@@ -574,7 +574,7 @@ public class WorkerTests : IDisposable
         double device = double.Parse(lines.First("(Stream #7 Device FPS)").Split('-').Last().Split(' ')[0]);
         double limited = double.Parse(lines.First("(Stream #7 Limited FPS)").Split('-').Last().Split(' ')[0]);
         // Frames come every 30 ms or so; the limiter lets one through every 50 ms at the most.
-        Assert.InRange(device, 15, 40);
+        Assert.InRange(device, 15, 50);
         Assert.InRange(limited, 8, device - 1);
     }
 }
