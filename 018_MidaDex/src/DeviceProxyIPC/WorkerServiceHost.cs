@@ -61,7 +61,9 @@ namespace DeviceProxyIPC
         /// </summary>
         public static IWorkerChannel CreateWorkerChannel(string address)
         {
-            return ChannelFactory<IWorkerChannel>.CreateChannel(CreateBinding(), new EndpointAddress(address));
+            IWorkerChannel channel = ChannelFactory<IWorkerChannel>.CreateChannel(CreateBinding(), new EndpointAddress(address));
+            ((IClientChannel)channel).Open();
+            return channel;
         }
 
         public void Stop()

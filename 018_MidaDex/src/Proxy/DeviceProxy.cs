@@ -66,7 +66,7 @@ namespace MidaDex.Proxy
         {
             // Lifts the working set ceiling so the OS does not hold the process to the default
             // working set size; Mono has no such ceiling and throws.
-            try { System.Diagnostics.Process.GetCurrentProcess().MaxWorkingSet = new IntPtr(Int32.MaxValue); } catch (Exception ex) { Log(ex.Message); }
+            try { System.Diagnostics.Process.GetCurrentProcess().MaxWorkingSet = new IntPtr(Int32.MaxValue); } catch (Exception ex) { Log("The working set ceiling is left as it is: " + ex.Message); }
 
             //get load balancing setting
             bool loadBalancingEnabled = false;
