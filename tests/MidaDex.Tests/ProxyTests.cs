@@ -25,9 +25,12 @@ public sealed class ProxyService : IDisposable
     /// <summary>What the service and its workers wrote, for a failing test to show.</summary>
     public readonly StringBuilder Output = new StringBuilder();
 
+    public readonly int RtmpPort;
+
     public ProxyService(int httpPort, int workerPort, int rtmpPort, int tracePort, IDictionary<string, string> settings = null)
     {
         HttpPort = httpPort;
+        RtmpPort = rtmpPort;
         string bin = AppDomain.CurrentDomain.BaseDirectory;
         string root = bin;
         while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
@@ -100,15 +103,15 @@ public sealed class ProxyService : IDisposable
     /// A call on the SOAP endpoint from a client that names itself an API tester in the
     /// ProxyClientVersion header.
     /// </summary>
-    public string Soap(string operation, string sessionId)
+    public string Soap(string operation, string sessionId, string arguments = "")
     {
         using (var client = new WebClient())
         {
             client.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
             client.Headers["SOAPAction"] = "\"http://tempuri.org/ICommandHandler/" + operation + "\"";
             return client.UploadString("http://127.0.0.1:" + HttpPort + "/CommandHandler",
-                "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Header><ProxyClientVersion xmlns=\"\">API 1.0</ProxyClientVersion></s:Header>" +
-                "<s:Body><" + operation + " xmlns=\"http://tempuri.org/\"><sessionId>" + sessionId + "</sessionId></" + operation + "></s:Body></s:Envelope>");
+                "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><s:Header><ProxyClientVersion xmlns=\"\">API 1.0</ProxyClientVersion></s:Header>" +
+                "<s:Body><" + operation + " xmlns=\"http://tempuri.org/\"><sessionId>" + sessionId + "</sessionId>" + arguments + "</" + operation + "></s:Body></s:Envelope>");
         }
     }
 
@@ -374,6 +377,30 @@ public class ProxyTests
         Assert.Contains("<ArrayOfDeviceConfiguration", xml);
         Assert.Contains("<Port>" + fixture.Spectrum.Port + "</Port>", xml);
         Assert.Contains("<Name>Lobby</Name>", xml);
+        Service.Post("DestroyWorker?workerId=" + WorkerOf(session));
+    }
+
+    [Fact]
+    public void AnRtmpClientPlaysTheWorkersVideo()
+    {
+        string session = NewSession();
+        Service.Post("DeviceConnect?sessionId=" + session);
+        Service.Soap("SetCameraNumber", session, "<cameraNumber>1</cameraNumber><eventRecordId i:nil=\"true\"/><deviceId>1</deviceId><args/>");
+        Service.Soap("SetCameraQuality", session, "<quality>Low</quality>");
+        Service.Soap("CameraStartLive", session, "<eventRecordId i:nil=\"true\"/><deviceId>1</deviceId><args/>");
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".flv");
+
+        // ffmpeg as the RTMP player: connect, createStream, play "video:<session>", two seconds of tags.
+        var player = Process.Start(new ProcessStartInfo("ffmpeg", "-loglevel error -i rtmp://127.0.0.1:" + Service.RtmpPort +
+            "/ImmixDeviceController/video:" + session + " -t 2 -c copy -y " + file) { UseShellExecute = false, RedirectStandardError = true });
+        string errors = player.StandardError.ReadToEnd();
+        Assert.True(player.WaitForExit(30000), errors);
+
+        byte[] flv = File.ReadAllBytes(file);
+        File.Delete(file);
+        Assert.Equal("FLV", Encoding.ASCII.GetString(flv, 0, 3));
+        Assert.Equal(1, flv[4] & 1);                    // a video stream
+        Assert.True(flv.Length > 1000, errors);
         Service.Post("DestroyWorker?workerId=" + WorkerOf(session));
     }
 
