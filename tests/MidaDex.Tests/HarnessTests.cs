@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using DeviceAPITestHarness;
+using DeviceAPITestHarness.RalroRo;
 using MidaDex.Devices;
 using MidaDex.Types;
 using Xunit;
@@ -78,5 +79,38 @@ public class HarnessTests : IClassFixture<RtspCameraFixture>
         alarm.FromString("To: S7@alarms.example.com\r\nSubject: Alarm\r\n\r\n<Alarm><ServerID>7</ServerID><Input1>3</Input1><EventType>Motion Detected</EventType></Alarm>\r\n");
         Assert.Equal(7, alarm.ServerId);
         Assert.Equal(3, alarm.Input1);
+    }
+}
+
+/// <summary>
+/// The harness's SOAP client against the device proxy service, which it finds at
+/// http://localhost:8000/CommandHandler; started here as the proxy tests start it.
+/// </summary>
+[Collection("Proxy service")]
+public class HarnessProxyTests
+{
+    [Fact]
+    public void SoapClientCreatesAHeartBeatingSessionAndDestroysIt()
+    {
+        using (var service = new ProxyService(8000, 18022, 11955, 16048))
+        {
+            // As ctrlProxied creates the session, with the plug-in the user picked.
+            var context = new IntegrationContext { Dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DevStreamGeneric.dll"), DllType = "DevStreamGeneric.StreamCam",
+                Host = "127.0.0.1", Port = 554, UserName = "", Password = "", ExtraValue = "" };
+            CommandHandlerClient client = ProxyConnection.CreateClient();
+            context.ClientId = client.CreateSessionEx2(context.Dll, context.DllType, context.Host, context.Port, context.UserName, context.Password,
+                context.ExtraValue, ProxyConnection.Auth, new SessionSettings { ClientUsage = ClientUsageType.VideoWall }, "");
+            Assert.True(Guid.TryParse(context.ClientId, out _));
+            string worker = service.WorkerOf(context.ClientId);
+            Assert.Contains(worker, service.Workers().Keys);
+            Assert.Contains("MidaDex.Devices.ICameraMultipleNumbers", client.GetImplementedInterfaces(context.ClientId));
+            client.HeartBeat(context.ClientId);
+            client.Close();
+
+            client = ProxyConnection.CreateClient();
+            client.DestroySession(context.ClientId);
+            client.Close();
+            Assert.True(ProxyService.WaitFor(() => !service.Workers().ContainsKey(worker), 30));
+        }
     }
 }
