@@ -106,13 +106,14 @@ namespace MidaDex.Proxy
         }
 
         /// <summary>
-        /// The streaming size a client asks for as "WIDTHxHEIGHT" among its arguments, else 640x480.
+        /// The streaming size a client asks for as "Resolution=WIDTHxHEIGHT" (or "WIDTHxHEIGHT")
+        /// among its arguments, else 640x480.
         /// </summary>
         public static Size GetDeviceResolution(long deviceId, params string[] args)
         {
             foreach (string arg in args ?? new string[0])
             {
-                string[] parts = (arg ?? "").ToLowerInvariant().Split('x');
+                string[] parts = (arg ?? "").ToLowerInvariant().Replace("resolution=", "").Split('x');
                 int width, height;
                 if (parts.Length == 2 && int.TryParse(parts[0], out width) && int.TryParse(parts[1], out height))
                     return new Size(width, height);
@@ -135,13 +136,15 @@ namespace MidaDex.Proxy
         }
 
         /// <summary>
-        /// The save path is the client's first argument, when it is a path; without one nothing is
-        /// saved.
+        /// The save path is the client's "SaveFile=PATH" argument; without one nothing is saved.
         /// </summary>
         public static string GetSavePath(long? eventRecordId, long? deviceId, params string[] args)
         {
-            if (args != null && args.Length > 0 && !string.IsNullOrEmpty(args[0]) && (args[0].Contains("/") || args[0].Contains("\\")))
-                return args[0];
+            foreach (string arg in args ?? new string[0])
+            {
+                if (arg != null && arg.StartsWith("SaveFile=", StringComparison.OrdinalIgnoreCase) && arg.Length > "SaveFile=".Length)
+                    return arg.Substring("SaveFile=".Length);
+            }
             return null;
         }
 
