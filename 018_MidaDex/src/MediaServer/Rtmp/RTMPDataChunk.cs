@@ -24,8 +24,9 @@ namespace MidaDex.MediaServer.Rtmp
         }
         public void Read(Stream stream, int amount)
         {
-            int amountRead = stream.Read(this.ChunkData, this.offset, amount);
-            this.offset += amountRead;
+            byte[] data = RTMPStreamReader.ReadBytes(stream, amount);
+            System.Buffer.BlockCopy(data, 0, this.ChunkData, this.offset, amount);
+            this.offset += amount;
         }
     }
 }
