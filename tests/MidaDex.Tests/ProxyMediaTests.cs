@@ -24,7 +24,6 @@ using Xunit;
 public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
 {
 
-    const int RtmpPort = 11935;
     readonly ProxyFixture fixture;
     readonly RtspCameraFixture camera;
 
@@ -93,16 +92,16 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         return output.ToArray();
     }
 
-    static string Rtmp(string stream)
+    string Rtmp(string stream)
     {
-        return "rtmp://127.0.0.1:" + RtmpPort + "/ImmixDeviceController/" + stream;
+        return "rtmp://127.0.0.1:" + fixture.Service.RtmpPort + "/ImmixDeviceController/" + stream;
     }
 
     /// <summary>
     /// The second frame that an RTMP viewer of the session's video decodes; the video has the size
     /// given.
     /// </summary>
-    static byte[] Frame(string session, int width, int height, string pixelFormat = "rgb24", int bytesPerPixel = 3)
+    byte[] Frame(string session, int width, int height, string pixelFormat = "rgb24", int bytesPerPixel = 3)
     {
         byte[] frames = Ffmpeg("-i " + Rtmp("video:" + session) + " -frames:v 2 -f rawvideo -pix_fmt " + pixelFormat + " -");
         int size = width * height * bytesPerPixel;
@@ -314,7 +313,7 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
     [Fact]
     public void APolicyRequestIsAnsweredOnThePolicyAndRtmpPorts()
     {
-        foreach (int port in new[] { DeviceProxy.DEFAULT_FPP_PORT, RtmpPort })
+        foreach (int port in new[] { DeviceProxy.DEFAULT_FPP_PORT, fixture.Service.RtmpPort })
         {
             using (var client = new TcpClient("127.0.0.1", port))
             {
