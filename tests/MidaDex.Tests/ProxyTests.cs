@@ -27,6 +27,23 @@ public sealed class ProxyService : IDisposable
 
     public readonly int RtmpPort;
 
+    /// <summary>
+    /// The service on free loopback ports, its trace on the given one.
+    /// </summary>
+    public ProxyService(int tracePort, IDictionary<string, string> settings = null)
+        : this(FreePort(), FreePort(), FreePort(), tracePort, settings)
+    {
+    }
+
+    public static int FreePort()
+    {
+        var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
     public ProxyService(int httpPort, int workerPort, int rtmpPort, int tracePort, IDictionary<string, string> settings = null)
     {
         HttpPort = httpPort;
@@ -204,8 +221,7 @@ public sealed class ProxyService : IDisposable
 public sealed class ProxyFixture : IDisposable
 {
     public readonly SpectrumServerFixture Spectrum = new SpectrumServerFixture();
-    public readonly ProxyService Service = new ProxyService(18000, 18002, 11935, 16046,
-        new Dictionary<string, string> { { "BlockedWorkersTimeout", "1" } });
+    public readonly ProxyService Service = new ProxyService(16046, new Dictionary<string, string> { { "BlockedWorkersTimeout", "1" } });
 
     public void Dispose()
     {
@@ -330,11 +346,7 @@ public class ProxyTests
     [Fact]
     public void ConnectionTestTriesTcpThenPing()
     {
-        int closed;
-        var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        closed = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int closed = ProxyService.FreePort();
 
         Assert.Equal("0", Service.Get("ConnectionTest?host=127.0.0.1&port=" + Service.HttpPort));   // FullConnection
         Assert.Equal("1", Service.Get("ConnectionTest?host=127.0.0.1&port=" + closed));             // PingTestOnly
@@ -404,6 +416,21 @@ public class ProxyTests
         Service.Post("DestroyWorker?workerId=" + WorkerOf(session));
     }
 
+    [Fact]
+    public void AFlashPlayerGetsTheSocketPolicyOnTheRtmpPort()
+    {
+        using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", Service.RtmpPort))
+        {
+            var stream = client.GetStream();
+            byte[] request = Encoding.ASCII.GetBytes("<policy-file-request/>\0");
+            stream.Write(request, 0, request.Length);
+            string policy = new StreamReader(stream, Encoding.ASCII).ReadToEnd();
+
+            Assert.Contains("<allow-access-from domain=\"*\" to-ports=\"*\" />", policy);
+            Assert.EndsWith("\0", policy);
+        }
+    }
+
     [Theory]
     [InlineData("NoSuchPlugIn.dll", "DevDwSpectrum.DwSpectrum")]
     [InlineData("DevDwSpectrum.dll", "DevDwSpectrum.NoSuchType")]
@@ -453,7 +480,7 @@ public class ProxyThresholdTests
     [Fact]
     public void ANewSessionIsRefusedWhileTheCpuLimitIsExceeded()
     {
-        using (var service = new ProxyService(18010, 18012, 11945, 16047, new Dictionary<string, string>
+        using (var service = new ProxyService(ProxyService.FreePort(), new Dictionary<string, string>
         {
             { "EnableCPUThresholdLimits", "true" }, { "MaxCPUEndUser", "90" }, { "MaxCPUVideowall", "99" }, { "MaxCPUAlarms", "100" },
             { "UpdateMonitor", "1000" }

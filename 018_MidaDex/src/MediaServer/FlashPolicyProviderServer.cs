@@ -1,59 +1,22 @@
 using System;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using MidaDex.MediaServer.Rtmp;
 using MidaDex.Proxy;
 
 namespace MidaDex.MediaServer
 {
     /// <summary>
-    /// Answers Flash socket policy requests ("&lt;policy-file-request/&gt;") on its own port, and on
-    /// the RTMP port through HandleFlashPolicyRequest.
+    /// Answers Flash socket policy requests ("&lt;policy-file-request/&gt;") on its own port, served
+    /// as the RTMP port serves them: a connection that opens with '&lt;' gets the policy.
     /// </summary>
-    public class FlashPolicyProviderServer : IMediaServer
+    public class FlashPolicyProviderServer : RTMPMediaServer
     {
         private const string POLICY = "<?xml version=\"1.0\"?><cross-domain-policy><allow-access-from domain=\"*\" to-ports=\"*\" /></cross-domain-policy>\0";
-        private TcpListener listener;
-        private volatile bool running;
-
-        public void Start(IPAddress localAddress, int port)
-        {
-            listener = new TcpListener(localAddress, port);
-            listener.Start();
-            running = true;
-            Thread acceptThread = new Thread(() =>
-            {
-                while (running)
-                {
-                    try
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        ThreadPool.QueueUserWorkItem(state => HandleFlashPolicyRequest(client));
-                    }
-                    catch (Exception ex)
-                    {
-                        if (running) DeviceProxy.Log("Flash policy server: accept failed. " + ex.Message);
-                    }
-                }
-            });
-            acceptThread.Name = "Flash policy server: Accept thread";
-            acceptThread.IsBackground = true;
-            acceptThread.Start();
-        }
-
-        public void Stop()
-        {
-            running = false;
-            if (listener != null)
-            {
-                listener.Stop();
-                listener = null;
-            }
-        }
 
         /// <summary>
-        /// Reads the request up to its closing zero byte, sends the policy and closes the client.
+        /// Reads the request, whose '&lt;' was read, up to its closing zero byte, sends the policy
+        /// and closes the client.
         /// </summary>
         public static void HandleFlashPolicyRequest(TcpClient client)
         {
@@ -61,8 +24,7 @@ namespace MidaDex.MediaServer
             {
                 NetworkStream stream = client.GetStream();
                 stream.ReadTimeout = 5000;
-                int b;
-                while ((b = stream.ReadByte()) > 0)
+                while (stream.ReadByte() > 0)
                 {
                 }
                 byte[] policy = Encoding.ASCII.GetBytes(POLICY);
