@@ -105,6 +105,11 @@ public class HarnessProxyTests
             Assert.Contains(worker, service.Workers().Keys);
             Assert.Contains("MidaDex.Devices.ICameraMultipleNumbers", client.GetImplementedInterfaces(context.ClientId));
             client.HeartBeat(context.ClientId);
+            client.DeviceConnect(context.ClientId);
+            Assert.Contains("<WorkerState>Connected", service.ControllerOf(context.ClientId));
+            // The proxy disconnects only for a client whose ProxyClientVersion header names an API tester.
+            client.DeviceDisconnect(context.ClientId);
+            Assert.DoesNotContain("<WorkerState>Connected", service.ControllerOf(context.ClientId));
             client.Close();
 
             client = ProxyConnection.CreateClient();
