@@ -92,7 +92,7 @@ public class HarnessProxyTests
     [Fact]
     public void SoapClientCreatesAHeartBeatingSessionAndDestroysIt()
     {
-        using (var service = new ProxyService(8000, 18022, 11955, 16048))
+        using (var service = new ProxyService(8000, ProxyService.FreePort(), ProxyService.FreePort(), ProxyService.FreePort()))
         {
             // As ctrlProxied creates the session, with the plug-in the user picked.
             var context = new IntegrationContext { Dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DevStreamGeneric.dll"), DllType = "DevStreamGeneric.StreamCam",
