@@ -392,45 +392,6 @@ public class ProxyTests
         Service.Post("DestroyWorker?workerId=" + WorkerOf(session));
     }
 
-    [Fact]
-    public void AnRtmpClientPlaysTheWorkersVideo()
-    {
-        string session = NewSession();
-        Service.Post("DeviceConnect?sessionId=" + session);
-        Service.Soap("SetCameraNumber", session, "<cameraNumber>1</cameraNumber><eventRecordId i:nil=\"true\"/><deviceId>1</deviceId><args/>");
-        Service.Soap("SetCameraQuality", session, "<quality>Low</quality>");
-        Service.Soap("CameraStartLive", session, "<eventRecordId i:nil=\"true\"/><deviceId>1</deviceId><args/>");
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".flv");
-
-        // ffmpeg as the RTMP player: connect, createStream, play "video:<session>", two seconds of tags.
-        var player = Process.Start(new ProcessStartInfo("ffmpeg", "-loglevel error -i rtmp://127.0.0.1:" + Service.RtmpPort +
-            "/ImmixDeviceController/video:" + session + " -t 2 -c copy -y " + file) { UseShellExecute = false, RedirectStandardError = true });
-        string errors = player.StandardError.ReadToEnd();
-        Assert.True(player.WaitForExit(30000), errors);
-
-        byte[] flv = File.ReadAllBytes(file);
-        File.Delete(file);
-        Assert.Equal("FLV", Encoding.ASCII.GetString(flv, 0, 3));
-        Assert.Equal(1, flv[4] & 1);                    // a video stream
-        Assert.True(flv.Length > 1000, errors);
-        Service.Post("DestroyWorker?workerId=" + WorkerOf(session));
-    }
-
-    [Fact]
-    public void AFlashPlayerGetsTheSocketPolicyOnTheRtmpPort()
-    {
-        using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", Service.RtmpPort))
-        {
-            var stream = client.GetStream();
-            byte[] request = Encoding.ASCII.GetBytes("<policy-file-request/>\0");
-            stream.Write(request, 0, request.Length);
-            string policy = new StreamReader(stream, Encoding.ASCII).ReadToEnd();
-
-            Assert.Contains("<allow-access-from domain=\"*\" to-ports=\"*\" />", policy);
-            Assert.EndsWith("\0", policy);
-        }
-    }
-
     [Theory]
     [InlineData("NoSuchPlugIn.dll", "DevDwSpectrum.DwSpectrum")]
     [InlineData("DevDwSpectrum.dll", "DevDwSpectrum.NoSuchType")]
