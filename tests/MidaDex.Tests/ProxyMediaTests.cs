@@ -24,6 +24,7 @@ using Xunit;
 public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
 {
 
+
     readonly ProxyFixture fixture;
     readonly RtspCameraFixture camera;
 
@@ -35,7 +36,10 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
 
     T Call<T>(Func<ICommandHandler, T> call)
     {
-        var factory = new ChannelFactory<ICommandHandler>(new BasicHttpBinding(), "http://127.0.0.1:" + fixture.Service.HttpPort + "/CommandHandler");
+        // A new connection for each call: the service may close one that waited.
+        var binding = new CustomBinding(new BasicHttpBinding());
+        binding.Elements.Find<HttpTransportBindingElement>().KeepAliveEnabled = false;
+        var factory = new ChannelFactory<ICommandHandler>(binding, "http://127.0.0.1:" + fixture.Service.HttpPort + "/CommandHandler");
         ICommandHandler channel = factory.CreateChannel();
         try
         {
