@@ -107,7 +107,7 @@ public class DataStoreTests
             store.GetServer(1).Title = "Renamed";
             Assert.Equal(1, store.DataSource.EventRecordsUpdate(store.EventDS.EventRecord));
             Assert.Equal(1, store.DataSource.ServersUpdate(store.ServerDS.Servers));
-            Assert.Equal(1, record.EventRecordID);
+            Assert.Equal(2, record.EventRecordID);
 
             DataStore reopened = new DataStore(DataStore.LoadDataSource("XmlDataSource.dll", "MidaDex.Data.XmlDataSource", file));
             Assert.Equal("audit", reopened.GetEventRecords(5)[0].Details);

@@ -136,7 +136,9 @@ namespace MidaDex.Proxy
         }
 
         /// <summary>
-        /// The save path is the client's "SaveFile=PATH" argument; without one nothing is saved.
+        /// The save path is the client's "SaveFile=PATH" argument; else the recording of an event
+        /// record's device goes to the file store of the device's group, as
+        /// "EVENTRECORDID_DEVICEID.flv". Without either nothing is saved.
         /// </summary>
         public static string GetSavePath(long? eventRecordId, long? deviceId, params string[] args)
         {
@@ -145,7 +147,13 @@ namespace MidaDex.Proxy
                 if (arg != null && arg.StartsWith("SaveFile=", StringComparison.OrdinalIgnoreCase) && arg.Length > "SaveFile=".Length)
                     return arg.Substring("SaveFile=".Length);
             }
-            return null;
+            if (eventRecordId == null || eventRecordId < 0 || deviceId == null || deviceId < 0)
+                return null;
+            using (DataStore store = OpenStore())
+            {
+                GroupData.GroupsRow group = store.GetGroup(store.GetDevice(deviceId.Value).GroupID);
+                return Path.Combine(store.GetFileStore(group.FileStoreID).Path, eventRecordId + "_" + deviceId + ".flv");
+            }
         }
 
         public static string GetPrefValue(int prefId)
@@ -190,6 +198,20 @@ namespace MidaDex.Proxy
             return GetResponseAction(responseActionId).ObjectId;
         }
 
+        /// <summary>
+        /// The event an event record belongs to; -1 when there is none.
+        /// </summary>
+        public static long GetEventIdFromEventRecordId(long eventRecordId)
+        {
+            using (DataStore store = OpenStore())
+            {
+                EventData.EventRecordDataTable records = new EventData.EventRecordDataTable();
+                store.DataSource.EventRecordsGetByID(records, eventRecordId);
+                EventData.EventRecordRow record = records.FindByEventRecordID(eventRecordId);
+                return record == null ? -1 : record.EventID;
+            }
+        }
+
         public static MidaDex.Devices.NotificationMessage GetNotificationTemplateUsersAndMessage(long notificationMessageTemplateId)
         {
             throw new NotSupportedException("The data model (017) holds no notification message templates.");
@@ -206,27 +228,86 @@ namespace MidaDex.Proxy
                 record.EventID = eventId;
                 record.EventRecordTypeID = (short)eventRecordTypeId;
                 record.Details = details;
+                record.Created = DateTime.Now;
                 records.AddEventRecordRow(record);
                 store.DataSource.EventRecordsUpdate(records);
             }
         }
 
+        /// <summary>
+        /// The device setting type of reference shots: a device's shots are its device settings of
+        /// this type, numbered by SettingNumber, the image as base64 in Setting.
+        /// </summary>
+        public const short REFERENCE_SHOT_SETTING_TYPE = 1;
+
+        /// <summary>
+        /// The event type and event record type of the proxy's own alarms.
+        /// </summary>
+        public const short SYSTEM_ALARM_EVENT_TYPE = 2;
+        public const short SYSTEM_ALARM_EVENT_RECORD_TYPE = 2;
+
+        /// <summary>
+        /// Stores the image as the device's reference shot number settingNumber, replacing the one
+        /// that was there.
+        /// </summary>
         public static void SaveReferenceShot(long deviceId, int settingNumber, byte[] imageData)
         {
-            throw new NotSupportedException("The data model (017) holds no reference shots.");
-        }
-
-        public static void SaveNewReferenceShot(long deviceId, byte[] imageData, bool isDefault)
-        {
-            throw new NotSupportedException("The data model (017) holds no reference shots.");
+            using (DataStore store = OpenStore())
+            {
+                ServerData.DeviceSettingsDataTable settings = new ServerData.DeviceSettingsDataTable();
+                store.DataSource.DeviceSettingsGetByDevice(settings, deviceId, REFERENCE_SHOT_SETTING_TYPE);
+                ServerData.DeviceSettingsRow shot = settings.Cast<ServerData.DeviceSettingsRow>().FirstOrDefault(s => s.SettingNumber == settingNumber);
+                if (shot == null)
+                {
+                    shot = settings.NewDeviceSettingsRow();
+                    shot.DeviceID = deviceId;
+                    shot.DeviceSettingTypeID = REFERENCE_SHOT_SETTING_TYPE;
+                    shot.SettingNumber = settingNumber;
+                    shot.Title = "Reference shot " + settingNumber;
+                    settings.AddDeviceSettingsRow(shot);
+                }
+                shot.Setting = Convert.ToBase64String(imageData);
+                store.DataSource.DeviceSettingsUpdate(settings);
+            }
         }
 
         /// <summary>
-        /// Raises an alarm of the proxy itself: written to the trace and the event log.
+        /// Stores the image as a further reference shot of the device; the default shot is number 0.
+        /// </summary>
+        public static void SaveNewReferenceShot(long deviceId, byte[] imageData, bool isDefault)
+        {
+            int settingNumber = 0;
+            if (!isDefault)
+            {
+                using (DataStore store = OpenStore())
+                {
+                    ServerData.DeviceSettingsDataTable settings = new ServerData.DeviceSettingsDataTable();
+                    store.DataSource.DeviceSettingsGetByDevice(settings, deviceId, REFERENCE_SHOT_SETTING_TYPE);
+                    settingNumber = settings.Cast<ServerData.DeviceSettingsRow>().Select(s => s.SettingNumber).DefaultIfEmpty(0).Max() + 1;
+                }
+            }
+            SaveReferenceShot(deviceId, settingNumber, imageData);
+        }
+
+        /// <summary>
+        /// Raises an alarm of the proxy itself: written to the trace and the event log, and to the
+        /// database as an event of the system alarm type (of no site, group 0) with the message as
+        /// its record.
         /// </summary>
         public static void ProcessIncomingSystemAlarm(string message)
         {
             DeviceProxy.LogError("[SYSTEM_ALARM] " + message);
+            using (DataStore store = OpenStore())
+            {
+                EventData.EventDataTable events = new EventData.EventDataTable();
+                EventData.EventRow ev = events.NewEventRow();
+                ev.GroupID = 0;
+                ev.EventTypeID = SYSTEM_ALARM_EVENT_TYPE;
+                ev.Created = DateTime.Now;
+                events.AddEventRow(ev);
+                store.DataSource.EventsUpdate(events);
+                AddAuditEventRecord(ev.EventID, SYSTEM_ALARM_EVENT_RECORD_TYPE, message);
+            }
         }
 
         private static string Text(System.Data.DataRow row, string column)
@@ -257,7 +338,7 @@ namespace MidaDex.Proxy.Device_Control
                 if (ev == null)
                     return new string[] { "", "" };
                 return new string[] { ev.Table.Columns.Contains("DeviceTriggeredAt") && !ev.IsNull("DeviceTriggeredAt") ? ev["DeviceTriggeredAt"].ToString() : "",
-                    ev.Table.Columns.Contains("CreatedAt") && !ev.IsNull("CreatedAt") ? ev["CreatedAt"].ToString() : "" };
+                    ev.Created.ToString() };
             }
         }
 

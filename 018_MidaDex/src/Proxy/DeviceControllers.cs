@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
@@ -75,7 +76,8 @@ namespace MidaDex.Proxy
 
         /// <summary>
         /// Starts a worker for the session and returns the id of its first client. Refused while the
-        /// threshold monitor does not allow a new worker for the session's client usage.
+        /// threshold monitor does not allow a new worker for the session's client usage. A recorder
+        /// session (responseActionId > -1) then carries out its response action.
         /// </summary>
         public string CreateDeviceController(SessionParams sessionParams, long responseActionId, long eventRecordId)
         {
@@ -90,6 +92,8 @@ namespace MidaDex.Proxy
             try
             {
                 controller.Start();
+                if (responseActionId > -1)
+                    PerformResponseAction(controller, clientGuid, responseActionId, eventRecordId);
             }
             catch
             {
@@ -100,6 +104,44 @@ namespace MidaDex.Proxy
                 throw;
             }
             return clientGuid;
+        }
+
+        /// <summary>
+        /// A notification action sends its template (SettingsMeta holds the template id) with the
+        /// event of the record as audit target; any other action records its device (its object) into
+        /// the file store for the duration its Rec settings give, live, or played back from before the
+        /// event (the pre-alarm time) when they ask for it.
+        /// </summary>
+        private static void PerformResponseAction(DeviceController controller, string clientGuid, long responseActionId, long eventRecordId)
+        {
+            DataFactory.ResponseActionInfo info = DataFactory.GetResponseAction(responseActionId);
+            if (info.ResponseActionTypeId == (int)ResponseActionTypeEnum.SendNotification)
+            {
+                controller.SendMessageTemplate(clientGuid, long.Parse(info.SettingsMeta), new NameValueCollection(), DataFactory.GetEventIdFromEventRecordId(eventRecordId));
+                return;
+            }
+
+            Rec settings = string.IsNullOrEmpty(info.SettingsMeta) ? new Rec() : (Rec)Metadata.Import(info.SettingsMeta, typeof(Rec));
+            int cameraNumber;
+            string extraValue;
+            DataFactory.GetCameraNumberAndExtraValueFromDeviceId(info.ObjectId, out cameraNumber, out extraValue);
+            controller.CameraInput1 = cameraNumber;
+            controller.ExtraValue = extraValue;
+            controller.CameraQuality = DeviceController.GetQuality(settings);
+            controller.CameraSettingsSetSingle();
+            controller.CameraSettingsSetQuality();
+
+            string savePath = DataFactory.GetSavePath(eventRecordId, info.ObjectId);
+            TimeSpan duration = DeviceController.GetRecordingDuration(settings);
+            controller.CameraPlaybackStartTime = DeviceController.GetPlaybackDateTime(settings, eventRecordId);
+            if (controller.CameraPlaybackStartTime != null)
+                controller.RecordPreAlarm(clientGuid, DeviceController.GetPresetNumber(settings), savePath, duration);
+            else
+                controller.RecordPostAlarm(clientGuid, DeviceController.GetPresetNumber(settings), savePath, duration, true, true);
+
+            DeviceControllerClient client = controller.GetClient(clientGuid);
+            client.VideoFile.Start(savePath, duration);
+            client.Play();
         }
 
         public DeviceController GetControllerFromClientId(string clientGuid)
