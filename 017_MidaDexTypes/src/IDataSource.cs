@@ -317,6 +317,7 @@ namespace MidaDex.Types
         /// </summary>
         int PublicHolidaysGetOnDay(SystemData.PublicHolidaysDataTable publicHolidays, DateTime date);
         int PublicHolidaysUpdate(SystemData.PublicHolidaysDataTable publicHolidays);
+        int NotificationMessageTemplatesGetByID(SystemData.NotificationMessageTemplatesDataTable templates, Int64 notificationMessageTemplateID);
     }
 
     #endregion

@@ -1,11 +1,13 @@
-// The typed DataSet SystemData: preferences and public holidays, with the columns that DataStore
-// and the ISystemDataSource calls name.
+// The typed DataSet SystemData: preferences, public holidays and the notification message templates
+// (the message and the ids of the users it goes to, which the proxy sends), with the columns that
+// DataStore, the ISystemDataSource calls and the proxy's DataFactory name.
 using System.Data;
 
 namespace MidaDex.Types {
     public partial class SystemData : DataSet {
         private PrefsDataTable tablePrefs;
         private PublicHolidaysDataTable tablePublicHolidays;
+        private NotificationMessageTemplatesDataTable tableNotificationMessageTemplates;
         public SystemData() {
             this.BeginInit();
             this.InitClass();
@@ -13,6 +15,7 @@ namespace MidaDex.Types {
         }
         public PrefsDataTable Prefs { get { return this.tablePrefs; } }
         public PublicHolidaysDataTable PublicHolidays { get { return this.tablePublicHolidays; } }
+        public NotificationMessageTemplatesDataTable NotificationMessageTemplates { get { return this.tableNotificationMessageTemplates; } }
         public override DataSet Clone() {
             SystemData cln = ((SystemData)(base.Clone()));
             cln.InitVars();
@@ -27,6 +30,10 @@ namespace MidaDex.Types {
             if ((this.tablePublicHolidays != null)) {
                 this.tablePublicHolidays.InitVars();
             }
+            this.tableNotificationMessageTemplates = ((NotificationMessageTemplatesDataTable)(base.Tables["NotificationMessageTemplates"]));
+            if ((this.tableNotificationMessageTemplates != null)) {
+                this.tableNotificationMessageTemplates.InitVars();
+            }
         }
         private void InitClass() {
             this.DataSetName = "SystemData";
@@ -37,6 +44,8 @@ namespace MidaDex.Types {
             base.Tables.Add(this.tablePrefs);
             this.tablePublicHolidays = new PublicHolidaysDataTable();
             base.Tables.Add(this.tablePublicHolidays);
+            this.tableNotificationMessageTemplates = new NotificationMessageTemplatesDataTable();
+            base.Tables.Add(this.tableNotificationMessageTemplates);
         }
         [global::System.Serializable()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
@@ -208,6 +217,91 @@ namespace MidaDex.Types {
             public global::System.DateTime Day {
                 get { return ((global::System.DateTime)(this[this.tablePublicHolidays.DayColumn])); }
                 set { this[this.tablePublicHolidays.DayColumn] = value; }
+            }
+        }
+            [global::System.Serializable()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public partial class NotificationMessageTemplatesDataTable : DataTable, global::System.Collections.IEnumerable {
+            private DataColumn columnNotificationMessageTemplateID;
+            private DataColumn columnSubject;
+            private DataColumn columnMessage;
+            private DataColumn columnUserIDs;
+            public NotificationMessageTemplatesDataTable() {
+                this.TableName = "NotificationMessageTemplates";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+            public DataColumn NotificationMessageTemplateIDColumn { get { return this.columnNotificationMessageTemplateID; } }
+            public DataColumn SubjectColumn { get { return this.columnSubject; } }
+            public DataColumn MessageColumn { get { return this.columnMessage; } }
+            public DataColumn UserIDsColumn { get { return this.columnUserIDs; } }
+            public int Count { get { return this.Rows.Count; } }
+            public NotificationMessageTemplatesRow this[int index] { get { return ((NotificationMessageTemplatesRow)(this.Rows[index])); } }
+            public NotificationMessageTemplatesRow FindByNotificationMessageTemplateID(long NotificationMessageTemplateID) {
+                return ((NotificationMessageTemplatesRow)(this.Rows.Find(new object[] {
+                            NotificationMessageTemplateID})));
+            }
+            public virtual global::System.Collections.IEnumerator GetEnumerator() {
+                return this.Rows.GetEnumerator();
+            }
+            public override DataTable Clone() {
+                NotificationMessageTemplatesDataTable cln = ((NotificationMessageTemplatesDataTable)(base.Clone()));
+                cln.InitVars();
+                return cln;
+            }
+            protected override DataTable CreateInstance() {
+                return new NotificationMessageTemplatesDataTable();
+            }
+            internal void InitVars() {
+                this.columnNotificationMessageTemplateID = base.Columns["NotificationMessageTemplateID"];
+                this.columnSubject = base.Columns["Subject"];
+                this.columnMessage = base.Columns["Message"];
+                this.columnUserIDs = base.Columns["UserIDs"];
+            }
+            private void InitClass() {
+                this.columnNotificationMessageTemplateID = new DataColumn("NotificationMessageTemplateID", typeof(long), null, MappingType.Element);
+                base.Columns.Add(this.columnNotificationMessageTemplateID);
+                this.columnSubject = new DataColumn("Subject", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnSubject);
+                this.columnMessage = new DataColumn("Message", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnMessage);
+                this.columnUserIDs = new DataColumn("UserIDs", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnUserIDs);
+                this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] {
+                                this.columnNotificationMessageTemplateID}, true));
+                this.columnNotificationMessageTemplateID.AllowDBNull = false;
+                this.columnSubject.DefaultValue = ((object)(""));
+                this.columnMessage.DefaultValue = ((object)(""));
+                this.columnUserIDs.DefaultValue = ((object)(""));
+            }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
+                return new NotificationMessageTemplatesRow(builder);
+            }
+            protected override global::System.Type GetRowType() {
+                return typeof(NotificationMessageTemplatesRow);
+            }
+        }
+        public partial class NotificationMessageTemplatesRow : DataRow {
+            private NotificationMessageTemplatesDataTable tableNotificationMessageTemplates;
+            internal NotificationMessageTemplatesRow(DataRowBuilder rb) : 
+                    base(rb) {
+                this.tableNotificationMessageTemplates = ((NotificationMessageTemplatesDataTable)(this.Table));
+            }
+            public long NotificationMessageTemplateID {
+                get { return ((long)(this[this.tableNotificationMessageTemplates.NotificationMessageTemplateIDColumn])); }
+            }
+            public string Subject {
+                get { return ((string)(this[this.tableNotificationMessageTemplates.SubjectColumn])); }
+            }
+            public string Message {
+                get { return ((string)(this[this.tableNotificationMessageTemplates.MessageColumn])); }
+            }
+            /// <summary>
+            /// The ids of the users the message goes to, separated by commas.
+            /// </summary>
+            public string UserIDs {
+                get { return ((string)(this[this.tableNotificationMessageTemplates.UserIDsColumn])); }
             }
         }
     }

@@ -222,6 +222,7 @@ namespace MidaDex.Data
         public int PublicHolidaysGetList(SystemData.PublicHolidaysDataTable publicHolidays) { return Fill(publicHolidays, ""); }
         public int PublicHolidaysGetOnDay(SystemData.PublicHolidaysDataTable publicHolidays, DateTime date) { return Fill(publicHolidays, "Day >= " + D(date.Date) + " AND Day < " + D(date.Date.AddDays(1))); }
         public int PublicHolidaysUpdate(SystemData.PublicHolidaysDataTable publicHolidays) { return Save(publicHolidays); }
+        public int NotificationMessageTemplatesGetByID(SystemData.NotificationMessageTemplatesDataTable templates, long notificationMessageTemplateID) { return Fill(templates, "NotificationMessageTemplateID = " + notificationMessageTemplateID); }
         #endregion
 
         #region IEventDataSource

@@ -85,7 +85,7 @@ public class DataStoreTests
     {
         DataStore store = Open();
         ResponseData.ResponseActionsRow[] actions = store.GetResponseActions(1);
-        Assert.Equal(new long[] { 1, 2 }, Array.ConvertAll(actions, a => a.ResponseActionID));
+        Assert.Equal(new long[] { 1, 2, 3 }, Array.ConvertAll(actions, a => a.ResponseActionID));
         Assert.Equal(1, store.GetResponse(1).ServerID);
         Assert.Equal(1, store.GetResponseByServerInputEvent(1, 1, -1, 1).ResponseID);
     }

@@ -212,9 +212,26 @@ namespace MidaDex.Proxy
             }
         }
 
+        /// <summary>
+        /// The template's message and its users as recipients (full name: the user name, external id:
+        /// the user id).
+        /// </summary>
         public static MidaDex.Devices.NotificationMessage GetNotificationTemplateUsersAndMessage(long notificationMessageTemplateId)
         {
-            throw new NotSupportedException("The data model (017) holds no notification message templates.");
+            using (DataStore store = OpenStore())
+            {
+                SystemData.NotificationMessageTemplatesDataTable templates = new SystemData.NotificationMessageTemplatesDataTable();
+                store.DataSource.NotificationMessageTemplatesGetByID(templates, notificationMessageTemplateId);
+                SystemData.NotificationMessageTemplatesRow template = templates.FindByNotificationMessageTemplateID(notificationMessageTemplateId);
+                if (template == null)
+                    throw new ArgumentOutOfRangeException("notificationMessageTemplateId", notificationMessageTemplateId, "No notification message template exists with this ID.");
+                GroupData.UsersRow[] users = template.UserIDs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => store.GetUser(int.Parse(id))).ToArray();
+                return new MidaDex.Devices.NotificationMessage
+                {
+                    Message = new MidaDex.Devices.Message { Subject = template.Subject, Content = template.Message },
+                    Recipients = users.Select(u => new MidaDex.Devices.Recipient { Fullname = u.Username, ExternalID = u.UserID.ToString(), Email = u.IsNull("EmailAddress") ? null : u.EmailAddress }).ToArray()
+                };
+            }
         }
 
         public static void AddAuditEventRecord(long eventId, int eventRecordTypeId, string details)
