@@ -91,9 +91,17 @@ public sealed class ProxyService : IDisposable
                 Get("ConnectionTest?host=127.0.0.1&port=" + httpPort);
                 break;
             }
-            catch (WebException) when (watch.Elapsed < TimeSpan.FromSeconds(30))
+            catch (WebException) when (watch.Elapsed < TimeSpan.FromSeconds(30) && !service.HasExited)
             {
                 Thread.Sleep(250);
+            }
+            catch (WebException)
+            {
+                // A service that did not start in time is stopped; its folder goes.
+                if (!service.HasExited)
+                    service.Kill();
+                Directory.Delete(folder, true);
+                throw;
             }
         }
     }
