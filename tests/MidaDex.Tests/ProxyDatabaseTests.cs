@@ -52,11 +52,17 @@ public sealed class ProxyDatabaseFixture : IDisposable
     }
 }
 
+/// <summary>A service of its own, run apart from the other tests as the proxy tests are.</summary>
+[CollectionDefinition("Proxy database", DisableParallelization = true)]
+public class ProxyDatabaseCollection
+{
+}
+
 /// <summary>
 /// The proxy's jobs that take their device from the database (DataFactory over DataStore and the
 /// XmlDataSource stand-in), from a REST client.
 /// </summary>
-[Collection("Proxy service")]
+[Collection("Proxy database")]
 public class ProxyDatabaseTests : IClassFixture<ProxyDatabaseFixture>
 {
     readonly ProxyDatabaseFixture fixture;
