@@ -27,12 +27,13 @@ public sealed class ProxyDatabaseFixture : IDisposable
         File.WriteAllText(Data, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleData.xml"))
             .Replace("<Port>7001</Port>", "<Port>" + Spectrum.Port + "</Port>").Replace("8554", Camera.Port.ToString())
             .Replace("/tmp/midadex-files", FileStore));
-        Service = Start(18100, 11936);
+        Service = Start(ProxyService.FreePort());
     }
 
-    public ProxyService Start(int httpPort, int rtmpPort)
+    public ProxyService Start(int rtmpPort)
     {
-        return new ProxyService(httpPort, httpPort + 2, rtmpPort, httpPort - 1900, new Dictionary<string, string> { { "DataSourceInit", Data } });
+        return new ProxyService(ProxyService.FreePort(), ProxyService.FreePort(), rtmpPort, ProxyService.FreePort(),
+            new Dictionary<string, string> { { "DataSourceInit", Data } });
     }
 
     /// <summary>The rows of a table as the data file holds them now.</summary>
@@ -212,11 +213,11 @@ public class ProxyDatabaseTests : IClassFixture<ProxyDatabaseFixture>
     [Fact]
     public void AServiceThatCannotOpenItsRtmpPortRaisesASystemAlarmIntoTheData()
     {
-        var rtmp = new TcpListener(IPAddress.Any, 11937);
+        var rtmp = new TcpListener(IPAddress.Any, 0);
         rtmp.Start();
         try
         {
-            Assert.Throws<WebException>(() => fixture.Start(18200, 11937));
+            Assert.Throws<WebException>(() => fixture.Start(((IPEndPoint)rtmp.LocalEndpoint).Port));
         }
         finally
         {
