@@ -24,7 +24,7 @@ public class MediaTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    private static string Run(string program, string arguments)
+    internal static string Run(string program, string arguments)
     {
         ProcessStartInfo info = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
         using (Process process = Process.Start(info))

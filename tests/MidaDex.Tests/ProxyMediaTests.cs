@@ -17,7 +17,7 @@ using Xunit;
 /// <summary>
 /// The device's media through the proxy service to its viewers: a SOAP client of the service (an API
 /// tester, as the ProxyClientVersion header says) drives a session, and Debian's ffmpeg plays
-/// "video:{clientGuid}" or "audio:{clientGuid}" of the ImmixDeviceController application on the
+/// "video:{clientGuid}" or "audio:{clientGuid}" of the application RTMPServerConnection accepts on the
 /// service's RTMP port, as a Flash player would.
 /// </summary>
 [Collection("Proxy service")]
@@ -342,7 +342,7 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
     public void AnRtmpMessageArrivingInPiecesIsReadWhole()
     {
         var written = new MemoryStream();
-        RTMPMessageCommand reply = RTMPMessageCommand.CreateConnectSuccessCommand(1, "Created an Immix Device Controller RTMP application");
+        RTMPMessageCommand reply = RTMPMessageCommand.CreateConnectSuccessCommand(1, "Created an RTMP application");
         new RTMPMessageWriter(written).Write(new RTMPHeader { ChunkStreamId = 3, MessageType = reply.Type, MessageSize = reply.MessageSize }, reply);
 
         var reader = new RTMPMessageReader(new Trickle(written.ToArray()));

@@ -189,24 +189,11 @@ public class WorkerTests : IDisposable
         return true;
     }
 
-    private string Run(string program, string arguments)
-    {
-        ProcessStartInfo info = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-        using (Process process = Process.Start(info))
-        {
-            string output = process.StandardOutput.ReadToEnd();
-            process.StandardError.ReadToEnd();
-            process.WaitForExit();
-            Assert.True(process.ExitCode == 0, program + " " + arguments + " failed");
-            return output;
-        }
-    }
-
     private string Probe(byte[] flv)
     {
         string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".flv");
         File.WriteAllBytes(file, flv);
-        return Run("ffprobe", "-v error -count_frames -show_entries stream=codec_name,codec_type,width,height,sample_rate,nb_read_frames -of default=nw=1 " + file);
+        return MediaTests.Run("ffprobe", "-v error -count_frames -show_entries stream=codec_name,codec_type,width,height,sample_rate,nb_read_frames -of default=nw=1 " + file);
     }
 
     /// <summary>
@@ -319,7 +306,7 @@ public class WorkerTests : IDisposable
         if (format == DeviceDataFormat.H264)
         {
             string file = Path.Combine(dir, "in.h264");
-            Run("ffmpeg", $"-v error -f lavfi -i testsrc=size={W}x{H}:rate=25 -frames:v 25 -c:v libx264 -bf 0 -f h264 {file}");
+            MediaTests.Run("ffmpeg", $"-v error -f lavfi -i testsrc=size={W}x{H}:rate=25 -frames:v 25 -c:v libx264 -bf 0 -f h264 {file}");
             byte[] h264 = File.ReadAllBytes(file);
             for (int offset = 0; offset < h264.Length; offset += 1500)
             {
