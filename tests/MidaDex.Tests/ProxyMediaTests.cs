@@ -15,6 +15,30 @@ using MidaDex.Proxy.RalroRoCommander;
 using Xunit;
 
 /// <summary>
+/// A device loaded by the service's worker from the test assembly: it appends the talk-back audio
+/// it is given to the file that its ExtraValue names, and writes the notification it gets to that
+/// file with ".txt" added.
+/// </summary>
+public class TalkTestDevice : IAudioTransmitData, INotifyMessage
+{
+    public ServerDetails Server { get; set; }
+    public void AudioTransmitOn() { }
+    public void AudioTransmitOff() { }
+
+    public void AudioTransmit(byte[] audioData)
+    {
+        using (var file = new FileStream((string)Server.ExtraValue, FileMode.Append))
+            file.Write(audioData, 0, audioData.Length);
+    }
+
+    public bool SendMessage(NotificationMessage message)
+    {
+        File.WriteAllText(Server.ExtraValue + ".txt", message.Message.Subject + ": " + message.Message.Content);
+        return true;
+    }
+}
+
+/// <summary>
 /// The device's media through the proxy service to its viewers: a SOAP client of the service (an API
 /// tester, as the ProxyClientVersion header says) drives a session, and Debian's ffmpeg plays
 /// "video:{clientGuid}" or "audio:{clientGuid}" of the application RTMPServerConnection accepts on the
@@ -312,6 +336,44 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         Assert.ThrowsAny<FaultException>(() => Call(c => c.SendMessage(session,
             new NotificationMessage { Message = new MidaDex.Devices.Message { Subject = "Door", Content = "Open" }, Recipients = new Recipient[0] })));
         fixture.Service.DestroyWorkerOf(session);
+    }
+
+    string TalkSession(string file)
+    {
+        return Call(c => c.CreateSessionEx2("MidaDex.Tests.dll", "TalkTestDevice", "127.0.0.1", 0, "", "", file, "",
+            new SessionSettings { ClientUsage = ClientUsageType.EndUser }, ""));
+    }
+
+    [Fact]
+    public void TransmitAudioReachesTheDevice()
+    {
+        string file = Path.GetTempFileName();
+        string session = TalkSession(file);
+        byte[] speech = Enumerable.Range(0, 4096).Select(i => (byte)(i * 7)).ToArray();
+
+        Call(c => c.AudioTransmitOn(session, 1, null, new string[0]));
+        Call(c => c.TransmitAudio(session, speech));
+
+        Assert.True(ProxyService.WaitFor(() => new FileInfo(file).Length >= speech.Length, 10));
+        Call(c => c.AudioTransmitOff(session));
+        Assert.Equal(speech, File.ReadAllBytes(file));
+        fixture.Service.DestroyWorkerOf(session);
+        File.Delete(file);
+    }
+
+    [Fact]
+    public void SendMessageReachesTheDevice()
+    {
+        string file = Path.GetTempFileName();
+        string session = TalkSession(file);
+
+        Assert.True(Call(c => c.SendMessage(session,
+            new NotificationMessage { Message = new MidaDex.Devices.Message { Subject = "Door", Content = "Open" }, Recipients = new Recipient[0] })));
+
+        Assert.Equal("Door: Open", File.ReadAllText(file + ".txt"));
+        fixture.Service.DestroyWorkerOf(session);
+        File.Delete(file);
+        File.Delete(file + ".txt");
     }
 
     [Fact]
