@@ -345,16 +345,30 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
     }
 
     [Fact]
-    public void TransmitAudioReachesTheDevice()
+    public void TalkBackByTransmitAudioAndTheTcpStreamReachesTheDevice()
     {
         string file = Path.GetTempFileName();
         string session = TalkSession(file);
         byte[] speech = Enumerable.Range(0, 4096).Select(i => (byte)(i * 7)).ToArray();
 
         Call(c => c.AudioTransmitOn(session, 1, null, new string[0]));
-        Call(c => c.TransmitAudio(session, speech));
+        Call(c => c.TransmitAudio(session, speech.Take(2048).ToArray()));
+        Assert.True(ProxyService.WaitFor(() => new FileInfo(file).Length >= 2048, 10));
 
-        Assert.True(ProxyService.WaitFor(() => new FileInfo(file).Length >= speech.Length, 10));
+        // The rest by the talk-back stream on the RTMP port: the session's request, then sample 0;
+        // each packet is its type and its data's big-endian length.
+        using (var client = new TcpClient("127.0.0.1", fixture.Service.RtmpPort))
+        {
+            Action<int, byte[], byte[]> send = (type, index, data) =>
+            {
+                byte[] packet = new byte[] { (byte)type }.Concat(BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(data.Length))).Concat(index).Concat(data).ToArray();
+                client.GetStream().Write(packet, 0, packet.Length);
+            };
+            client.GetStream().Write(new byte[] { 0x80, 0x80 }, 0, 2);
+            send(1, new byte[0], Encoding.ASCII.GetBytes(session));
+            send(2, new byte[4], speech.Skip(2048).ToArray());
+            Assert.True(ProxyService.WaitFor(() => new FileInfo(file).Length >= speech.Length, 10));
+        }
         Call(c => c.AudioTransmitOff(session));
         Assert.Equal(speech, File.ReadAllBytes(file));
         fixture.Service.DestroyWorkerOf(session);
