@@ -38,6 +38,14 @@ public class TalkTestDevice : IAudioTransmitData, INotifyMessage
     }
 }
 
+/// <summary>A device that only switches talk-back on and off: the worker plays the audio itself.</summary>
+public class TalkTestSpeaker : IAudioTransmit
+{
+    public ServerDetails Server { get; set; }
+    public void AudioTransmitOn() { }
+    public void AudioTransmitOff() { }
+}
+
 /// <summary>
 /// The device's media through the proxy service to its viewers: a SOAP client of the service (an API
 /// tester, as the ProxyClientVersion header says) drives a session, and Debian's ffmpeg plays
@@ -338,9 +346,9 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         fixture.Service.DestroyWorkerOf(session);
     }
 
-    string TalkSession(string file)
+    string TalkSession(string file, string type = "TalkTestDevice")
     {
-        return Call(c => c.CreateSessionEx2("MidaDex.Tests.dll", "TalkTestDevice", "127.0.0.1", 0, "", "", file, "",
+        return Call(c => c.CreateSessionEx2("MidaDex.Tests.dll", type, "127.0.0.1", 0, "", "", file, "",
             new SessionSettings { ClientUsage = ClientUsageType.EndUser }, ""));
     }
 
@@ -373,6 +381,21 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         Assert.Equal(speech, File.ReadAllBytes(file));
         fixture.Service.DestroyWorkerOf(session);
         File.Delete(file);
+    }
+
+    [Fact]
+    public void TalkBackToADeviceWithoutAudioDataPlaysOnTheSoundCard()
+    {
+        string session = TalkSession("", "TalkTestSpeaker");
+        byte[] speech = Enumerable.Range(0, 4096).Select(i => (byte)(i * 7 + 1)).ToArray();
+        Encoding bytes = Encoding.GetEncoding(28591);
+
+        Call(c => c.AudioTransmitOn(session, 1, null, new string[0]));
+        Call(c => c.TransmitAudio(session, speech));
+
+        Assert.True(ProxyService.WaitFor(() => File.Exists(fixture.Service.Played) && bytes.GetString(File.ReadAllBytes(fixture.Service.Played)).Contains(bytes.GetString(speech)), 10));
+        Call(c => c.AudioTransmitOff(session));
+        fixture.Service.DestroyWorkerOf(session);
     }
 
     [Fact]

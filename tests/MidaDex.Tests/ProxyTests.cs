@@ -26,6 +26,8 @@ public sealed class ProxyService : IDisposable
     public readonly StringBuilder Output = new StringBuilder();
 
     public readonly int RtmpPort;
+    /// <summary>What the workers play on the sound card stand-in.</summary>
+    public readonly string Played;
 
     /// <summary>
     /// The service on free loopback ports, its trace on the given one.
@@ -76,7 +78,8 @@ public sealed class ProxyService : IDisposable
             UseShellExecute = false,
             WorkingDirectory = folder,
             RedirectStandardOutput = true,
-            RedirectStandardError = true
+            RedirectStandardError = true,
+            EnvironmentVariables = { ["WINMM_OUT_FILE"] = Played = Path.Combine(folder, "played.wav") }
         });
         service.OutputDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
         service.ErrorDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
