@@ -84,7 +84,7 @@ public class DevicesTests
     {
         byte[] frame = null;
         ManualResetEvent assembled = new ManualResetEvent(false);
-        using (RTPMJPEGDecoder decoder = new RTPMJPEGDecoder(2000))
+        using (RTPMJPEGDecoder decoder = new RTPMJPEGDecoder(60000))
         {
             decoder.FrameAssembled += f => { frame = f; assembled.Set(); };
             decoder.newPacket(RtpPacket(0, false, new byte[] { 0xFF, 0xD8 }));
