@@ -130,7 +130,13 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
 
     string Rtmp(string stream)
     {
-        return "rtmp://127.0.0.1:" + fixture.Service.RtmpPort + "/ImmixDeviceController/" + stream;
+        // The application name that RTMPServerConnection accepts, from its case label in the source.
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
+            root = Path.GetDirectoryName(root);
+        string source = File.ReadAllText(Path.Combine(root, "018_MidaDex", "src", "MediaServer", "Rtmp", "RTMPServerConnection.cs"));
+        string application = System.Text.RegularExpressions.Regex.Match(source, "case \"(\\w+DEVICECONTROLLER)\"").Groups[1].Value;
+        return "rtmp://127.0.0.1:" + fixture.Service.RtmpPort + "/" + application + "/" + stream;
     }
 
     /// <summary>
