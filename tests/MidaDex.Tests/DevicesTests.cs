@@ -67,30 +67,33 @@ public class DevicesTests
         Assert.Equal(9, file[44 + 16000]);
     }
 
-    static byte[] RtpPacket(ushort sequence, bool marker, byte[] payload)
+    static byte[] RtpPacket(byte time, ushort sequence, bool marker, byte[] payload)
     {
         byte[] packet = new byte[12 + payload.Length];
         packet[0] = 0x80;
         packet[1] = (byte)((marker ? 0x80 : 0) | 26);
         packet[2] = (byte)(sequence >> 8);
         packet[3] = (byte)sequence;
-        packet[7] = 90;
+        packet[7] = time;
         Array.Copy(payload, 0, packet, 12, payload.Length);
         return packet;
     }
 
     [Fact]
-    public void RTPMJPEGDecoderAssemblesAFrameFromPacketsInAnyOrder()
+    public void RTPMJPEGDecoderAssemblesEachFrameSentBackToBackFromPacketsInAnyOrder()
     {
         byte[] frame = null;
-        ManualResetEvent assembled = new ManualResetEvent(false);
+        CountdownEvent assembled = new CountdownEvent(20);
         using (RTPMJPEGDecoder decoder = new RTPMJPEGDecoder(60000))
         {
-            decoder.FrameAssembled += f => { frame = f; assembled.Set(); };
-            decoder.newPacket(RtpPacket(0, false, new byte[] { 0xFF, 0xD8 }));
-            decoder.newPacket(RtpPacket(2, true, new byte[] { 0xFF, 0xD9 }));
-            decoder.newPacket(RtpPacket(1, false, new byte[] { 1, 2, 3 }));
-            Assert.True(assembled.WaitOne(5000));
+            decoder.FrameAssembled += f => { frame = f; assembled.Signal(); };
+            for (byte time = 1; time <= 20; time++)
+            {
+                decoder.newPacket(RtpPacket(time, 0, false, new byte[] { 0xFF, 0xD8 }));
+                decoder.newPacket(RtpPacket(time, 2, true, new byte[] { 0xFF, 0xD9 }));
+                decoder.newPacket(RtpPacket(time, 1, false, new byte[] { 1, 2, 3 }));
+            }
+            Assert.True(assembled.Wait(5000));
         }
         Assert.Equal(new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 }, frame);
     }

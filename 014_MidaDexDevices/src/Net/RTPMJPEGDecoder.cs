@@ -222,10 +222,7 @@ namespace MidaDex.Devices.Net
 
                 for (int i = 0; i < _buffers.Count; i++)
                 {
-                    DateTime temp = DateTime.Now;
-                    temp = temp.AddMilliseconds(-_buffers[i].Created.TimeOfDay.TotalMilliseconds);
-
-                    if (temp.TimeOfDay.TotalMilliseconds > _timeOut)
+                    if ((DateTime.Now - _buffers[i].Created).TotalMilliseconds > _timeOut)
                     {
                         _buffers.RemoveAt(i);
                         _buffers.TrimExcess();
