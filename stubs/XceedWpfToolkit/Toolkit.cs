@@ -21,13 +21,11 @@ namespace Xceed.Wpf.Toolkit
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(int?), typeof(IntegerUpDown),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged, CoerceValue));
         public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(int?), typeof(IntegerUpDown));
-        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(int?), typeof(IntegerUpDown));
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent("ValueChanged", RoutingStrategy.Bubble,
             typeof(RoutedPropertyChangedEventHandler<object>), typeof(IntegerUpDown));
 
         public int? Value { get { return (int?)GetValue(ValueProperty); } set { SetValue(ValueProperty, value); } }
         public int? Minimum { get { return (int?)GetValue(MinimumProperty); } set { SetValue(MinimumProperty, value); } }
-        public int? Maximum { get { return (int?)GetValue(MaximumProperty); } set { SetValue(MaximumProperty, value); } }
 
         public event RoutedPropertyChangedEventHandler<object> ValueChanged
         {
@@ -40,7 +38,6 @@ namespace Xceed.Wpf.Toolkit
             var box = (IntegerUpDown)d;
             var v = (int?)value;
             if (v.HasValue && box.Minimum.HasValue && v < box.Minimum) return box.Minimum;
-            if (v.HasValue && box.Maximum.HasValue && v > box.Maximum) return box.Maximum;
             return v;
         }
 
