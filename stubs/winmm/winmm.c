@@ -9,13 +9,17 @@
  *  - waveIn records from the data of the WAVE file WINMM_IN_FILE (looped; it must have the format
  *    that is opened), or else a sine tone of WINMM_IN_TONE Hz (default 440).
  *  - Buffers come back through the CALLBACK_FUNCTION (MM_WOM_DONE, MM_WIM_DATA) from the device's
- *    own thread at real-time pace: each buffer takes its length over the bytes per second.
+ *    own thread at real-time pace: each buffer takes its length over the bytes per second. That
+ *    thread gives the open notice (MM_WOM_OPEN, MM_WIM_OPEN) too, before the open returns, and it
+ *    ends once it is idle while the runtime it calls is ending: Mono takes a thread that has called
+ *    into it as one of its own, waits at the program's end for it to end, and lets no new thread in.
  *  - Only 8 and 16 bit PCM with 1 or 2 channels is taken; other formats answer WAVERR_BADFORMAT.
  * One mixer: "Speakers" (wave out) with a "Wave" source and "Recording Control" (wave in, with a
  * MUX) with "Microphone" and "Stereo Mix" sources, each with volume and mute. It keeps the
  * values it is given; they do not change what is played or recorded.
  * The structures follow the layouts that the callers declare.
  */
+#include <dlfcn.h>
 #include <errno.h>
 #include <math.h>
 #include <stddef.h>
@@ -101,7 +105,7 @@ typedef struct {
     pthread_cond_t cond;
     pthread_t thread;
     WAVEHDR *head, *tail;
-    int started, filling, quit;
+    int started, filling, quit, opened;
     FILE *file;          /* out: the WAVE written; in: the WAVE read, or NULL for the tone */
     long data_start, data_len, data_pos;
     DWORD written;
@@ -213,16 +217,38 @@ static void notify(WAVEDEV *d, UINT msg, WAVEHDR *h)
         d->callback(d, msg, d->instance, (uintptr_t)h, 0);
 }
 
+/* The device's thread gives the open notice, then the open returns. */
+static void notify_open(WAVEDEV *d, UINT msg)
+{
+    notify(d, msg, NULL);
+    pthread_mutex_lock(&d->lock);
+    d->opened = 1;
+    pthread_cond_broadcast(&d->cond);
+    pthread_mutex_unlock(&d->lock);
+}
+
+/* Waits up to 50 ms for a change; true when the runtime of the callback (Mono) is ending. */
+static int idle_ends(WAVEDEV *d)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    add_seconds(&t, 0.05);
+    pthread_cond_timedwait(&d->cond, &d->lock, &t);
+    int (*ending)(void) = (int (*)(void))dlsym(RTLD_DEFAULT, "mono_runtime_is_shutting_down");
+    return d->callback && ending && ending();
+}
+
 /* Playback: each queued buffer goes to the file, then returns when its play time is over. */
 static void *out_thread(void *arg)
 {
     WAVEDEV *d = arg;
     struct timespec due, now;
+    notify_open(d, MM_WOM_OPEN);
     clock_gettime(CLOCK_MONOTONIC, &due);
     pthread_mutex_lock(&d->lock);
     for (;;) {
-        while (!d->head && !d->quit)
-            pthread_cond_wait(&d->cond, &d->lock);
+        while (!d->head && !d->quit && !idle_ends(d))
+            ;
         if (!d->head)
             break;
         WAVEHDR *h = d->head;
@@ -249,12 +275,13 @@ static void *in_thread(void *arg)
 {
     WAVEDEV *d = arg;
     struct timespec start, due, now;
+    notify_open(d, MM_WIM_OPEN);
     clock_gettime(CLOCK_MONOTONIC, &due);
     pthread_mutex_lock(&d->lock);
     for (;;) {
-        while (!(d->started && d->head) && !d->quit)
-            pthread_cond_wait(&d->cond, &d->lock);
-        if (d->quit)
+        while (!(d->started && d->head) && !d->quit && !idle_ends(d))
+            ;
+        if (d->quit || !(d->started && d->head))
             break;
         WAVEHDR *h = d->head;
         d->filling = 1;
@@ -345,7 +372,10 @@ static MMRESULT wave_open(WAVEDEV **ph, UINT id, const WAVEFORMATEX *f, WAVEPROC
     d->magic = record ? MAGIC_IN : MAGIC_OUT;
     pthread_create(&d->thread, NULL, record ? in_thread : out_thread, d);
     *ph = d;
-    notify(d, record ? MM_WIM_OPEN : MM_WOM_OPEN, NULL);
+    pthread_mutex_lock(&d->lock);
+    while (!d->opened)
+        pthread_cond_wait(&d->cond, &d->lock);
+    pthread_mutex_unlock(&d->lock);
     return MMSYSERR_NOERROR;
 }
 
