@@ -8,6 +8,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using MidaDex.Devices;
 using MidaDex.MediaServer.Rtmp;
 using MidaDex.Proxy;
@@ -44,6 +45,16 @@ public class TalkTestSpeaker : IAudioTransmit
     public ServerDetails Server { get; set; }
     public void AudioTransmitOn() { }
     public void AudioTransmitOff() { }
+}
+
+/// <summary>A camera with no frames of its own: its video is pushed to the service over TCP.</summary>
+public class PushedTestCamera : ICameraMultipleNumbers, ICameraSave
+{
+    public ServerDetails Server { get; set; }
+    public int CameraNumber { get; set; }
+    public void CameraSaveImage(string fileName) { }
+    public void CameraStartLive() { }
+    public void CameraStop() { }
 }
 
 /// <summary>
@@ -381,6 +392,33 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         Assert.Equal(speech, File.ReadAllBytes(file));
         fixture.Service.DestroyWorkerOf(session);
         File.Delete(file);
+    }
+
+    [Fact]
+    public void VideoPushedOverTcpPlaysToAnRtmpViewerOfTheSession()
+    {
+        string session = TalkSession("", "PushedTestCamera");
+        Call(c => c.SetCameraNumber(session, 1, null, -1, new string[0]));
+        Call(c => c.CameraStartLive(session, null, -1, new string[0]));
+        byte[] flv = Ffmpeg("-f lavfi -i color=red:size=160x120:rate=10 -t 10 -c:v libx264 -g 1 -f flv -");
+        Task<byte[]> viewer = Task.Run(() => Frame(session, 160, 120));
+
+        // The video stream on the RTMP port: 0x40 0x40, the request with the worker's id (type 1,
+        // big-endian length), then samples of the FLV stream (type 3, length in the machine's order)
+        // until the viewer has its frames; each picture is a key frame, so any that reaches it decodes.
+        using (var client = new TcpClient("127.0.0.1", fixture.Service.RtmpPort))
+        {
+            byte[] worker = Encoding.ASCII.GetBytes(fixture.Service.WorkerOf(session));
+            byte[] request = new byte[] { 0x40, 0x40, 1 }.Concat(BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(worker.Length))).Concat(worker).ToArray();
+            byte[] sample = new byte[] { 3 }.Concat(BitConverter.GetBytes(flv.Length)).Concat(flv).ToArray();
+            client.GetStream().Write(request, 0, request.Length);
+            while (!viewer.Wait(500))
+                client.GetStream().Write(sample, 0, sample.Length);
+        }
+
+        Color red = Pixel(viewer.Result, 160, 80, 60);
+        Assert.True(red.R > 200 && red.G < 60 && red.B < 60, red.ToString());
+        fixture.Service.DestroyWorkerOf(session);
     }
 
     [Fact]

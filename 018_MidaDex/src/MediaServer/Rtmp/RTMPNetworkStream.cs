@@ -82,6 +82,14 @@ namespace MidaDex.MediaServer.Rtmp
                         this.audioStream.Start(client);
                     }
                 }
+                else if (welcome == 0x40)
+                {
+                    if (this.stream.ReadByte() == 0x40)
+                    {
+                        this.videoStream = new TCPVideoStream();
+                        this.videoStream.Start(client);
+                    }
+                }
                 else if (welcome == (int)'<')
                 {
                     // this must be a request for the flash policy file, give it and end
@@ -122,6 +130,11 @@ namespace MidaDex.MediaServer.Rtmp
             {
                 this.audioStream.Stop();
                 this.audioStream = null;
+            }
+            if (this.videoStream != null)
+            {
+                this.videoStream.Stop();
+                this.videoStream = null;
             }
         }
 
