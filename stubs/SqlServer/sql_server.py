@@ -68,7 +68,8 @@ def allowed(sid, device_type):
 
 def same_device(worker, p):
     # A parameter left out (NULL, or an empty list of cameras or extra values) matches any value.
-    return all(p.get(k) in (None, "") or worker.get(k) == p.get(k) for k in MATCHED)
+    return all(p.get(k) is None or p[k] == "" and k in ("CameraNumbers", "DeviceExtraValues") or worker.get(k) == p[k]
+               for k in MATCHED)
 
 
 def get_server(p):
@@ -152,9 +153,9 @@ def call(name, params):
             answer = procedure(params)
         except KeyError as e:
             raise SqlError(201, "Procedure or function '%s' expects parameter '@%s', which was not supplied." % (name, e.args[0]))
-    if name != "ProxyServerUpdate":
-        rows = [[v for v in row if not isinstance(v, datetime.datetime)] for row in answer[1]] if isinstance(answer, tuple) else answer
-        print(name, " ".join("%s=%r" % kv for kv in params.items()), "->", rows, flush=True)
+        if name != "ProxyServerUpdate":
+            rows = [[v for v in row if not isinstance(v, datetime.datetime)] for row in answer[1]] if isinstance(answer, tuple) else answer
+            print(name, " ".join("%s=%r" % kv for kv in params.items() if kv[1] is not None), "->", rows, flush=True)
     return answer
 
 
@@ -209,11 +210,11 @@ def env_change(kind, new, old=b"\x00"):
     return b"\xe3" + struct.pack("<H", len(body)) + body
 
 
-def answer_tokens(answer):
-    """A procedure's answer as tokens and a row count: its result set, or only the count of rows it changed."""
+def answer_tokens(answer, token, status):
+    """A procedure's answer: its result set and the DONE of a SELECT, or the DONE of a change of so many rows."""
     if isinstance(answer, tuple):
-        return result_set(*answer), len(answer[1])
-    return b"", answer
+        return result_set(*answer) + done(token, status, len(answer[1]))
+    return done(token, status, answer, 0xC5)
 
 
 # ---- TDS decoding ----
@@ -352,8 +353,7 @@ class Handler(socketserver.BaseRequestHandler):
         name = ""
         try:
             name, params = parse_rpc(data)
-            body, count = answer_tokens(call(name, params))
-            return body + done(0xFF, 0x01, count) + b"\x79" + struct.pack("<i", 0) + done(0xFE, 0, None, 0xE0)
+            return answer_tokens(call(name, params), 0xFF, 0x01) + b"\x79" + struct.pack("<i", 0) + done(0xFE, 0, None, 0xE0)
         except SqlError as e:
             return error(e.number, str(e), name) + done(0xFE, 0x02, None, 0xE0)
 
@@ -364,16 +364,16 @@ class Handler(socketserver.BaseRequestHandler):
             words = statement.split()
             try:
                 if words[0].upper() == "SET":
-                    parts.append((b"", None, 0))
+                    parts.append(lambda status: done(0xFD, status, None))
                 elif len(words) == 1 or len(words) == 2 and words[0].upper() in ("EXEC", "EXECUTE"):
-                    parts.append(answer_tokens(call(words[-1], {})) + (0,))
+                    answer = call(words[-1], {})
+                    parts.append(lambda status, answer=answer: answer_tokens(answer, 0xFD, status))
                 else:
                     raise SqlError(102, "Incorrect syntax near '%s'." % words[0])
             except SqlError as e:
-                parts.append((error(e.number, str(e)), None, 0x02))
-        parts = parts or [(b"", None, 0)]
-        return b"".join(body + done(0xFD, status | (0x01 if n < len(parts) - 1 else 0), count)
-                        for n, (body, count, status) in enumerate(parts))
+                parts.append(lambda status, e=e: error(e.number, str(e)) + done(0xFD, status | 0x02, None))
+        parts = parts or [lambda status: done(0xFD, status, None)]
+        return b"".join(part(0x01 if n < len(parts) - 1 else 0) for n, part in enumerate(parts))
 
 
 class Server(socketserver.ThreadingTCPServer):
