@@ -1,19 +1,20 @@
 #!/usr/bin/env python3
 """Stand-in for the SQL Server database behind the proxy's load balancing (018 ProxyDataSource).
 
-Speaks the part of TDS 7.4 that System.Data.SqlClient uses: a prelogin answered with encryption
-not supported, a login of any account and database, RPC requests by procedure name with NVARCHAR,
-INT, BIGINT, BIT and FLOAT parameters, SQL batches of SET statements and procedure names, and
-attention. It keeps the proxy tables (servers, their rules, workers, clients) in memory for its run
-and answers the stored procedures ProxyDataSource calls. ProxyServerGetServer picks, among the
-servers whose rules allow the device type (include rules: only those types; exclude rules: all
-but those), the least loaded one running a worker of the same device parameters, else the least
-loaded one; load is the weighted CPU and RAM each proxy last reported. ProxyServerCleanup removes
-servers that have not reported for STALE_SECONDS, with their workers and rules. Each call but the
-regular ProxyServerUpdate is printed as one line on stdout.
+Speaks the part of TDS 7.4 that System.Data.SqlClient uses: a prelogin answered with encryption not
+supported, a login of any account and database, RPC requests by procedure name with NVARCHAR, INT,
+BIGINT, BIT and FLOAT parameters, SQL batches of SET statements and procedure names, and attention;
+no transactions (Enlist=false: on Mono a net.tcp ServiceHost.Open leaves an ambient transaction on
+its thread, in which SqlClient would enlist). It keeps the proxy tables (servers, their rules,
+workers, clients) in memory for its run and answers the stored procedures ProxyDataSource calls.
+ProxyServerGetServer picks, among the servers whose rules allow the device type (include rules: only
+those types; exclude rules: all but those), the least loaded one running a worker of the same device
+parameters, else the least loaded one; load is the weighted CPU and RAM each proxy last reported.
+ProxyServerCleanup removes servers that have not reported for STALE_SECONDS, with their workers and
+rules. Each call but the regular ProxyServerUpdate is printed as one line on stdout.
 
     python3 sql_server.py [port]     (default 1433, 0: a free port; the first line printed is it)
-    connection string: Data Source=127.0.0.1,PORT;Initial Catalog=Proxy;User ID=proxy;Password=proxy
+    connection string: Data Source=127.0.0.1,PORT;Initial Catalog=Proxy;User ID=proxy;Password=proxy;Enlist=false
 """
 import datetime
 import socketserver
@@ -327,6 +328,9 @@ class Handler(socketserver.BaseRequestHandler):
                 self.send(self.batch(data))
             elif kind == 0x06:
                 self.send(done(0xFD, 0x20, None))
+            elif kind == 0x0E:  # a transaction manager request: SqlClient enlisting in an ambient transaction
+                self.send(error(8501, "sql_server.py keeps no transactions: put Enlist=false in the connection string.")
+                          + done(0xFD, 0x02, None))
 
     def prelogin(self):
         options = [(0, bytes([11, 0, 0x0C, 0x38, 0, 0])), (1, b"\x02"), (2, b"\x00"), (3, b""), (4, b"\x00")]
