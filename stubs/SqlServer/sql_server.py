@@ -183,7 +183,7 @@ def value(kind, v):
         return struct.pack("<H", len(data)) + data
     if kind == "datetime":
         delta = v - datetime.datetime(1900, 1, 1)
-        return b"\x08" + struct.pack("<iI", delta.days, round((delta.seconds + delta.microseconds / 1e6) * 300))
+        return b"\x08" + struct.pack("<iI", delta.days, min(round((delta.seconds + delta.microseconds / 1e6) * 300), 25919999))
     return b"\x08" + struct.pack("<q", v) if kind == "bigint" else b"\x04" + struct.pack("<i", v)
 
 
