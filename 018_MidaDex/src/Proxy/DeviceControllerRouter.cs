@@ -18,6 +18,7 @@ namespace MidaDex.Proxy
     /// triggering a remote call for the specific function then returning the value accordingly or performing the action 
     /// accordingly. This type of device controller does not support cpnmunicating with the device
     /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class DeviceControllerRouter : DeviceController, IRemoteProxyChannelCallback
     {
         // This device controller will always route since clients

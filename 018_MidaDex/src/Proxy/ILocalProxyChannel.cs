@@ -8,6 +8,7 @@ namespace MidaDex.Proxy {
     /// Callback contract the remote worker uses to talk to the local worker, which is set as the
     /// CallbackContract of IRemoteProxyChannel.
     /// </summary>
+    [ServiceContract(Name = "IRemoteProxyChannel")]
     public interface ILocalProxyChannel {
         /// <summary>
         /// Heart-beat from Remote worker to local worker RalroRo.exe

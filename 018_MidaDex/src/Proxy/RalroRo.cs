@@ -20,8 +20,10 @@ namespace MidaDex.Proxy
         protected override void OnStart(string[] args)
         {
             // Raises the thread pool limit to 10000 worker and 10000 I/O threads before any server
-            // starts.
+            // starts; Mono's WCF holds a pool thread for each open net.tcp channel, so the pool
+            // starts with as many as the worker's, or a new channel waits seconds to be accepted.
             ThreadPool.SetMaxThreads(10000, 10000);
+            ThreadPool.SetMinThreads(1000, 1000);
             // An exception from Start, such as an RTMP bind failure, makes the service fail to
             // start.
             proxy.Start();

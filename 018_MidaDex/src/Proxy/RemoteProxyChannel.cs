@@ -46,6 +46,7 @@ namespace MidaDex.Proxy
             controller.StreamingResolution = resolution;
             controller.CameraQuality = quality;
             DeviceControllers.Instance.Add(controller);
+            controller.Start();
             return controller.WorkerGuid;
         }
 
@@ -161,7 +162,11 @@ namespace MidaDex.Proxy
 
         public string ForwardAttachServerConnection(string workerGuid, string host, bool sendMediaData)
         {
-            return Controller(workerGuid).AddProxyConnection(OperationContext.Current.GetCallbackChannel<ILocalProxyChannel>(), host, sendMediaData);
+            var headers = OperationContext.Current.IncomingMessageHeaders;
+            var local = headers.FindHeader("LocalProxyAddress", "") >= 0
+                ? ChannelFactory<ILocalProxyChannel>.CreateChannel(DeviceProxyIPC.WorkerServiceHost.CreateBinding(), new EndpointAddress(headers.GetHeader<string>("LocalProxyAddress", "")))
+                : OperationContext.Current.GetCallbackChannel<ILocalProxyChannel>();
+            return Controller(workerGuid).AddProxyConnection(local, host, sendMediaData);
         }
 
         public bool ForwardCameraStartLive(string workerGuid)

@@ -12,6 +12,7 @@ namespace MidaDex.Proxy
         private NetTcpBinding _binding;
         private string _host; //Host
         private int _port; //Port
+        private ServiceHost _localProxyHost;
 
         public InstanceContext InstanceContext;
 
@@ -75,6 +76,18 @@ namespace MidaDex.Proxy
 
             var url = "net.tcp://" + _host + ":" + _port + "/InterProxyService";
             EndpointAddress address = new EndpointAddress(url);
+            if (_localProxyHost == null)
+            {
+                // The remote proxy calls the callbacks from its own threads, which Mono answers only
+                // inside a call from here: they are taken at an address of this proxy as well.
+                var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, 0);
+                probe.Start();
+                int localPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                _localProxyHost = new ServiceHost(InstanceContext.GetServiceInstance());
+                _localProxyHost.AddServiceEndpoint(typeof(IRemoteProxyChannelCallback), _binding, "net.tcp://" + InterProxyServiceHost.Instance.Host + ":" + localPort + "/LocalProxyChannel");
+                _localProxyHost.Open();
+            }
             _remoteProxy = new RemoteProxyChannelClient(InstanceContext, _binding, address);
 
             var result = _remoteProxy.InnerChannel.BeginOpen(null, null);
@@ -102,6 +115,8 @@ namespace MidaDex.Proxy
             {
                 if (_remoteProxy != null)
                     _remoteProxy.Close();
+                if (_localProxyHost != null)
+                    _localProxyHost.Close();
             }
             catch (Exception) { }
         }
@@ -222,9 +237,16 @@ namespace MidaDex.Proxy
             return _remoteProxy.ForwardSetCameraPlaybackStartTimeValue(workerGuid, cameraPlaybackStartTime);
         }
 
+        /// <summary>
+        /// Names the address of the callbacks in the header "LocalProxyAddress" (namespace "").
+        /// </summary>
         public string ForwardAttachServerConnection(string workerGuid, string host, bool sendMediaData)
         {
-            return _remoteProxy.ForwardAttachServerConnection(workerGuid, host, sendMediaData);
+            using (new OperationContextScope(_remoteProxy.InnerChannel))
+            {
+                OperationContext.Current.OutgoingMessageHeaders.Add(System.ServiceModel.Channels.MessageHeader.CreateHeader("LocalProxyAddress", "", _localProxyHost.Description.Endpoints[0].Address.Uri.ToString()));
+                return _remoteProxy.ForwardAttachServerConnection(workerGuid, host, sendMediaData);
+            }
         }
 
         public bool ForwardCameraStartLive(string workerGuid)

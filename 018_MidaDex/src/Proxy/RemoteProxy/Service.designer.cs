@@ -234,6 +234,7 @@ namespace MidaDex.Proxy.RemoteProxy {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute()]
     public interface IRemoteProxyChannelCallback {
         
         [System.ServiceModel.OperationContractAttribute(IsOneWay=false, Action="http://tempuri.org/IRemoteProxyChannel/RemoteToLocalHeartbeat", ReplyAction="http://tempuri.org/IRemoteProxyChannel/RemoteToLocalHeartbeatResponse")]
