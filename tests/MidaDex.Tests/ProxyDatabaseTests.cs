@@ -90,7 +90,7 @@ public class ProxyDatabaseTests : IClassFixture<ProxyDatabaseFixture>
     }
 
     /// <summary>The time of the last tag of an FLV file, in milliseconds.</summary>
-    static uint LastTagTime(string file)
+    internal static uint LastTagTime(string file)
     {
         byte[] flv = File.ReadAllBytes(file);
         uint last = 0;
