@@ -24,8 +24,7 @@ public sealed class SqlServerFixture : IDisposable
         });
         Port = int.Parse(server.StandardOutput.ReadLine());
         // It prints a line for each call.
-        server.OutputDataReceived += (s, e) => { };
-        server.BeginOutputReadLine();
+        new Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
     }
 
     public string ConnectionString
