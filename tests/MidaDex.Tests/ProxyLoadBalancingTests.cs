@@ -112,7 +112,7 @@ public class ProxyLoadBalancingTests
 
             Assert.Contains("Remote connection established!", a.Output.ToString());
             // Video kept arriving for more than a minute.
-            Assert.True(ProxyDatabaseTests.LastTagTime(file) > 60000, a.Output.ToString());
+            Assert.True(File.Exists(file) && ProxyDatabaseTests.LastTagTime(file) > 60000, a.Output.ToString());
             File.Delete(file);
         }
     }
