@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -62,16 +61,6 @@ public class ProxyLoadBalancingTests
         };
     }
 
-    /// <summary>The application RTMPServerConnection accepts, from its case label.</summary>
-    static string Application()
-    {
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
-            root = Path.GetDirectoryName(root);
-        string source = File.ReadAllText(Path.Combine(root, "018_MidaDex", "src", "MediaServer", "Rtmp", "RTMPServerConnection.cs"));
-        return Regex.Match(source, "case \"(\\w+DEVICECONTROLLER)\"").Groups[1].Value;
-    }
-
     [Fact]
     public void ASessionThatLeavesASharedCameraRunsOnTheOtherProxyAndPlaysToItsViewer()
     {
@@ -102,7 +91,7 @@ public class ProxyLoadBalancingTests
                 try { sessions.ForEach(s => a.Post("HeartBeat?sessionId=" + s)); }
                 catch (System.Net.WebException) { }
             }, null, 0, 10000);
-            var viewer = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -nostdin -i rtmp://127.0.0.1:" + a.RtmpPort + "/" + Application() + "/video:" + moved + " -t 65 -c copy " + file)
+            var viewer = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -nostdin -i rtmp://127.0.0.1:" + a.RtmpPort + "/" + ProxyMediaTests.Application() + "/video:" + moved + " -t 65 -c copy " + file)
             {
                 UseShellExecute = false
             });

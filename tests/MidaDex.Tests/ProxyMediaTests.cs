@@ -139,15 +139,19 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         return output.ToArray();
     }
 
-    string Rtmp(string stream)
+    /// <summary>The application name that RTMPServerConnection accepts, from its case label in the source.</summary>
+    internal static string Application()
     {
-        // The application name that RTMPServerConnection accepts, from its case label in the source.
         string root = AppDomain.CurrentDomain.BaseDirectory;
         while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
             root = Path.GetDirectoryName(root);
         string source = File.ReadAllText(Path.Combine(root, "018_MidaDex", "src", "MediaServer", "Rtmp", "RTMPServerConnection.cs"));
-        string application = System.Text.RegularExpressions.Regex.Match(source, "case \"(\\w+DEVICECONTROLLER)\"").Groups[1].Value;
-        return "rtmp://127.0.0.1:" + fixture.Service.RtmpPort + "/" + application + "/" + stream;
+        return System.Text.RegularExpressions.Regex.Match(source, "case \"(\\w+DEVICECONTROLLER)\"").Groups[1].Value;
+    }
+
+    string Rtmp(string stream)
+    {
+        return "rtmp://127.0.0.1:" + fixture.Service.RtmpPort + "/" + Application() + "/" + stream;
     }
 
     /// <summary>
