@@ -13,15 +13,7 @@ public sealed class SqlServerFixture : IDisposable
 
     public SqlServerFixture()
     {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "SqlServer")))
-            dir = Path.GetDirectoryName(dir);
-        server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "SqlServer", "sql_server.py") + "\" 0")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true
-        });
-        Port = int.Parse(server.StandardOutput.ReadLine());
+        server = SpectrumServerFixture.StartStandIn("SqlServer", "sql_server.py", out Port);
         // It prints a line for each call.
         new Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
     }

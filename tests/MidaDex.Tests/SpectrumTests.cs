@@ -23,21 +23,28 @@ public sealed class SpectrumServerFixture : IDisposable
 
     public SpectrumServerFixture()
     {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "SpectrumServer")))
-            dir = Path.GetDirectoryName(dir);
-        server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "SpectrumServer", "spectrum_server.py") + "\" 0")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true
-        });
-        Port = int.Parse(server.StandardOutput.ReadLine());
+        server = StartStandIn("SpectrumServer", "spectrum_server.py", out Port);
         new Thread(() =>
         {
             string line;
             while ((line = server.StandardOutput.ReadLine()) != null)
                 Ptz.Add(line);
         }) { IsBackground = true }.Start();
+    }
+
+    /// <summary>Starts a Python stand-in of stubs/ on a free port; it prints its port on its first line.</summary>
+    internal static Process StartStandIn(string folder, string script, out int port)
+    {
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs", folder)))
+            dir = Path.GetDirectoryName(dir);
+        Process server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", folder, script) + "\" 0")
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true
+        });
+        port = int.Parse(server.StandardOutput.ReadLine());
+        return server;
     }
 
     public void Dispose()
