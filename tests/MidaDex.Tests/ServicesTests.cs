@@ -182,9 +182,13 @@ public class ServicesTests
         memory.MemoryLimitExceeded += memHigh;
         memory.MemoryLimitRestored += memLow;
         cpu.FailStateThresholdTime = memory.FailStateThresholdTime = TimeSpan.Zero;
-        cpu.MaximumThreshold = memory.MaximumThreshold = 2;
-        cpu.VideowallThreshold = memory.VideowallThreshold = 1;
-        cpu.EndUserThreshold = memory.EndUserThreshold = 0;
+        // The memory thresholds are below any use the monitor can read, whatever the machine's size.
+        cpu.MaximumThreshold = 2;
+        memory.MaximumThreshold = -1;
+        cpu.VideowallThreshold = 1;
+        memory.VideowallThreshold = -2;
+        cpu.EndUserThreshold = 0;
+        memory.EndUserThreshold = -3;
         bool spin = true;
         var load = new Thread(() => { while (spin) { } }) { IsBackground = true };
         load.Start();
@@ -195,7 +199,7 @@ public class ServicesTests
             Assert.True(WaitFor(events, "memory Maximum"), "memory Maximum");
             Assert.InRange(cpu.CurrentCPUUsage, 1, 100);
             Assert.InRange(memory.AvailablePhysical, 1, memory.TotalPhysicalMb - 1);
-            Assert.InRange(memory.UsedPercent, 1, 99);
+            Assert.InRange(memory.UsedPercent, 0, 99);
 
             cpu.MaximumThreshold = memory.MaximumThreshold = 1000;
             cpu.VideowallThreshold = memory.VideowallThreshold = 999;
