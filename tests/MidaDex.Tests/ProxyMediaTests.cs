@@ -142,10 +142,7 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
     /// <summary>The application name that RTMPServerConnection accepts, from its case label in the source.</summary>
     internal static string Application()
     {
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
-            root = Path.GetDirectoryName(root);
-        string source = File.ReadAllText(Path.Combine(root, "018_MidaDex", "src", "MediaServer", "Rtmp", "RTMPServerConnection.cs"));
+        string source = File.ReadAllText(Path.Combine(ProxyService.Root(), "018_MidaDex", "src", "MediaServer", "Rtmp", "RTMPServerConnection.cs"));
         return System.Text.RegularExpressions.Regex.Match(source, "case \"(\\w+DEVICECONTROLLER)\"").Groups[1].Value;
     }
 

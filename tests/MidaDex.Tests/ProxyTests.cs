@@ -46,14 +46,21 @@ public sealed class ProxyService : IDisposable
         return port;
     }
 
+    /// <summary>The folder of the parts and stubs/, above the test assembly's.</summary>
+    internal static string Root()
+    {
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
+            root = Path.GetDirectoryName(root);
+        return root;
+    }
+
     public ProxyService(int httpPort, int workerPort, int rtmpPort, int tracePort, IDictionary<string, string> settings = null)
     {
         HttpPort = httpPort;
         RtmpPort = rtmpPort;
         string bin = AppDomain.CurrentDomain.BaseDirectory;
-        string root = bin;
-        while (!Directory.Exists(Path.Combine(root, "018_MidaDex")))
-            root = Path.GetDirectoryName(root);
+        string root = Root();
         folder = Path.Combine(Path.GetTempPath(), "proxy-" + Guid.NewGuid());
         Directory.CreateDirectory(folder);
         foreach (string file in Directory.GetFiles(bin).Where(f => new[] { ".dll", ".exe", ".so", ".xml", ".config" }.Contains(Path.GetExtension(f))))

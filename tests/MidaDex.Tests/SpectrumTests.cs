@@ -35,10 +35,7 @@ public sealed class SpectrumServerFixture : IDisposable
     /// <summary>Starts a Python stand-in of stubs/ on a free port; it prints its port on its first line.</summary>
     internal static Process StartStandIn(string folder, string script, out int port)
     {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", folder)))
-            dir = Path.GetDirectoryName(dir);
-        Process server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", folder, script) + "\" 0")
+        Process server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(ProxyService.Root(), "stubs", folder, script) + "\" 0")
         {
             UseShellExecute = false,
             RedirectStandardOutput = true

@@ -25,10 +25,7 @@ public sealed class RtspCameraFixture : IDisposable
         free.Start();
         Port = ((IPEndPoint)free.LocalEndpoint).Port;
         free.Stop();
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "RtspCamera")))
-            dir = Path.GetDirectoryName(dir);
-        camera = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + Path.Combine(dir, "stubs", "RtspCamera", "rtsp_camera.py") + "\" " + Port)
+        camera = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + Path.Combine(ProxyService.Root(), "stubs", "RtspCamera", "rtsp_camera.py") + "\" " + Port)
         {
             UseShellExecute = false,
             RedirectStandardOutput = true
