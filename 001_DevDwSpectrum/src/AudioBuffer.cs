@@ -63,13 +63,16 @@ namespace DevDwSpectrum
       }
     }
     /// <summary>
-    /// Discards pending data without raising BufferReady; unlike Write it takes no lock.
+    /// Discards pending data without raising BufferReady; like Write it takes the lock.
     /// </summary>
     public void Flush()
     {
-      //reset buffer
-      Buffer.Seek( 0, SeekOrigin.Begin );
-      Buffer.SetLength( 0 );
+      lock ( this )
+      {
+        //reset buffer
+        Buffer.Seek( 0, SeekOrigin.Begin );
+        Buffer.SetLength( 0 );
+      }
     }
     public void Dispose()
     {

@@ -65,12 +65,15 @@ namespace DevDwVmaxP
         }
 
         /// <summary>
-        /// Throws away any partial chunk. This runs without the lock that Write takes.
+        /// Throws away any partial chunk. This takes the lock that Write takes.
         /// </summary>
         public void Flush()
         {
-            Buffer.Seek(0, SeekOrigin.Begin);
-            Buffer.SetLength(0);
+            lock (this)
+            {
+                Buffer.Seek(0, SeekOrigin.Begin);
+                Buffer.SetLength(0);
+            }
         }
 
         #region IDisposable Members

@@ -95,9 +95,12 @@ namespace DeviceProxyWorker
         /// </summary>
         public void Flush()
         {
-            // This drops any partial chunk that was still waiting.
-            this.Buffer.Dispose();
-            this.Buffer = new MemoryStream();
+            lock (this)
+            {
+                // This drops any partial chunk that was still waiting.
+                this.Buffer.Dispose();
+                this.Buffer = new MemoryStream();
+            }
         }
         public void Dispose()
         {
