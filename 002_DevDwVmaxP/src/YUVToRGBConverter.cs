@@ -117,12 +117,12 @@ namespace DevDwVmaxP
                     Cb = origData[Uvpos++];
                     Cr = origData[off++];
 
-                    // Cb feeds the red table and Cr feeds the blue table. This pairing decides the
-                    // channel order of the output bytes.
-                    r_tab = tabr[Cb];
-                    g1_tab = tabg1[Cr];
-                    g2_tab = tabg2[Cb];
-                    b_tab = tabb[Cr];
+                    // Cr feeds the red table and Cb feeds the blue table. Each pixel is written
+                    // blue first, as Format24bppRgb stores it.
+                    r_tab = tabr[Cr];
+                    g1_tab = tabg1[Cb];
+                    g2_tab = tabg2[Cr];
+                    b_tab = tabb[Cb];
 
                     Y = tab_76309[origData[Ypos1++]];
 
@@ -130,9 +130,9 @@ namespace DevDwVmaxP
                     b = Y + b_tab;
                     g = Y - g1_tab - g2_tab;
 
-                    dst[dst_ptr1++] = clp[384 + (r >> 16)];
-                    dst[dst_ptr1++] = clp[384 + (g >> 16)];
                     dst[dst_ptr1++] = clp[384 + (b >> 16)];
+                    dst[dst_ptr1++] = clp[384 + (g >> 16)];
+                    dst[dst_ptr1++] = clp[384 + (r >> 16)];
 
                     Y = tab_76309[origData[Ypos2++]];
 
@@ -140,9 +140,9 @@ namespace DevDwVmaxP
                     b = Y + b_tab;
                     g = Y - g1_tab - g2_tab;
 
-                    dst[next_row++] = clp[384 + (r >> 16)];
-                    dst[next_row++] = clp[384 + (g >> 16)];
                     dst[next_row++] = clp[384 + (b >> 16)];
+                    dst[next_row++] = clp[384 + (g >> 16)];
+                    dst[next_row++] = clp[384 + (r >> 16)];
 
                     Y = tab_76309[origData[Ypos1++]];
 
@@ -150,9 +150,9 @@ namespace DevDwVmaxP
                     b = Y + b_tab;
                     g = Y - g1_tab - g2_tab;
 
-                    dst[dst_ptr1++] = clp[384 + (r >> 16)];
-                    dst[dst_ptr1++] = clp[384 + (g >> 16)];
                     dst[dst_ptr1++] = clp[384 + (b >> 16)];
+                    dst[dst_ptr1++] = clp[384 + (g >> 16)];
+                    dst[dst_ptr1++] = clp[384 + (r >> 16)];
 
                     Y = tab_76309[origData[Ypos2++]];
 
@@ -160,9 +160,9 @@ namespace DevDwVmaxP
                     b = Y + b_tab;
                     g = Y - g1_tab - g2_tab;
 
-                    dst[next_row++] = clp[384 + (r >> 16)];
-                    dst[next_row++] = clp[384 + (g >> 16)];
                     dst[next_row++] = clp[384 + (b >> 16)];
+                    dst[next_row++] = clp[384 + (g >> 16)];
+                    dst[next_row++] = clp[384 + (r >> 16)];
                 }
 
                 // Both rows were written during this pass, so each pointer skips the row the other
