@@ -56,12 +56,15 @@ namespace DeviceAPITestHarness
         }
 
         /// <summary>
-        /// Drops unsent bytes without raising BufferReady; it takes no lock.
+        /// Drops unsent bytes without raising BufferReady; it takes the same lock as Write.
         /// </summary>
         public void Flush()
         {
-            Buffer.Dispose();
-            Buffer = new MemoryStream();
+            lock (this)
+            {
+                Buffer.Dispose();
+                Buffer = new MemoryStream();
+            }
         }
 
         #region IDisposable Members
