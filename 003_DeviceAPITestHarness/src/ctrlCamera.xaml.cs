@@ -187,7 +187,10 @@ namespace DeviceAPITestHarness
 
         private void btnCameraSet_Click(object sender, RoutedEventArgs e)
         {
-            ChangeCam(this.nudCameraNumber.Value.Value);
+            if (this.nudCameraNumber.Value.HasValue)
+            {
+                ChangeCam(this.nudCameraNumber.Value.Value);
+            }
         }
 
         private void btnSplitsSet_Click(object sender, RoutedEventArgs e)
