@@ -36,7 +36,7 @@ namespace DeviceAPITestHarness
                 {
                     // Only concrete subclasses of IncomingAlarm are offered; GetTypes errors are
                     // thrown again with the message added.
-                    List<Type> types = loadedAssembly.GetTypes().Where(t => t.IsSubclassOf(typeof(IncomingAlarm))).ToList();
+                    List<Type> types = loadedAssembly.GetTypes().Where(t => t.IsSubclassOf(typeof(IncomingAlarm)) && !t.IsAbstract).ToList();
                     if (types.Count > 0)
                     {
                         types.ForEach(d => comboEventDecoders.Items.Add(d));
