@@ -80,18 +80,17 @@ namespace DeviceAPITestHarness
         }
 
         /// <summary>
-        /// Maps selected list entries back to recipients by the leading digits of each entry's
-        /// text. An entry whose external ID does not start with digits gets a null ID here and is
-        /// never matched, so it is silently left out. With duplicate IDs only the first recipient
-        /// with that ID is returned.
+        /// Maps selected list entries back to recipients by the text before the first " | "
+        /// separator of each entry, i.e. the external ID. With duplicate IDs only the first
+        /// recipient with that ID is returned.
         /// </summary>
         private List<Recipient> GetSelected()
         {
             List<Recipient> users = new List<Recipient>();
             foreach (var item in userListbx.SelectedItems)
             {
-                //this gets the leading digits of the entry, i.e. the external id
-                string extID = GetRegex("(\\d*)", item.ToString());
+                //this gets the text before the separator of the entry, i.e. the external id
+                string extID = GetRegex("^(.*?) \\| ", item.ToString(), RegexOptions.Singleline);
 
                 Recipient user = _users.FirstOrDefault(u => u.ExternalID == extID);
                 if (user != null)
@@ -221,6 +220,18 @@ namespace DeviceAPITestHarness
                 {
                     _waveAudio.BufferFull -= new EventHandler<WaveBufferEventArgs>(_waveAudio_BufferFull);
                     _waveAudio.Stop();
+                }
+
+                //stop playing received audio
+                if (audioOutBuffer != null)
+                {
+                    audioOutBuffer.BufferReady -= new BufferReadyEvent(buf_BufferReady);
+                    audioOutBuffer = null;
+                }
+                if (_waveReceive != null)
+                {
+                    _waveReceive.Dispose();
+                    _waveReceive = null;
                 }
 
                 btnNotifyTransmitOn.IsEnabled = false;

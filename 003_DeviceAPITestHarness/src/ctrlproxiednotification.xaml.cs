@@ -74,9 +74,8 @@ namespace DeviceAPITestHarness
         }
 
         /// <summary>
-        /// Maps the selected list rows back to recipients by the leading digits of each row's "ID |
-        /// Name" text, so "12 | Ann" looks up ExternalID "12". A row whose ID does not start with
-        /// digits yields null from GetRegex and is left out.
+        /// Maps the selected list rows back to recipients by the text before the first " | " of
+        /// each row's "ID | Name" text, so "12 | Ann" looks up ExternalID "12".
         /// </summary>
         List<MidaDex.Devices.Recipient> GetSelected()
         {
@@ -84,7 +83,7 @@ namespace DeviceAPITestHarness
 
             foreach (var user in userListbx.SelectedItems)
             {
-                string id = GetRegex("(\\d*)", user.ToString());
+                string id = GetRegex("^(.*?) \\| ", user.ToString(), RegexOptions.Singleline);
                 MidaDex.Devices.Recipient u = _users.FirstOrDefault(r => r.ExternalID == id);
                 if (u != null)
                     selectedUsers.Add(u);
