@@ -36,7 +36,7 @@ namespace DeviceAPITestHarness
             // XAML sets Value="1" during InitializeComponent, which raises ValueChanged with a
             // null OldValue before any device is bound. Returning here keeps that initial value
             // from being pushed to a device.
-            if (e.OldValue == null)
+            if (e.OldValue == null || e.NewValue == null)
             {
                 return;
             }
@@ -122,7 +122,7 @@ namespace DeviceAPITestHarness
 
         private void nudOutputNumberExtra_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            if (e.OldValue == null)
+            if (e.OldValue == null || e.NewValue == null)
             {
                 return;
             }
