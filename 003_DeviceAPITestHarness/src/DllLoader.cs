@@ -38,7 +38,12 @@ namespace DeviceAPITestHarness
             }
 
             //...otherwise load from the same folder we did:
-            return Assembly.LoadFile(Path.Combine(_loadPath, file));
+            if (_loadPath == null)
+                return null;
+            string assemblyPath = Path.Combine(_loadPath, file);
+            if (!File.Exists(assemblyPath))
+                return null;
+            return Assembly.LoadFile(assemblyPath);
         }
 
         private string _loadPath;

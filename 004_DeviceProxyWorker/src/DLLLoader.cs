@@ -43,9 +43,14 @@ namespace DeviceProxyWorker
             if (assemblyDLLName.Contains(".resources"))
                 if (!args.Name.Contains("Culture=neutral"))
                     return null;
-            // Throws if no DLL has been loaded yet, since the load path is null, or if the file is
+            // Returns null if no DLL has been loaded yet, since the load path is null, or if the file is
             // absent from that directory.
-            return Assembly.LoadFile(Path.Combine(_loadPath, assemblyDLLName));
+            if (_loadPath == null)
+                return null;
+            string assemblyPath = Path.Combine(_loadPath, assemblyDLLName);
+            if (!File.Exists(assemblyPath))
+                return null;
+            return Assembly.LoadFile(assemblyPath);
         }
 
         /// <summary>
