@@ -19,7 +19,10 @@ namespace DeviceProxyWorker
         public int[] Inputs
         {
             get {
-                return _streamLimiters.Keys.ToArray();
+                lock (_syncRoot)
+                {
+                    return _streamLimiters.Keys.ToArray();
+                }
             }
         }
 
@@ -39,6 +42,7 @@ namespace DeviceProxyWorker
         /// </summary>
         public void AddStream(int stream)
         {
+            lock (_syncRoot)
             if (!_streamLimiters.ContainsKey(stream))
             {
                 _streamLimiters[stream] = new StreamLimiter(); 
@@ -62,7 +66,10 @@ namespace DeviceProxyWorker
         /// </summary>
         public void DeleteStreams()
         {
-            _streamLimiters.Clear();
+            lock (_syncRoot)
+            {
+                _streamLimiters.Clear();
+            }
         }
 
         /// <summary>
@@ -85,8 +92,12 @@ namespace DeviceProxyWorker
             {
                 return true;
             }
-            AddStream(input);
-            var limiter = _streamLimiters[input];
+            StreamLimiter limiter;
+            lock (_syncRoot)
+            {
+                AddStream(input);
+                limiter = _streamLimiters[input];
+            }
             
             if (FormatIsImageFrame(format))
             {
@@ -118,6 +129,7 @@ namespace DeviceProxyWorker
 
         public void CalculateFPSDelta(int input, FPSType fpsType)
         {
+            lock (_syncRoot)
             if (_streamLimiters.ContainsKey(input))
             {
                 var limiter = _streamLimiters[input];
@@ -127,6 +139,7 @@ namespace DeviceProxyWorker
         }
         public double GetFPS(int input, FPSType fpsType)
         {
+            lock (_syncRoot)
             if (_streamLimiters.ContainsKey(input))
             {
                 var limiter = _streamLimiters[input];
