@@ -97,6 +97,13 @@ namespace DeviceProxyWorker
 
         public void Stop()
         {
+            // New-image event handler.
+            if (cameraNewImage != null)
+            {
+                cameraNewImage.CameraNewImage -= cameraNewImage_CameraNewImage;
+                cameraNewImage = null;
+            }
+
             // Manual save thread.
             if (manualSaveThread != null)
             {
