@@ -209,7 +209,8 @@ namespace DeviceProxyWorker
                     cameraSave.CameraSaveImage(fileName);
                     // The file is queued, not read here, because the device may still be writing
                     // it; stream 0 is queued, not streamId.
-                    saveFileQueue.SaveQueue.Enqueue(new SaveFileInfo(fileName, 0));
+                    lock (saveFileQueue.SaveQueue)
+                        saveFileQueue.SaveQueue.Enqueue(new SaveFileInfo(fileName, 0));
                 }
                 else if (cameraSaveScreenshot != null)
                 {

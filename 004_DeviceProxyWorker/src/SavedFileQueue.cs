@@ -52,13 +52,22 @@ namespace DeviceProxyWorker
                 try
                 {
                     // Polls every 10 ms when the queue is empty.
-                    if (this.SaveQueue.Count == 0)
+                    Queue<SaveFileInfo> queue = this.SaveQueue;
+                    bool empty;
+
+                    lock (queue)
+                    {
+                        empty = queue.Count == 0;
+
+                        if (!empty)
+                            fileInfo = queue.Dequeue();
+                    }
+
+                    if (empty)
                     {
                         Thread.Sleep(10);
                         continue;
                     }
-
-                    fileInfo = this.SaveQueue.Dequeue();
 
                     if (fileInfo == null)
                         continue;
