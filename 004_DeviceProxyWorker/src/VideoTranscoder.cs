@@ -327,9 +327,13 @@ namespace DeviceProxyWorker
             {
                 throw new ArgumentNullException("Video Decoder has not been created.");
             }
-            dec.RGBFrameAvailable += new RGBFrameEventHandler(dec_RGBFrameAvailable);
+            IDecoder snapshotDec = dec;
+            snapshotDec.RGBFrameAvailable += new RGBFrameEventHandler(dec_RGBFrameAvailable);
             if (!saveImageEvent.WaitOne(TimeSpan.FromSeconds(5), false))
             {
+                snapshotDec.RGBFrameAvailable -= dec_RGBFrameAvailable;
+                saveImageEvent.Reset();
+                jpegSnapshot = null;
                 throw new InvalidOperationException("Could not grab a frame from the current live feed.");
             }
             byte[] buffer = jpegSnapshot;
