@@ -91,13 +91,16 @@ namespace DevDwVmaxF
         }
 
         /// <summary>
-        /// Drops any partial chunk. Unlike Write, this does not take the lock.
+        /// Drops any partial chunk. Like Write, this takes the lock on this instance.
         /// </summary>
         public void Flush()
         {
-            //Clear the buffer
-            Buffer.Seek(0, SeekOrigin.Begin);
-            Buffer.SetLength(0);
+            lock (this)
+            {
+                //Clear the buffer
+                Buffer.Seek(0, SeekOrigin.Begin);
+                Buffer.SetLength(0);
+            }
         }
 
         public void Dispose()
