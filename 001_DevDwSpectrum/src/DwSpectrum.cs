@@ -900,11 +900,11 @@ namespace DevDwSpectrum
                     // YUV 4:2:0 takes 1.5 bytes per pixel. For example, 640x480 gives 460800
                     // bytes.
                     int frameSize = (int)(width * height * 1.5);
-                    // A short frame is only traced and is still forwarded with the computed
-                    // frameSize.
+                    // A short frame is traced and dropped.
                     if (videoFrame.Length == 0 || videoFrame.Length < frameSize )
                     {
                         Trace.WriteLine("Invalid YUV frame length.");
+                        return;
                     }
                     CameraDataReceived(this, new DeviceDataEventArgs(videoFrame, DeviceDataFormat.YUV, channel, 0, frameSize, width, height));
                 }

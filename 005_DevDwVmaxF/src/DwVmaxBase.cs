@@ -259,11 +259,12 @@ namespace DevDwVmaxF
                 try
                 {
                     // A YUV 4:2:0 frame is 1.5 bytes per pixel, so 352x288 gives 152064 bytes. A
-                    // short frame is logged and still forwarded.
+                    // short frame is logged and dropped.
                     int expectedLength = (int)(width * height * 1.5);
                     if (videoFrame.Length == 0 || videoFrame.Length < expectedLength)
                     {
                         Trace.WriteLine("Invalid YUV frame length.");
+                        return;
                     }
                     
                     CameraDataReceived(this, new DeviceDataEventArgs(videoFrame, DeviceDataFormat.VideoWidthHeightInYUV12, channel, 0, expectedLength, width, height));
