@@ -104,9 +104,10 @@ namespace DevStreamGeneric
 
             // Pin the managed memory so the bitmap can use it directly
             GCHandle handle = GCHandle.Alloc(this.rgbData, GCHandleType.Pinned);
-            // Three bytes per pixel with no row padding, e.g. width 641 gives stride 1923. The
-            // array must hold at least stride*Height bytes or the bitmap reads past its end.
-            int stride = this.Width*3;
+            // Three bytes per pixel, rows padded to a multiple of four bytes as the decoder hands
+            // them over, e.g. width 641 gives stride 1924. The array must hold at least
+            // stride*Height bytes or the bitmap reads past its end.
+            int stride = (this.Width*3 + 3) & ~3;
 
             // The handle must be freed even when Bitmap or Save throws, or the array stays pinned
             // for good.
