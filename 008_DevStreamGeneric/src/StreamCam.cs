@@ -30,9 +30,22 @@ namespace DevStreamGeneric
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && components != null)
+            if (disposing)
             {
-                components.Dispose();
+                if (_cameraDecoder != null)
+                {
+                    _cameraDecoder.YUVFrameAvailable -= new YUVFrameEventHandler(YUVFrameAvailable);
+                    _cameraDecoder.RGBFrameAvailable -= new RGBFrameEventHandler(RGBFrameAvailable);
+                    if (IsLive)
+                    {
+                        _cameraDecoder.Stop();
+                    }
+                    IsLive = false;
+                }
+                if (components != null)
+                {
+                    components.Dispose();
+                }
             }
             base.Dispose(disposing);
         }
