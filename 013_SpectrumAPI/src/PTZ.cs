@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Spectrum.API;
@@ -60,36 +61,36 @@ namespace Spectrum.API
                     url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=0.0&zSpeed=0.0";
                     break;
                 case Direction.Up:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=" + speed + "&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=" + speed.ToString(CultureInfo.InvariantCulture) + "&zSpeed=0.0";
                     break;
                 case Direction.Down:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=" + -speed + "&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=" + (-speed).ToString(CultureInfo.InvariantCulture) + "&zSpeed=0.0";
                     break;
                 case Direction.Left:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + -speed + "&ySpeed=0.0&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + (-speed).ToString(CultureInfo.InvariantCulture) + "&ySpeed=0.0&zSpeed=0.0";
                     break;
                 case Direction.Right:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + speed + "&ySpeed=0.0&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + speed.ToString(CultureInfo.InvariantCulture) + "&ySpeed=0.0&zSpeed=0.0";
                     break;
                 case Direction.UpLeft:
                     // Diagonals halve the speed on each axis, so speed 0.8 sends xSpeed -0.4 and
                     // ySpeed 0.4, keeping the combined push near a single-axis move.
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + -speed / 2 + "&ySpeed=" + speed / 2 + "&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + (-speed / 2).ToString(CultureInfo.InvariantCulture) + "&ySpeed=" + (speed / 2).ToString(CultureInfo.InvariantCulture) + "&zSpeed=0.0";
                     break;
                 case Direction.UpRight:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + speed / 2 + "&ySpeed=" + speed / 2 + "&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + (speed / 2).ToString(CultureInfo.InvariantCulture) + "&ySpeed=" + (speed / 2).ToString(CultureInfo.InvariantCulture) + "&zSpeed=0.0";
                     break;
                 case Direction.DownLeft:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + -speed / 2 + "&ySpeed=" + -speed / 2 + "&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + (-speed / 2).ToString(CultureInfo.InvariantCulture) + "&ySpeed=" + (-speed / 2).ToString(CultureInfo.InvariantCulture) + "&zSpeed=0.0";
                     break;
                 case Direction.DownRight:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + speed / 2 + "&ySpeed=" + -speed / 2 + "&zSpeed=0.0";
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=" + (speed / 2).ToString(CultureInfo.InvariantCulture) + "&ySpeed=" + (-speed / 2).ToString(CultureInfo.InvariantCulture) + "&zSpeed=0.0";
                     break;
                 case Direction.ZoomIn:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=0.0&zSpeed=" + speed;
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=0.0&zSpeed=" + speed.ToString(CultureInfo.InvariantCulture);
                     break;
                 case Direction.ZoomOut:
-                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=0.0&zSpeed=" + -speed;
+                    url = url + "command=ContinuousMovePtzCommand&resourceId=" + cam.PhysicalID + "&xSpeed=0.0&ySpeed=0.0&zSpeed=" + (-speed).ToString(CultureInfo.InvariantCulture);
                     break;
                 default:
                     System.Diagnostics.Trace.WriteLine("Unknown PTZ Command: " + direction);
@@ -149,7 +150,7 @@ namespace Spectrum.API
             System.Threading.Thread.Sleep(100);
             // The ID taken from the server's own preset list is sent, not the caller's number, and
             // speed uses the same divide-by-ten scale as move.
-            string url2 = url + "command=ActivatePresetPtzCommand&resourceId=" + cam.PhysicalID + "&presetId=" + presetID +"&speed="+speed;
+            string url2 = url + "command=ActivatePresetPtzCommand&resourceId=" + cam.PhysicalID + "&presetId=" + presetID +"&speed="+speed.ToString(CultureInfo.InvariantCulture);
 
             SpectrumHttp request2 = new SpectrumHttp(url2, server.UserName, server.Password, "GET");
             string result2 = request2.GetResponse();
