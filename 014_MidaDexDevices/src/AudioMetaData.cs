@@ -62,7 +62,7 @@ namespace MidaDex.Devices
 					foreach(DeviceFeature feat in this.Features)
 					{
 						if(feat.Value != "")
-							xml += "<" + feat.Name + ">" + feat.Value + "</" + feat.Name + ">";
+							xml += "<" + feat.Name + ">" + System.Security.SecurityElement.Escape(feat.Value) + "</" + feat.Name + ">";
 						else xml += "<" + feat.Name + "/>";
 					}
 					xml += "</Features>";
