@@ -117,9 +117,9 @@ namespace MidaDex.Devices
 						{
 							if (feature.Value != "")
 							{
-								// Feature names become element names and values are not escaped,
-								// so either can produce invalid XML.
-								xml = xml + "<" + feature.Name + ">" + feature.Value + "</" + feature.Name + ">";
+								// Feature names become element names and are not escaped,
+								// so they can produce invalid XML.
+								xml = xml + "<" + feature.Name + ">" + System.Security.SecurityElement.Escape(feature.Value) + "</" + feature.Name + ">";
 							}
 							else
 							{
