@@ -346,7 +346,7 @@ namespace MidaDex.Devices
 		{
 			try
 			{
-				while (_recording)
+				while (_recording && _saveThread == Thread.CurrentThread)
 				{
 					TrySave();
 					// The loop sleeps 1 ms between attempts so the poll does not spin the
