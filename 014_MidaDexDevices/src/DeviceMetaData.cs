@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Security;
 
 namespace MidaDex.Devices {
     public class DeviceMetaData {
@@ -115,8 +116,8 @@ namespace MidaDex.Devices {
         }
 
         /// <summary>
-        /// Counterpart of FromXML. Names and values are inserted without escaping, so they must
-        /// already be valid XML names and text.
+        /// Counterpart of FromXML. Names are inserted without escaping, so they must already be
+        /// valid XML names; values are escaped as XML text.
         /// </summary>
         public string ToXML() {
             string val = "";
@@ -134,7 +135,7 @@ namespace MidaDex.Devices {
                     foreach (DeviceFeature df in this.Features) {
                         // A null Value is not equal to "" and gets concatenated as empty text.
                         if (df.Value != "") {
-                            val += "<" + df.Name + ">" + df.Value + "</" + df.Name + ">";
+                            val += "<" + df.Name + ">" + SecurityElement.Escape(df.Value) + "</" + df.Name + ">";
                         } else {
                             val +="<" + df.Name + "/>";
                         }
