@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 namespace MidaDex.Devices.GeolocationHelper
 {
@@ -65,7 +66,7 @@ namespace MidaDex.Devices.GeolocationHelper
                 if (matchLong.Success && matchLat.Success)
                 {
                     double longDegrees = double.Parse(matchLong.Groups[1].ToString());
-                    double longMinutes = double.Parse(matchLong.Groups[2].ToString());
+                    double longMinutes = double.Parse(matchLong.Groups[2].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     // The longitude letter is found by taking its index from the latitude match's
                     // group count. This only works while both patterns have the same number of
@@ -77,7 +78,7 @@ namespace MidaDex.Devices.GeolocationHelper
                         + (longMinutes / 60);
 
                     double latDegrees = double.Parse(matchLat.Groups[1].ToString());
-                    double latMinutes = double.Parse(matchLat.Groups[2].ToString());
+                    double latMinutes = double.Parse(matchLat.Groups[2].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     northsouth = matchLat.Groups[matchLat.Groups.Count - 1].ToString();
 
@@ -129,7 +130,7 @@ namespace MidaDex.Devices.GeolocationHelper
                 if (matchLong.Success && matchLat.Success)
                 {
                     double longDegrees = double.Parse(matchLong.Groups[1].ToString());
-                    double longMinutes = double.Parse(matchLong.Groups[2].ToString());
+                    double longMinutes = double.Parse(matchLong.Groups[2].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     westeast = matchLong.Groups[4].ToString();
 
@@ -137,7 +138,7 @@ namespace MidaDex.Devices.GeolocationHelper
                         + (longMinutes / 60);
 
                     double latDegrees = double.Parse(matchLat.Groups[1].ToString());
-                    double latMinutes = double.Parse(matchLat.Groups[2].ToString());
+                    double latMinutes = double.Parse(matchLat.Groups[2].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     northsouth = matchLat.Groups[4].ToString();
 
@@ -185,8 +186,8 @@ namespace MidaDex.Devices.GeolocationHelper
 
                 if (matchLong.Success && matchLat.Success)
                 {
-                    latitude = double.Parse(matchLat.Groups[1].ToString());
-                    longitude = double.Parse(matchLong.Groups[1].ToString());
+                    latitude = double.Parse(matchLat.Groups[1].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
+                    longitude = double.Parse(matchLong.Groups[1].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     northsouth = matchLat.Groups[4].ToString();
                     westeast = matchLong.Groups[4].ToString();
@@ -229,8 +230,8 @@ namespace MidaDex.Devices.GeolocationHelper
             {
                 try
                 {
-                    latitude = double.Parse(matchLong.Groups[0].ToString());
-                    longitude = double.Parse(matchLat.Groups[0].ToString());
+                    latitude = double.Parse(matchLong.Groups[0].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
+                    longitude = double.Parse(matchLat.Groups[0].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     // Some automatic correction to sort out confusion between lat and long.
                     if (latitude > 90d || latitude < -90d)
@@ -313,7 +314,7 @@ namespace MidaDex.Devices.GeolocationHelper
                 {
                     double longDegrees = double.Parse(matchLong.Groups[1].ToString());
                     double longMinutes = double.Parse(matchLong.Groups[2].ToString());
-                    double longSeconds = double.Parse(matchLong.Groups[3].ToString());
+                    double longSeconds = double.Parse(matchLong.Groups[3].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     // As in DMM, the letter index comes from the latitude match. Both patterns
                     // must keep the same group count.
@@ -325,7 +326,7 @@ namespace MidaDex.Devices.GeolocationHelper
 
                     double latDegrees = double.Parse(matchLat.Groups[1].ToString());
                     double latMinutes = double.Parse(matchLat.Groups[2].ToString());
-                    double latSeconds = double.Parse(matchLat.Groups[3].ToString());
+                    double latSeconds = double.Parse(matchLat.Groups[3].ToString().Replace(',', '.'), CultureInfo.InvariantCulture);
 
                     northsouth = matchLat.Groups[matchLat.Groups.Count - 1].ToString();
 
