@@ -201,11 +201,19 @@ namespace MidaDex.Devices.Net
                     index += 4;
                 }
 
-                // Everything after the source ids is payload; the extension header and padding are
-                // not stripped, and ExtensionHeaderLength always stays 0.
-                _payload = new byte[packet.Length - index];
+                // The extension header (4 bytes plus its length in 32-bit words) and any trailing
+                // padding are skipped; the rest after the source ids is payload.
+                if (_hasExtensions)
+                {
+                    _extensionHeaderLength = BitsToInt(ByteToBits(packet[index + 2]) + ByteToBits(packet[index + 3]));
+                    index += 4 + (int)_extensionHeaderLength * 4;
+                }
+                int end = packet.Length;
+                if (_hasPaddingBytes)
+                    end -= packet[packet.Length - 1];
+                _payload = new byte[end - index];
                 int start = 0;
-                for (; index < packet.Length; index++)
+                for (; index < end; index++)
                 {
                     _payload[start++] = packet[index];
                 }
