@@ -156,7 +156,10 @@ namespace MidaDex.Devices
                                 b.InUse = true;
                                 NativeMethods.MMSYSERR res = NativeMethods.waveInAddBuffer(_hWave, ref b.Header, Marshal.SizeOf(b.Header));
                                 if (res != NativeMethods.MMSYSERR.NOERROR)
+                                {
+                                    b.InUse = false;
                                     throw new InvalidOperationException("An error occurred when adding an audio buffer: " + res.ToString());
+                                }
                             }
                     }
                     Thread.Sleep(0); // for thread switch
