@@ -13,7 +13,7 @@ namespace MidaDex.Devices.WaveEditor
         {
             byte[] bytes = null;
 
-            using (FileStream f = new FileStream(fileName, FileMode.Open))
+            using (FileStream f = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 bytes = new byte[f.Length];
                 // A single Read is trusted to fill the whole buffer, and the cast limits files to
