@@ -41,9 +41,9 @@ public class JpegFLVTranscoder : IDisposable
         List<Stream> streams = null;
         int[] videoStreams = null;
 
-        // OpenOrCreate does not truncate, so bytes from a longer existing file remain past the new
-        // output's end.
-        outFile = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
+        // Create truncates an existing file, so no bytes from a longer existing file remain past the
+        // new output's end.
+        outFile = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Read);
 
         streams = new List<Stream>();
         streams.Add(outFile);

@@ -2894,7 +2894,7 @@ namespace MidaDex.Proxy
                     //If we got a path, set up encodeing...
                     if (!String.IsNullOrEmpty(savePath))
                     {
-                        audioTXOutputStream = new FileStream(savePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
+                        audioTXOutputStream = new FileStream(savePath, FileMode.Create, FileAccess.Write, FileShare.Read);
 
                         encTx = new FLVAudioEncoder(new Stream[] { audioTXOutputStream });
                     }
