@@ -33,7 +33,7 @@ public class UriDecoder: IDecoder, IDecoderCallbackYUV, IDecoderCallbackData, ID
     }
 
     /// <summary>
-    /// Safe with no subscribers, unlike the raisers below, which throw when no handler is attached.
+    /// Safe with no subscribers, like the raisers below, which do nothing when no handler is attached.
     /// </summary>
     protected void raise_EndOfStreamEvent(object sender, EventArgs e)
     {
@@ -46,27 +46,27 @@ public class UriDecoder: IDecoder, IDecoderCallbackYUV, IDecoderCallbackData, ID
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.RGBFrameAvailable(sender, e);
+        this.RGBFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_YUVFrameAvailable(object sender, FrameEventArgs e)
     {
-        this.YUVFrameAvailable(sender, e);
+        this.YUVFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_DecodedFrameAvailable(object sender, DecodedFrameEventArgs e)
     {
-        this.DecodedFrameAvailable(sender, e);
+        this.DecodedFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_DataFrameAvailable(object sender, DataFrameEventArgs e)
     {
-        // Throws a NullReferenceException if no handler is attached.
-        this.DataFrameAvailable(sender, e);
+        // Does nothing if no handler is attached.
+        this.DataFrameAvailable?.Invoke(sender, e);
     }
 
     public virtual void raise_AudioFrameAvailable(object sender, DecodedAudioFrameEventArgs e)
     {
-        this.AudioFrameAvailable(sender, e);
+        this.AudioFrameAvailable?.Invoke(sender, e);
     }
 }
