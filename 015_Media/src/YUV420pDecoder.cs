@@ -122,6 +122,7 @@ public partial class YUV420pDecoder : IDecoderDataInputDimensionsRequired, IDeco
         if (yuvFrame != null)
         {
             RipLib.av_free(yuvFrame);
+            yuvFrame = null;
         }
 
         Streams.Clear();
