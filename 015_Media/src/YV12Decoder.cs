@@ -122,6 +122,7 @@ public partial class YV12Decoder : IDecoderDataInputDimensionsRequired, IDecoder
         if (yuvFrame != null)
         {
             RipLib.av_free(yuvFrame);
+            yuvFrame = null;
         }
 
         Streams.Clear();
