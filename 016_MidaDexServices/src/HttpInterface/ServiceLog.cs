@@ -66,11 +66,12 @@ namespace MidaDex.Services.HttpInterface
         {
             if (TraceHooks != null)
             {
-                // The lookup runs before the lock, so the event may carry null when no hook
+                // The lookup runs under the lock; the event may carry null when no hook
                 // matched, and is raised even then.
-                var h = TraceHooks.FirstOrDefault(t => t.HookID == HookID);
+                TraceHook h;
                 lock (TraceHooks)
                 {
+                    h = TraceHooks.FirstOrDefault(t => t.HookID == HookID);
                     TraceHooks.RemoveAll(t => t.HookID == HookID);
                 }
                 if (HookRemoved != null)
@@ -114,7 +115,11 @@ namespace MidaDex.Services.HttpInterface
 
             // Polling pushes expiry 60 seconds ahead, so a client that polls at least that often
             // keeps its hook.
-            TraceHook h = TraceHooks.Where(t => t.HookID == HookID).FirstOrDefault();
+            TraceHook h;
+            lock (TraceHooks)
+            {
+                h = TraceHooks.Where(t => t.HookID == HookID).FirstOrDefault();
+            }
             if (h != null)
             {
                 h.Expire = DateTime.Now.AddSeconds(60);
