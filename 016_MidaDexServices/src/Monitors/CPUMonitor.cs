@@ -169,9 +169,9 @@ namespace MidaDex.Services.Monitors
             }
        
             ProcessMonitor pm = (ProcessMonitor)MonitorManager.Instance.FindByType(typeof(ProcessMonitor)).FirstOrDefault();
-            // Skips grading until the process monitor has finished its first full pass, so no
-            // figure is read before it exists.
-            if (!pm.FinishedFirstRun)
+            // Skips grading until the process monitor is registered and has finished its first
+            // full pass, so no figure is read before it exists.
+            if (pm == null || !pm.FinishedFirstRun)
                 return new CheckResult();
 
             // The machine total is capped at 100, so summed figures above 100 are counted as 100.
