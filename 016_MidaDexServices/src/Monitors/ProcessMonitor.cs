@@ -110,11 +110,20 @@ namespace MidaDex.Services.Monitors
                 #region Find processes to delete
                 foreach (KeyValuePair<int, ProcessCPU> p in ProcessPerformance)
                 {
-                    if (p.Value.RunningProcess.HasExited)
+                    try
                     {
-                        #region Prepare to remove the process
-                        processesToRemove.Add(p.Key);
-                        #endregion
+                        if (p.Value.RunningProcess.HasExited)
+                        {
+                            #region Prepare to remove the process
+                            processesToRemove.Add(p.Key);
+                            #endregion
+                        }
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                        // A protected process's exit status cannot be read, so it counts as exited
+                        // once its id is missing from the current process list.
+                        if (!Processes.Any(x => x.Id == p.Key)) processesToRemove.Add(p.Key);
                     }
                     if (!_running) return null;
                 }
@@ -279,14 +288,15 @@ namespace MidaDex.Services.Monitors
             } //access exception, thrown from .exited. this is a system process, not our problem
 
             #region Get Process Handle
-            IntPtr hProc = OpenProcess(ProcessCPU.PROCESS_ALL_ACCESS, false, (uint)ProcessId);
+            IntPtr hProc = OpenProcess(ProcessCPU.PROCESS_QUERY_LIMITED_INFORMATION, false, (uint)ProcessId);
             #endregion
 
             try
             {
                 #region Obtain Core process times
                 ProcessTimes ProcessTime = new ProcessTimes();
-                GetProcessTimes(hProc, out ProcessTime.RawCreationTime, out ProcessTime.RawExitTime, out ProcessTime.RawKernelTime, out ProcessTime.RawUserTime);
+                if (!GetProcessTimes(hProc, out ProcessTime.RawCreationTime, out ProcessTime.RawExitTime, out ProcessTime.RawKernelTime, out ProcessTime.RawUserTime))
+                    return CPU;
  
                 #endregion
 
@@ -328,6 +338,7 @@ namespace MidaDex.Services.Monitors
                     if (negativeTime)
                     {
                         CPU = OldCPUValue;
+                        negativeTime = false;
                     }
                     else
                     {
