@@ -45,7 +45,7 @@ public class SmtpClient : IDisposable
         SslStream sslStream = new SslStream(_cli.GetStream(), false, null, null);
         try
         {
-            sslStream.AuthenticateAsClient(_server, Certificates, System.Security.Authentication.SslProtocols.Default, false);
+            sslStream.AuthenticateAsClient(_server, Certificates, System.Security.Authentication.SslProtocols.Tls12, false);
         }
         catch
         {
@@ -118,7 +118,7 @@ public class SmtpClient : IDisposable
 
 	[System.Diagnostics.DebuggerStepThrough()]public override string ToString()
 	{
-		return "{Server=" + _server + ", Port=" + _port.ToString(System.Globalization.CultureInfo.CurrentCulture) + ", Username=" + _username + ", Password=" + _password + ", LocalDomain=" + _localDomain + "}";
+		return "{Server=" + _server + ", Port=" + _port.ToString(System.Globalization.CultureInfo.CurrentCulture) + ", Username=" + _username + ", Password=" + (string.IsNullOrEmpty(_password) ? "" : "********") + ", LocalDomain=" + _localDomain + "}";
 	}
 
 
@@ -550,8 +550,16 @@ public class SmtpClient : IDisposable
 		Send(SmtpVerb.DATA);
 		result += ReceiveAndTestReply(SmtpVerb.DATA, SmtpResponse.Start_mail_input) + CrLf;
 
-		// Data is written as given. It is followed by the CRLF.CRLF sequence that ends mail input.
-		Send(email.Data);
+		// Each line of data that begins with a period gets one more period in front of it. It is
+		// followed by the CRLF.CRLF sequence that ends mail input.
+		string data = email.Data;
+		if (data != null)
+		{
+			if (data.StartsWith(".", StringComparison.Ordinal))
+				data = "." + data;
+			data = data.Replace("\n.", "\n..");
+		}
+		Send(data);
 		string endMailInputText = "\r\n.\r\n";
 		Send(endMailInputText);
 		result += ReceiveAndTestReply(endMailInputText, SmtpResponse.OK) + CrLf;
@@ -610,18 +618,34 @@ public class SmtpClient : IDisposable
 	}
 
 	/// <summary>
-	/// Treats whatever a single Read returns, up to 10000 bytes, as the whole reply.
+	/// Reads, up to 10000 bytes at a time, until the last line of the reply has arrived or the
+	/// stream ends.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough()]private string Receive()
 	{
 		byte[] buffer = new byte[DefaultTimeout];
-		int bytesRead = _ns.Read(buffer, 0, buffer.Length);
-		string text = Encoding.ASCII.GetString(buffer, 0, bytesRead);
+		StringBuilder received = new StringBuilder();
+		int bytesRead;
+		do
+		{
+			bytesRead = _ns.Read(buffer, 0, buffer.Length);
+			received.Append(Encoding.ASCII.GetString(buffer, 0, bytesRead));
+		} while (bytesRead > 0 && !IsCompleteReply(received.ToString()));
+		string text = received.ToString();
 
 		if ((DataReceived != null))
 			DataReceived.Invoke(this, new DataEventArgs(text));
 
 		return text;
+	}
+
+	private static bool IsCompleteReply(string text)
+	{
+		if (!text.EndsWith("\n", StringComparison.Ordinal))
+			return false;
+		string trimmed = text.TrimEnd('\r', '\n');
+		string lastLine = trimmed.Substring(trimmed.LastIndexOf('\n') + 1).TrimStart('\r');
+		return lastLine.Length < 4 || lastLine[3] != '-';
 	}
 
 	[System.Diagnostics.DebuggerStepThrough()]private void Send(SmtpVerb cmd)

@@ -319,7 +319,9 @@ namespace MidaDex.Services
                         if (ind != -1)
                         {
                             _DATA = false;
-                            string data = Encoding.ASCII.GetString(_buff, _procStart, ind - _procStart);
+                            // A line that the sender began with an extra period gets it back off.
+                            string data = Encoding.ASCII.GetString(_buff, _procStart, ind - _procStart).Replace("\n..", "\n.");
+                            if (data.StartsWith("..", StringComparison.Ordinal)) data = data.Substring(1);
 
                             CurrentEmail.Data = data;
 

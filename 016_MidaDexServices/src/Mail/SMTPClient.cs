@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace MidaDex.Services.Mail
 {
@@ -93,7 +94,7 @@ namespace MidaDex.Services.Mail
             }
             else
             {
-                _streamSSL.AuthenticateAsClient(_host, ClientCertificates, SslProtocols.Default, false);
+                _streamSSL.AuthenticateAsClient(_host, ClientCertificates, SslProtocols.Tls12, false);
             }
         }
 
@@ -172,6 +173,12 @@ namespace MidaDex.Services.Mail
             if (len > 0)
             {
                 string data = Encoding.ASCII.GetString(buff, 0, len);
+                // A reply may come in pieces: more is read until its last line has a code and no '-' after it.
+                while (len > 0 && !Regex.IsMatch(data, @"(^|\n)\d{3}( [^\n]*)?\r?\n$"))
+                {
+                    len = _streamSSL != null ? _streamSSL.Read(buff, 0, buff.Length) : _stream.Read(buff, 0, buff.Length);
+                    data += Encoding.ASCII.GetString(buff, 0, len);
+                }
 
                 if (!String.IsNullOrEmpty(expectedResponseCode) && expectedResponseCode.Length > 0)
                 {
@@ -330,7 +337,8 @@ namespace MidaDex.Services.Mail
         {
             var recipients = (from r in message.To select r.Address).ToArray();
 
-            var data = Encoding.ASCII.GetBytes(message.ToPlainText());
+            // A line that begins with a period gets a second one, which the server takes off again.
+            var data = Encoding.ASCII.GetBytes(message.ToPlainText().Replace("\n.", "\n.."));
 
             SendEmail(message.From.Address, recipients, data, 0, data.Length);
         }
