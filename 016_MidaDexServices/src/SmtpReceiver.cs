@@ -292,6 +292,12 @@ namespace MidaDex.Services
                 _procStart = 0;
                 while (Connected)
                 {
+                    if (_procStart > 0)
+                    {
+                        Buffer.BlockCopy(_buff, _procStart, _buff, 0, _totalLen - _procStart);
+                        _totalLen -= _procStart;
+                        _procStart = 0;
+                    }
                     int receivedLen = _skt.Receive(_buff, _totalLen, _buff.Length - _totalLen, SocketFlags.None);
 
                     if (receivedLen == 0)
@@ -512,7 +518,7 @@ namespace MidaDex.Services
         /// <returns></returns>
         private int IndexOf(byte[] find, int start, int count)
         {
-            for (int i = start; i < (start + count); i++)
+            for (int i = start; i <= (start + count - find.Length); i++)
             {
                 bool ok = true;
 
