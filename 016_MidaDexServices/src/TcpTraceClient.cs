@@ -47,6 +47,7 @@ namespace MidaDex.Services
             _client.Connect(host, port);
             _stream = _client.GetStream();
             string welcome = this.Receive();
+            if (welcome == null) welcome = "";
             const string key = "TcpTraceListener";
             int i = welcome.IndexOf(key, StringComparison.OrdinalIgnoreCase);
             if (i != -1 && welcome.StartsWith("220", StringComparison.OrdinalIgnoreCase))
@@ -61,6 +62,7 @@ namespace MidaDex.Services
                 // The thread starts only after the welcome line has been read, so Received never
                 // carries that line.
                 System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(this.ReceiveProc));
+                th.IsBackground = true;
                 th.Start();
                 return welcome;
             }
@@ -91,7 +93,8 @@ namespace MidaDex.Services
 
         private void ReceiveProc()
         {
-            while (_stream != null)
+            NetworkStream own = _stream;
+            while (own != null && _stream == own)
             {
                 string msg = this.Receive();
                 if (msg != null)
@@ -103,7 +106,7 @@ namespace MidaDex.Services
                 {
                     // A null line, from end of stream or a read error, closes the connection,
                     // which ends this loop.
-                    this.Close();
+                    if (_stream == own) this.Close();
                 }
             }
         }
