@@ -213,7 +213,7 @@ namespace MidaDex.Types
 				string value;
 				Extract(option, 0, out name, out value);
 				name = name.ToUpperInvariant();
-				if (name.Contains("SERVER") || name.Contains("DATA SOURCE"))
+				if (name.Trim() == "SERVER" || name.Contains("DATA SOURCE"))
 				{
 					_server = value;
 				}
