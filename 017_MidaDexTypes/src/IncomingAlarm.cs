@@ -386,7 +386,7 @@ namespace MidaDex.Types
 			Match match = Regex.Match(data, "\\s*S(\\d+)\\s*", RegexOptions.IgnoreCase);
 			if(match.Success && match.Groups.Count == 2) int.TryParse(match.Groups[1].Value, out _serverId);
 			match = Regex.Match(data, "\\s*[.]V(\\d+)\\s*", RegexOptions.IgnoreCase);
-			if(match.Success && match.Groups.Count == 2) int.TryParse(match.Groups[1].Value, out _serverId);
+			if(match.Success && match.Groups.Count == 2) int.TryParse(match.Groups[1].Value, out _input2);
 			match = Regex.Match(data, "\\s*[.]A(\\d+)\\s*", RegexOptions.IgnoreCase);
 			if(match.Success && match.Groups.Count == 2) int.TryParse(match.Groups[1].Value, out _input1);
 			match = Regex.Match(data, "\\s*[.]E(\\d+)\\s*", RegexOptions.IgnoreCase);
