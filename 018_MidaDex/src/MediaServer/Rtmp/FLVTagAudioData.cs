@@ -34,8 +34,8 @@ namespace MidaDex.MediaServer.Rtmp
 
     public enum SoundSize
     {
-        Snd8Bit = 1,
-        End16Bit = 2,
+        Snd8Bit = 0,
+        End16Bit = 1,
     }
 
     public enum SoundType
