@@ -86,9 +86,9 @@ namespace MidaDex.MediaServer.Rtmp
                         timeStamp = RTMPStreamReader.ReadInt32(stream);
                     }
 
-                    // Delta types keep the previous base and store their own delta, so the
-                    // absolute time is TimeStampBase + TimeStampDelta.
-                    header.TimeStampBase = lastHeader.TimeStampBase;
+                    // Delta types take the previous absolute time as their base and store their own
+                    // delta, so the absolute time is TimeStampBase + TimeStampDelta.
+                    header.TimeStampBase = lastHeader.TimeStampBase + lastHeader.TimeStampDelta;
                     header.TimeStampDelta = timeStamp;
                     break;
                 case HeaderType.HeaderTimerChange:
@@ -101,7 +101,7 @@ namespace MidaDex.MediaServer.Rtmp
                         timeStamp = RTMPStreamReader.ReadInt32(stream);
                     }
 
-                    header.TimeStampBase = lastHeader.TimeStampBase;
+                    header.TimeStampBase = lastHeader.TimeStampBase + lastHeader.TimeStampDelta;
                     header.TimeStampDelta = timeStamp;
                     break;
                 case HeaderType.HeaderContinue:
