@@ -64,13 +64,13 @@ namespace MidaDex.MediaServer.Rtmp
             }
             else if (header.ChunkStreamId <= 320)
             {
-                // These forms put HeaderLength, not HeaderType, in the top two bits.
-                RTMPStreamWriter.WriteByte((byte)(header.HeaderLength << 6), ref data, ref offset);
+                // These forms also put HeaderType in the top two bits.
+                RTMPStreamWriter.WriteByte((byte)(headerType << 6), ref data, ref offset);
                 RTMPStreamWriter.WriteByte((byte)(header.ChunkStreamId - 64), ref data, ref offset);
             }
             else
             {
-                RTMPStreamWriter.WriteByte((byte)((header.HeaderLength << 6) | 0x01), ref data, ref offset);
+                RTMPStreamWriter.WriteByte((byte)((headerType << 6) | 0x01), ref data, ref offset);
                 RTMPStreamWriter.WriteByte((byte)((header.ChunkStreamId - 64) & 0xFF), ref data, ref offset);
                 RTMPStreamWriter.WriteByte((byte)((header.ChunkStreamId - 64) >> 8), ref data, ref offset);
             }
