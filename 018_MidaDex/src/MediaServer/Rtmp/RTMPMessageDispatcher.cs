@@ -17,7 +17,7 @@ namespace MidaDex.MediaServer.Rtmp
         /// <summary>
         /// Running flag
         /// </summary>
-        private bool running = false;
+        private volatile bool running = false;
 
         /// <summary>
         /// The constructor
@@ -64,8 +64,8 @@ namespace MidaDex.MediaServer.Rtmp
         /// </summary>
         private void DispatchThread()
         {
-            // The loop does nothing but poll the running flag. The field is not volatile, so the
-            // thread may not see Stop clear it.
+            // The loop does nothing but poll the running flag. The field is volatile, so the
+            // thread sees Stop clear it.
             do
             {
             }
