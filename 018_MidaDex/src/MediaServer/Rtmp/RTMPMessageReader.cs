@@ -180,6 +180,12 @@ namespace MidaDex.MediaServer.Rtmp
                         return new RTMPMessageWindowAckSize(windowAckSize);
                     }
 
+                case RTMPMessageType.MESSAGE_CHUNK_SIZE:
+                    {
+                        ReadChunkSize = RTMPStreamReader.ReadInt32NetworkByteOrder(chunk.ChunkData, ref offset) & 0x7FFFFFFF;
+                        return new RTMPMessageChunkSize(ReadChunkSize);
+                    }
+
                 case RTMPMessageType.MESSAGE_UNKNOWN:
                     {
                         return new RTMPMessageUnknown(1, chunk.ChunkData);
