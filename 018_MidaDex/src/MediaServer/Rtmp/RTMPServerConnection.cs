@@ -379,7 +379,7 @@ namespace MidaDex.MediaServer.Rtmp
             }
             else
             {
-                _currentTimestamp += Convert.ToUInt32((DateTime.Now - _lastFrame).TotalMilliseconds);
+                _currentTimestamp += Convert.ToUInt32(Math.Max(0.0, (DateTime.Now - _lastFrame).TotalMilliseconds));
             }
 
             _lastFrame = DateTime.Now;
