@@ -1019,7 +1019,7 @@ namespace MidaDex.Proxy
 
                             if (srcName.Contains("WAVE"))
                             {
-                                if (mux != null)
+                                if (mux != null && mli.Line.dwDestination == lIn.Line.dwDestination)
                                     mux.Val = mli.Line.dwSource;
 
                                 MixerControlList mcs = mli.Controls.Find(MIXERCONTROL_CONTROLTYPE.MUTE);
@@ -1035,7 +1035,7 @@ namespace MidaDex.Proxy
                             // overrides the MUX selection, so the last match in source order wins.
                             if (srcName.Contains("MIX") || srcName.Contains("STEREO") || srcName.Contains("MONO"))
                             {
-                                if (mux != null)
+                                if (mux != null && mli.Line.dwDestination == lIn.Line.dwDestination)
                                     mux.Val = mli.Line.dwSource;
 
                                 MixerControlList mcs = mli.Controls.Find(MIXERCONTROL_CONTROLTYPE.MUTE);
