@@ -82,6 +82,10 @@ namespace MidaDex.Proxy
                                 queue.Enqueue(dispatchItem);
                             }
                         }
+
+                        // If nothing could be dropped, the new item is dropped instead.
+                        if (queue.Count == maxSize)
+                            return;
                     }
                 }
 
