@@ -455,9 +455,9 @@ namespace MidaDex.Proxy
                                 client.ResetVideo();
                             }
                         }
-                        client.Play();
                     }
 
+                    client.Play();
                 }
             }
             catch (Exception ex)
@@ -1458,7 +1458,7 @@ namespace MidaDex.Proxy
                                 try
                                 {
                                     bool restartClient = true;
-                                    if (targetController.ImplementsIntegrationFunctionality(clientGuid, IntegrationInterfaces.ICameraMultipleNumbers))
+                                    if (targetController.ImplementsIntegrationFunctionality(clientGuid, IntegrationInterfaces.ICameraMultiple))
                                     {
                                         restartClient = targetController.SetCameraMultiple(clientGuid);
                                     }
