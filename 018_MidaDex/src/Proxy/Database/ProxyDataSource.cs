@@ -135,6 +135,7 @@ namespace MidaDex.Proxy.Database
             catch(Exception ex)
             {
                 DeviceProxy.Log(ex.Message);
+                throw;
             }
             if (result == null)
             {
