@@ -476,7 +476,7 @@ namespace MidaDex.Proxy
                 {
                     try
                     {
-                        _routersLock.EnterReadLock();
+                        _routersLock.EnterWriteLock();
 
                         List<string> removeList = new List<string>();
                         foreach (KeyValuePair<string, LocalProxyConnection> kvp in this.Routers)
@@ -515,7 +515,7 @@ namespace MidaDex.Proxy
                     }
                     finally
                     {
-                        _routersLock.ExitReadLock();
+                        _routersLock.ExitWriteLock();
                     }
 
                     for (int i = 0; i < 50; i++)
@@ -1343,7 +1343,7 @@ namespace MidaDex.Proxy
                                 )
                             {
                                 //Is still recording, don't stop yet...
-                                break;
+                                continue;
                             }
                             else if (clientPair.Value.VideoFile.DurationReached &&
                                 clientPair.Value.VideoFile.HasDuration
@@ -1470,7 +1470,7 @@ namespace MidaDex.Proxy
                                 )
                             {
                                 //Is still recording, don't stop yet...
-                                break;
+                                continue;
                             }
                             else if (clientPair.Value.VideoFile.DurationReached &&
                                 clientPair.Value.VideoFile.HasDuration
@@ -3426,7 +3426,7 @@ namespace MidaDex.Proxy
                 xml += "\t\t\t\t<Host>" + this.sessionParams.Host + "</Host>\r\n";
                 xml += "\t\t\t\t<Port>" + this.sessionParams.Port + "</Port>\r\n";
                 xml += "\t\t\t\t<Username>" + this.sessionParams.User + "</Username>\r\n";
-                xml += "\t\t\t\t<Password>" + this.sessionParams.Password + "</Password>\r\n";
+                xml += "\t\t\t\t<Password>****</Password>\r\n";
                 xml += "\t\t\t\t<ExtraValue>" + this.sessionParams.Extra + "</ExtraValue>\r\n";
                 xml += "\t\t\t\t<DllTypeName>" + this.sessionParams.DllTypeName + "</DllTypeName>\r\n";
                 xml += "\t\t\t\t<DllFileName>" + this.sessionParams.DllFileName + "</DllFileName>\r\n";
@@ -3467,7 +3467,7 @@ namespace MidaDex.Proxy
                 xml += "\t\t\t\t<ID>" + workerProc.Id.ToString() + "</ID>\r\n";
                 xml += "\t\t\t\t<Name>" + workerProc.ProcessName.ToString() + "</Name>\r\n";
                 xml += "\t\t\t\t<StartTime>" + workerProc.StartTime.ToString("yyyy/MM/dd HH:mm:ss.fff") + "</StartTime>\r\n";
-                xml += "\t\t\t\t<StartInfo.Arguments>" + workerProc.StartInfo.Arguments + "</StartInfo.Arguments>\r\n";
+                xml += "\t\t\t\t<StartInfo.Arguments>" + workerProc.StartInfo.Arguments.Replace("/pass:" + this.SessionParams.Password + "\"", "/pass:****\"") + "</StartInfo.Arguments>\r\n";
                 xml += "\t\t\t\t<HasExited>" + workerProc.HasExited.ToString() + "</HasExited>\r\n";
                 xml += "\t\t\t\t<Threads>" + workerProc.Threads.Count.ToString() + "</Threads>\r\n";
                 xml += "\t\t\t</Process>\r\n";
