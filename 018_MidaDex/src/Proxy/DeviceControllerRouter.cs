@@ -486,7 +486,16 @@ namespace MidaDex.Proxy
                     while (attempt < 2)
                     {
                         Log("Failed to initialise remote connection, retrying...", "");
-                        ProxyServerRecord record = GetNextServer(sessionParameterType);
+                        ProxyServerRecord record = null;
+                        try
+                        {
+                            record = GetNextServer(sessionParameterType);
+                        }
+                        catch (Exception nex)
+                        {
+                            Log("No other proxy server available to connect to: " + nex.Message, "");
+                            break;
+                        }
                         try
                         {
                             Log("Connection attempt: " + attempt, "");
