@@ -126,7 +126,7 @@ namespace MidaDex.Proxy
                     connectString = "";
                 }
                 // An empty LoadBalancingDataSource falls back to DataSource.
-                if (connectString == "")
+                if (string.IsNullOrEmpty(connectString))
                 {
                     try
                     {
@@ -138,7 +138,7 @@ namespace MidaDex.Proxy
                     }
                 }
 
-                if (connectString != "")
+                if (!string.IsNullOrEmpty(connectString))
                 {
                     //check to see if any weights are being loaded from the app settings
                     string ramWeight = System.Configuration.ConfigurationManager.AppSettings["RAMWeight"];
@@ -301,7 +301,7 @@ namespace MidaDex.Proxy
             }
 
             //start RTMP server
-            for (int i = 0; i <= rtmpConnectionAttempts; i++)
+            for (int i = 0; i < RTMPConnectionAttempts; i++)
             {
                 try
                 {
