@@ -670,7 +670,7 @@ namespace MidaDex.Proxy.Media_Server
         {
             UInt16 retVal = 0;
             ushort iter = 1;
-            ushort val = (UInt16)(data[0] | data[1]);
+            ushort val = (UInt16)(data[0] | (data[1] << 8));
             val = (ushort)(val >> offset);
             for (int i = 0; i < (bits); i++)
             {
