@@ -18,7 +18,8 @@ namespace MidaDex.Proxy.Media_Server
             // to send duplicate End of Sequence tag at reconnect
             //
             stream.Position -= 4;
-            uint offset = ByteStream.ReadUInt32(stream, ByteOrder.LITTLE_ENDIAN);
+            byte[] sizeBytes = ByteStream.ReadBytes(stream, 4);
+            uint offset = (uint)sizeBytes[0] << 24 | (uint)sizeBytes[1] << 16 | (uint)sizeBytes[2] << 8 | sizeBytes[3];
             stream.Position -= 4 + offset;
             byte[] data = ByteStream.ReadBytes(stream, (int)offset);
             FLVFileTag tag = new FLVFileTag(data);
@@ -54,7 +55,8 @@ namespace MidaDex.Proxy.Media_Server
         public static UInt32 FindLastTimestamp(Stream stream)
         {
             stream.Position -= 4;
-            uint offset = ByteStream.ReadUInt32(stream, ByteOrder.LITTLE_ENDIAN);
+            byte[] sizeBytes = ByteStream.ReadBytes(stream, 4);
+            uint offset = (uint)sizeBytes[0] << 24 | (uint)sizeBytes[1] << 16 | (uint)sizeBytes[2] << 8 | sizeBytes[3];
             stream.Position -= 4 + offset;
             byte[] data = ByteStream.ReadBytes(stream, (int)offset);
             FLVFileTag tag = new FLVFileTag(data);
