@@ -40,9 +40,9 @@ namespace MidaDex.Proxy.ProcessTools
 
             try
             {
-                // The file is not quoted, so a path with spaces is split into program and
+                // The file is quoted so that a path with spaces is not split into program and
                 // arguments by CreateProcessAsUser.
-                string cmdLine = file + " " + args;
+                string cmdLine = (file.StartsWith("\"") ? file : "\"" + file + "\"") + " " + args;
 
                 // Creation flags 0 and a null environment mean the child gets the caller's
                 // environment, not the user's profile.
