@@ -50,10 +50,7 @@ namespace MidaDex.Proxy.ProcessTools
         public bool Close()
         {
             bool isClosed = NativeMethods.CloseHandle(_token);
-            if (!isClosed)
-            {
-                _token = IntPtr.Zero;
-            }
+            _token = IntPtr.Zero;
 
             return isClosed;
         }
