@@ -91,9 +91,10 @@ namespace MidaDex.Proxy
             _remoteProxy = new RemoteProxyChannelClient(InstanceContext, _binding, address);
 
             var result = _remoteProxy.InnerChannel.BeginOpen(null, null);
+            var complete = false;
             try
             {
-                var complete = result.AsyncWaitHandle.WaitOne(_remoteProxy.Endpoint.Binding.OpenTimeout, true);
+                complete = result.AsyncWaitHandle.WaitOne(_remoteProxy.Endpoint.Binding.OpenTimeout, true);
 
                 if (!complete)
                     throw new CommunicationException("Connection to remote proxy failed!");
@@ -104,7 +105,7 @@ namespace MidaDex.Proxy
                 try
                 {
                     _remoteProxy.InnerChannel.EndOpen(result);
-                } catch { }
+                } catch { if (complete) throw; }
             }
         }
 
