@@ -337,14 +337,14 @@ namespace MidaDex.Proxy
             {
                 return false;
             }
-            // The password is compared without case, while Extra is compared by case. This throws
-            // if any of these fields is null on this instance.
+            // The password and Extra are compared by case. This throws if any of the other fields
+            // is null on this instance.
             if (dllFileName.Equals(sessionParams.dllFileName, StringComparison.OrdinalIgnoreCase) &&
                 DllTypeName.Equals(sessionParams.DllTypeName, StringComparison.OrdinalIgnoreCase) &&
                 Host.Equals(sessionParams.Host, StringComparison.OrdinalIgnoreCase) && Port.Equals(sessionParams.Port) &&
                 User.Equals(sessionParams.User, StringComparison.OrdinalIgnoreCase) &&
-                Password.Equals(sessionParams.Password, StringComparison.OrdinalIgnoreCase) &&
-                Extra.Equals(sessionParams.Extra))
+                Password.Equals(sessionParams.Password, StringComparison.Ordinal) &&
+                string.Equals(Extra, sessionParams.Extra))
             {
                 return true;
             }
@@ -399,15 +399,16 @@ namespace MidaDex.Proxy
                 {
                     try
                     {
-                        // This is a substring match, so any host that contains localhost or the
-                        // machine name resolves to loopback.
+                        // Any host that contains localhost, or that is the machine name or starts
+                        // with it followed by a dot, resolves to loopback.
                         if (host.ToLower().Contains("localhost"))
                         {
                             DeviceProxy.Log("Using 'localhost', resolving to '127.0.0.1'");
                             return "127.0.0.1";
                         }
 
-                        if (host.ToLower().Contains(Environment.MachineName.ToString().ToLower()))
+                        if (host.ToLower() == Environment.MachineName.ToString().ToLower() ||
+                            host.ToLower().StartsWith(Environment.MachineName.ToString().ToLower() + "."))
                         {
                             DeviceProxy.Log("Using 'localhost', resolving to '127.0.0.1'");
                             return "127.0.0.1";
@@ -443,9 +444,19 @@ namespace MidaDex.Proxy
 
         public override int GetHashCode()
         {
-            // This keeps the default reference hash, which does not match Equals; two equal
-            // instances can give different hashes in hashed collections.
-            return base.GetHashCode();
+            // The hash uses the same fields and comparisons as Equals.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + StringComparer.OrdinalIgnoreCase.GetHashCode(dllFileName ?? "");
+                hash = hash * 31 + StringComparer.OrdinalIgnoreCase.GetHashCode(DllTypeName ?? "");
+                hash = hash * 31 + StringComparer.OrdinalIgnoreCase.GetHashCode(Host ?? "");
+                hash = hash * 31 + Port.GetHashCode();
+                hash = hash * 31 + StringComparer.OrdinalIgnoreCase.GetHashCode(User ?? "");
+                hash = hash * 31 + StringComparer.Ordinal.GetHashCode(Password ?? "");
+                hash = hash * 31 + StringComparer.Ordinal.GetHashCode(Extra ?? "");
+                return hash;
+            }
         }
 
         public override string ToString()
