@@ -314,7 +314,7 @@ namespace MidaDex.Proxy
                 {
                     // Look at remaining threads for work
                     int remainingThreadCount = Math.Max(0, this.GetMinimumThreadCount - (this.GetMaximumThreadCount - this.GetAvailableThreadCount));
-                    if (_failureThreshold <= remainingThreadCount)
+                    if (remainingThreadCount < _failureThreshold)
                     {
                         // These log lines record the pool figures at the moment failure is
                         // entered. Each getter queries the pool again, so the printed values can
