@@ -75,7 +75,7 @@ namespace System.IO
 
                 if (this.blockUntilBufferEmpty)
                 {
-                    while (this.Length > 0)
+                    while (this.Length > 0 && !disposing)
                     {
                         Monitor.Wait(syncLock);
                     }
