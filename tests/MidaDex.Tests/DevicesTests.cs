@@ -37,6 +37,7 @@ public class DevicesTests
         Assert.Equal("48.1173N 11.5167E", GpsLocationHelper.GpsFromLocation("48.1173N 11.5167E"));
         Assert.Equal("33.5S 151.25E", GpsLocationHelper.GpsFromLocation("-33.5, 151.25"));
         Assert.Equal("", GpsLocationHelper.GpsFromLocation("nowhere"));
+        Assert.Equal("48.1173N 11.5167E", GpsLocationHelper.GpsFromLocation("48,1173N 11,5167E"));
     }
 
     static string WriteWave(string dir, string name, byte sample, int bytes)
@@ -96,6 +97,8 @@ public class DevicesTests
             Assert.True(assembled.Wait(5000));
         }
         Assert.Equal(new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 }, frame);
+        byte[] extended = { 0x90, 26, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0xAB, 0xAC, 0, 1, 9, 9, 9, 9, 1, 2, 3 };
+        Assert.Equal(new byte[] { 1, 2, 3 }, new MidaDex.Devices.Net.RtpPacket(extended).Payload);
     }
 
     class SavingCamera : ICameraSave
@@ -202,6 +205,9 @@ public class DevicesTests
         AudioMetaData audioBack = new AudioMetaData();
         audioBack.FromXML(audio.ToXML());
         Assert.Equal("Duplex", audioBack.Features.Single().Name);
+        audio.AddFeature(new DeviceFeature { Name = "Label", Value = "In & Out" });
+        audioBack.FromXML(audio.ToXML());
+        Assert.Equal("In & Out", audioBack.Features.Single(f => f.Name == "Label").Value);
         Assert.Equal("", new AudioMetaData().ToXML());
     }
 

@@ -14,6 +14,9 @@ public class TypesTests
         Assert.Equal(3, alarm.Input1);
         Assert.Equal(5, alarm.ServerTypeEventNum);
         Assert.False(alarm.HasInput2);
+        alarm.FromString("S12.V4.A3.E5");
+        Assert.Equal(12, alarm.ServerId);
+        Assert.Equal(4, alarm.Input2);
         Assert.Throws<ArgumentNullException>(() => alarm.FromString(null));
     }
 
@@ -66,6 +69,7 @@ public class TypesTests
         Assert.Equal("db1", ConnectionString.GetServerName("tcp:db1\\SQL"));
         Assert.True(ConnectionString.GetServerIsLocal("(local)\\SQL"));
         Assert.Contains("integrated security=yes;", new ConnectionString("server=.;database=x").ToString());
+        Assert.Equal("db1", new ConnectionString("Server=db1;TrustServerCertificate=true").Server);
     }
 
     [Fact]
