@@ -189,6 +189,12 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
         Color yellow = Pixel(frame, 320, 68, 60), blue = Pixel(frame, 320, 300, 60);
         Assert.True(yellow.R > 150 && yellow.G > 150 && yellow.B < 100, yellow.ToString());
         Assert.True(blue.B > 150 && blue.R < 100 && blue.G < 100, blue.ToString());
+
+        // A session whose extra value is left out sets its camera as well.
+        string bare = Call(c => c.CreateSessionEx2("DevStreamGeneric.dll", "DevStreamGeneric.StreamCam", "127.0.0.1", camera.Port, "", "", null, "",
+            new SessionSettings { ClientUsage = ClientUsageType.EndUser }, "rtsp://{Host}:{Port}/camera{Input1}"));
+        Call(c => c.SetCameraNumber(bare, 1, null, -1, new[] { "Resolution=320x240" }));
+        fixture.Service.DestroyWorkerOf(bare);
         fixture.Service.DestroyWorkerOf(session);
     }
 
@@ -496,5 +502,23 @@ public class ProxyMediaTests : IClassFixture<RtspCameraFixture>
 
         Assert.Equal("_result", ((RTMPMessageCommand)message).CommandName);
         Assert.Equal(reply.MessageSize, header.MessageSize);
+
+        // After the peer's set-chunk-size, its chunks are read at the new size.
+        written = new MemoryStream();
+        var writer = new RTMPMessageWriter(written);
+        var chunkSize = new RTMPMessageChunkSize(4096);
+        writer.Write(new RTMPHeader { ChunkStreamId = 2, MessageType = chunkSize.Type, MessageSize = chunkSize.MessageSize }, chunkSize);
+        writer.WriteChunkSize = 4096;
+        writer.Write(new RTMPHeader { ChunkStreamId = 3, MessageType = reply.Type, MessageSize = reply.MessageSize }, reply);
+        reader = new RTMPMessageReader(new Trickle(written.ToArray()));
+        header = null;
+        message = null;
+        while (!reader.GetNextMessage(ref header, ref message) || !(message is RTMPMessageCommand)) { }
+        Assert.Equal(reply.MessageSize, header.MessageSize);
+
+        // A full non-blocking queue of items it may not drop takes no more, and does not hang.
+        var queue = new BlockingDispatchQueue(1, false, true);
+        var item = new RTMPMessageDispatchItem { Header = header, Message = message };
+        Assert.True(Task.Run(() => { queue.Enqueue(item); queue.Enqueue(item); }).Wait(5000));
     }
 }
