@@ -68,6 +68,8 @@ public class MediaTests : IDisposable
                 dec.AddData(frame, 1, W, H);
             }
             enc.Dispose();
+            // A second Dispose, as the using block makes here, frees nothing twice.
+            dec.Dispose();
         }
 
         string probe = Probe(output.ToArray(), "codec_name,codec_type,width,height,nb_read_frames");

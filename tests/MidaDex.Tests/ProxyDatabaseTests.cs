@@ -152,6 +152,17 @@ public class ProxyDatabaseTests : IClassFixture<ProxyDatabaseFixture>
         Assert.Contains("CameraLive", controller);
         Assert.Contains("<Input1>1</Input1>", controller);
         Assert.Contains("<CameraQuality>High</CameraQuality>", controller);
+
+        // A second session of the device joins the first one's worker and plays to its viewer.
+        string second = Service.Post("CreateMulticastVideoSession?deviceId=1&authInfo=").Trim('"');
+        Service.Post("StartMultiCastVideoSession?clientId=" + second + "&deviceId=1");
+        Assert.Equal(Service.WorkerOf(session), Service.WorkerOf(second));
+        var viewer = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffmpeg", "-v error -nostdin -i rtmp://127.0.0.1:" +
+            Service.RtmpPort + "/" + ProxyMediaTests.Application() + "/video:" + second + " -frames:v 1 -f null -") { UseShellExecute = false });
+        bool played = viewer.WaitForExit(30000) && viewer.ExitCode == 0;
+        if (!viewer.HasExited)
+            viewer.Kill();
+        Assert.True(played, Service.Output.ToString());
         Service.DestroyWorkerOf(session);
     }
 

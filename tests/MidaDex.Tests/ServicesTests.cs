@@ -44,7 +44,8 @@ public class ServicesTests
     public void SmtpClientSendsMailWithAttachmentToSmtpReceiver()
     {
         var mails = new BlockingCollection<Email>();
-        Receive(20025, mails);
+        // Two mails together pass this buffer, which each one fits.
+        Receive(20025, mails).BufferSize = 8192;
         byte[] file = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
 
         var mail = new Email("alarm@midadex.test", "desk@midadex.test");
@@ -63,6 +64,8 @@ public class ServicesTests
             client.Connect();
             client.Hello();
             client.Send(mail);
+            mail.Body.Content = "Is it on?\r\n.\r\nSecond line";
+            client.Send(mail);
             client.Disconnect();
         }
 
@@ -76,6 +79,9 @@ public class ServicesTests
         got.Parts[1].Save(path);
         Assert.Equal(file, File.ReadAllBytes(path));
         File.Delete(path);
+        // The second mail passes the buffer's end, and its line of one period comes through whole.
+        Assert.True(mails.TryTake(out got, 5000));
+        Assert.Equal("Is it on?\r\n.\r\nSecond line", got.Body.Content.TrimEnd());
     }
 
     [Fact]

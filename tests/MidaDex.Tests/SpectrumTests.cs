@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -217,6 +218,9 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
     [Fact]
     public void PtzCommandsReachTheServer()
     {
+        // A machine whose culture writes a decimal comma still sends 0.3.
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
         IDevice device = Device();
         ((IDeviceConnectDisconnect)device).DeviceConnect();
         while (server.Ptz.TryTake(out _)) { }
@@ -230,6 +234,7 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
         ((ITelemetryPresetGoTo)device).TelemetryPresetGoTo(0);
         Assert.Throws(device.GetType().Assembly.GetType("DevDwSpectrum.PTZException"), () => ((ITelemetryPresetGoTo)device).TelemetryPresetGoTo(1));
         Stop(device);
+        Thread.CurrentThread.CurrentCulture = culture;
         var lines = new List<string>();
         while (lines.Count < 8 && server.Ptz.TryTake(out string line, 2000))
             lines.Add(line);

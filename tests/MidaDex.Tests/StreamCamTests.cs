@@ -120,6 +120,16 @@ public class StreamCamTests : IClassFixture<RtspCameraFixture>
             Assert.True(yellow.R > 150 && yellow.G > 150 && yellow.B < 80, yellow.ToString());
             Assert.True(blue.B > 150 && blue.R < 80 && blue.G < 80, blue.ToString());
         }
+
+        // Two pixels wide, rows padded to four bytes as the decoder hands them: a blue row, a red row.
+        RGBFrame narrow = new RGBFrame();
+        narrow.SetRGBData(new byte[] { 255, 0, 0, 255, 0, 0, 0, 0, 0, 0, 255, 0, 0, 255, 0, 0 }, 2, 2);
+        narrow.SaveImage(file);
+        using (Bitmap image = new Bitmap(file))
+        {
+            Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(1, 0).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(1, 1).ToArgb());
+        }
     }
 
     [Fact]

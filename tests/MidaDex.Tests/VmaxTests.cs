@@ -188,6 +188,10 @@ namespace MidaDex.Tests
                 Assert.NotEqual(Color.Black.ToArgb(), ((Bitmap)image).GetPixel(image.Width / 2, image.Height - 2).ToArgb());
             }
             File.Delete(file);
+
+            // Red (Y 82, U 90, V 240) comes out blue first, as the renderer's Format24bppRgb stores it.
+            byte[] red = DevDwVmaxP.YUVToRGBConverter.Instance.ConvertYUV2RGB(new byte[] { 82, 82, 82, 82, 90, 240 }, 2, 2);
+            Assert.Equal(new byte[] { 0, 0, 255 }, red.Take(3));
         }
 
         [Fact]

@@ -439,6 +439,23 @@ public class WorkerTests : IDisposable
             Assert.Equal(200, chunks[2][0]);
             Assert.Equal(0, chunks[2][50]);
             Assert.Equal(10, buffer.Buffer.Length);
+
+            // A Flush from another thread waits until the Write that is handing on chunks is done.
+            Thread flush = new Thread(buffer.Flush);
+            buffer.BufferReady += c =>
+            {
+                if (chunks.Count > 5)
+                    throw new InvalidOperationException("Write went on after the stream was emptied");
+                if (flush.ThreadState == System.Threading.ThreadState.Unstarted)
+                {
+                    flush.Start();
+                    flush.Join(200);
+                }
+            };
+            buffer.Write(new byte[190]);
+            flush.Join();
+            Assert.Equal(5, chunks.Count);
+            Assert.Equal(0, buffer.Buffer.Length);
         }
     }
 
