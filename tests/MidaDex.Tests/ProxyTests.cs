@@ -356,6 +356,7 @@ public class ProxyTests
         Assert.Contains("<HTTPPort>" + Service.HttpPort + "</HTTPPort>", xml);
         Assert.Contains("<ClientGuid>" + session + "</ClientGuid>", xml);
         Assert.Contains("<DllTypeName>DevDwSpectrum.DwSpectrum</DllTypeName>", xml);
+        Assert.DoesNotContain("admin123", xml);
         Assert.Contains("Invalid username or password", refused);
         Assert.DoesNotContain("Controllers", refused);
         Service.Post("DestroyWorker?workerId=" + WorkerOf(session));
