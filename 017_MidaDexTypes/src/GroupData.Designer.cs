@@ -109,32 +109,32 @@ namespace MidaDex.Types {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.bs != null)) {
-                    this.bs(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
+                if ((this.groupsRowChanged != null)) {
+                    this.groupsRowChanged(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.br != null)) {
-                    this.br(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
+                if ((this.groupsRowChanging != null)) {
+                    this.groupsRowChanging(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.bu != null)) {
-                    this.bu(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
+                if ((this.groupsRowDeleted != null)) {
+                    this.groupsRowDeleted(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.bt != null)) {
-                    this.bt(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
+                if ((this.groupsRowDeleting != null)) {
+                    this.groupsRowDeleting(this, new GroupsRowChangeEvent(((GroupsRow)(e.Row)), e.Action));
                 }
             }
             

@@ -263,10 +263,10 @@ namespace MidaDex.Types {
             private DataColumn columnPrimaryFileStoreID;
             private DataColumn columnGroupRemoteTypeID;
             private DataColumn columnRemoteAccount;
-            private GroupsRowChangeEventHandler br;
-            private GroupsRowChangeEventHandler bs;
-            private GroupsRowChangeEventHandler bt;
-            private GroupsRowChangeEventHandler bu;
+            private GroupsRowChangeEventHandler groupsRowChanging;
+            private GroupsRowChangeEventHandler groupsRowChanged;
+            private GroupsRowChangeEventHandler groupsRowDeleting;
+            private GroupsRowChangeEventHandler groupsRowDeleted;
             public GroupsDataTable() {
                 this.TableName = "Groups";
                 this.BeginInit();
@@ -301,41 +301,41 @@ namespace MidaDex.Types {
             public event GroupsRowChangeEventHandler GroupsRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.br += value;
+                    this.groupsRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.br -= value;
+                    this.groupsRowChanging -= value;
                 }
             }
             public event GroupsRowChangeEventHandler GroupsRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bs += value;
+                    this.groupsRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bs -= value;
+                    this.groupsRowChanged -= value;
                 }
             }
             public event GroupsRowChangeEventHandler GroupsRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bt += value;
+                    this.groupsRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bt -= value;
+                    this.groupsRowDeleting -= value;
                 }
             }
             public event GroupsRowChangeEventHandler GroupsRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bu += value;
+                    this.groupsRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bu -= value;
+                    this.groupsRowDeleted -= value;
                 }
             }
             public void AddGroupsRow(GroupsRow row) {
@@ -999,10 +999,10 @@ namespace MidaDex.Types {
             private DataColumn columnComment;
             private DataColumn columnStepOrder;
             private DataColumn columnPreset;
-            private TourStepRowChangeEventHandler bv;
-            private TourStepRowChangeEventHandler bw;
-            private TourStepRowChangeEventHandler bx;
-            private TourStepRowChangeEventHandler bz;
+            private TourStepRowChangeEventHandler tourStepRowChanging;
+            private TourStepRowChangeEventHandler tourStepRowChanged;
+            private TourStepRowChangeEventHandler tourStepRowDeleting;
+            private TourStepRowChangeEventHandler tourStepRowDeleted;
             public TourStepDataTable() {
                 this.TableName = "TourStep";
                 this.BeginInit();
@@ -1021,21 +1021,21 @@ namespace MidaDex.Types {
             public event TourStepRowChangeEventHandler TourStepRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bv += value;
+                    this.tourStepRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bv -= value;
+                    this.tourStepRowChanging -= value;
                 }
             }
             public event TourStepRowChangeEventHandler TourStepRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bw += value;
+                    this.tourStepRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bw -= value;
+                    this.tourStepRowChanged -= value;
                 }
             }
             public TourStepRow[] FindByTourID(int tourID) {

@@ -13,13 +13,13 @@ namespace MidaDex.Types {
                 [System.Diagnostics.DebuggerNonUserCode()]
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    // Deleting handlers are kept in bx, which OnRowDeleting invokes.
-                    this.bx = ((TourStepRowChangeEventHandler)(System.Delegate.Combine(this.bx, value)));
+                    // Deleting handlers are kept in tourStepRowDeleting, which OnRowDeleting invokes.
+                    this.tourStepRowDeleting = ((TourStepRowChangeEventHandler)(System.Delegate.Combine(this.tourStepRowDeleting, value)));
                 }
                 [System.Diagnostics.DebuggerNonUserCode()]
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bx = ((TourStepRowChangeEventHandler)(System.Delegate.Remove(this.bx, value)));
+                    this.tourStepRowDeleting = ((TourStepRowChangeEventHandler)(System.Delegate.Remove(this.tourStepRowDeleting, value)));
                 }
             }
 
@@ -27,13 +27,13 @@ namespace MidaDex.Types {
                 [System.Diagnostics.DebuggerNonUserCode()]
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    // Deleted handlers are kept in bz, which OnRowDeleted invokes.
-                    this.bz = ((TourStepRowChangeEventHandler)(System.Delegate.Combine(this.bz, value)));
+                    // Deleted handlers are kept in tourStepRowDeleted, which OnRowDeleted invokes.
+                    this.tourStepRowDeleted = ((TourStepRowChangeEventHandler)(System.Delegate.Combine(this.tourStepRowDeleted, value)));
                 }
                 [System.Diagnostics.DebuggerNonUserCode()]
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bz = ((TourStepRowChangeEventHandler)(System.Delegate.Remove(this.bz, value)));
+                    this.tourStepRowDeleted = ((TourStepRowChangeEventHandler)(System.Delegate.Remove(this.tourStepRowDeleted, value)));
                 }
             }
 
@@ -165,36 +165,36 @@ namespace MidaDex.Types {
                 base.OnRowChanged(e);
                 // The base handler runs first, then the typed event, and only if someone
                 // subscribed.
-                if ((this.bw != null)) {
-                    this.bw(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
+                if ((this.tourStepRowChanged != null)) {
+                    this.tourStepRowChanged(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
                 }
             }
             
             [System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.bv != null)) {
-                    this.bv(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
+                if ((this.tourStepRowChanging != null)) {
+                    this.tourStepRowChanging(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
                 }
             }
             
             [System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                // Runs the handlers kept in bz, the field filled by the TourStepRowDeleted
+                // Runs the handlers kept in tourStepRowDeleted, the field filled by the TourStepRowDeleted
                 // accessors.
-                if ((this.bz != null)) {
-                    this.bz(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
+                if ((this.tourStepRowDeleted != null)) {
+                    this.tourStepRowDeleted(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
                 }
             }
             
             [System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                // Runs the handlers kept in bx, the field filled by the TourStepRowDeleting
+                // Runs the handlers kept in tourStepRowDeleting, the field filled by the TourStepRowDeleting
                 // accessors; it fires before the row is marked deleted.
-                if ((this.bx != null)) {
-                    this.bx(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
+                if ((this.tourStepRowDeleting != null)) {
+                    this.tourStepRowDeleting(this, new TourStepRowChangeEvent(((TourStepRow)(e.Row)), e.Action));
                 }
             }
             

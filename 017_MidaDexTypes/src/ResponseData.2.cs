@@ -112,32 +112,32 @@ namespace MidaDex.Types {
             [System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowChanged(DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.gl != null)) {
-                    this.gl(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
+                if ((this.schedulesRowChanged != null)) {
+                    this.schedulesRowChanged(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
                 }
             }
             
             [System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowChanging(DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.gk != null)) {
-                    this.gk(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
+                if ((this.schedulesRowChanging != null)) {
+                    this.schedulesRowChanging(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
                 }
             }
             
             [System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowDeleted(DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.gn != null)) {
-                    this.gn(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
+                if ((this.schedulesRowDeleted != null)) {
+                    this.schedulesRowDeleted(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
                 }
             }
             
             [System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowDeleting(DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.gm != null)) {
-                    this.gm(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
+                if ((this.schedulesRowDeleting != null)) {
+                    this.schedulesRowDeleting(this, new SchedulesRowChangeEvent(((SchedulesRow)(e.Row)), e.Action));
                 }
             }
 

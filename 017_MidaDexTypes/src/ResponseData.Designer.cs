@@ -19,32 +19,32 @@ namespace MidaDex.Types {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.hb != null)) {
-                    this.hb(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
+                if ((this.runawayQueueRowChanged != null)) {
+                    this.runawayQueueRowChanged(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.ha != null)) {
-                    this.ha(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
+                if ((this.runawayQueueRowChanging != null)) {
+                    this.runawayQueueRowChanging(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.hd != null)) {
-                    this.hd(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
+                if ((this.runawayQueueRowDeleted != null)) {
+                    this.runawayQueueRowDeleted(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.hc != null)) {
-                    this.hc(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
+                if ((this.runawayQueueRowDeleting != null)) {
+                    this.runawayQueueRowDeleting(this, new RunawayQueueRowChangeEvent(((RunawayQueueRow)(e.Row)), e.Action));
                 }
             }
 

@@ -160,10 +160,10 @@ namespace MidaDex.Types {
             private DataColumn columnStartFrom;
             private DataColumn columnDeleteAfter;
             private DataColumn columnProcessedAt;
-            private SchedulesRowChangeEventHandler gk;
-            private SchedulesRowChangeEventHandler gl;
-            private SchedulesRowChangeEventHandler gm;
-            private SchedulesRowChangeEventHandler gn;
+            private SchedulesRowChangeEventHandler schedulesRowChanging;
+            private SchedulesRowChangeEventHandler schedulesRowChanged;
+            private SchedulesRowChangeEventHandler schedulesRowDeleting;
+            private SchedulesRowChangeEventHandler schedulesRowDeleted;
             public SchedulesDataTable() {
                 this.TableName = "Schedules";
                 this.BeginInit();
@@ -195,41 +195,41 @@ namespace MidaDex.Types {
             public event SchedulesRowChangeEventHandler SchedulesRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.gk += value;
+                    this.schedulesRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.gk -= value;
+                    this.schedulesRowChanging -= value;
                 }
             }
             public event SchedulesRowChangeEventHandler SchedulesRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.gl += value;
+                    this.schedulesRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.gl -= value;
+                    this.schedulesRowChanged -= value;
                 }
             }
             public event SchedulesRowChangeEventHandler SchedulesRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.gm += value;
+                    this.schedulesRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.gm -= value;
+                    this.schedulesRowDeleting -= value;
                 }
             }
             public event SchedulesRowChangeEventHandler SchedulesRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.gn += value;
+                    this.schedulesRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.gn -= value;
+                    this.schedulesRowDeleted -= value;
                 }
             }
             public void AddSchedulesRow(SchedulesRow row) {
@@ -278,10 +278,10 @@ namespace MidaDex.Types {
             private DataColumn columnTitle;
             private DataColumn columnIsGroup;
             private DataColumn columnIsResponse;
-            private DisarmReasonsRowChangeEventHandler fq;
-            private DisarmReasonsRowChangeEventHandler fr;
-            private DisarmReasonsRowChangeEventHandler fs;
-            private DisarmReasonsRowChangeEventHandler ft;
+            private DisarmReasonsRowChangeEventHandler disarmReasonsRowChanging;
+            private DisarmReasonsRowChangeEventHandler disarmReasonsRowChanged;
+            private DisarmReasonsRowChangeEventHandler disarmReasonsRowDeleting;
+            private DisarmReasonsRowChangeEventHandler disarmReasonsRowDeleted;
             public DisarmReasonsDataTable() {
                 this.TableName = "DisarmReasons";
                 this.BeginInit();
@@ -297,41 +297,41 @@ namespace MidaDex.Types {
             public event DisarmReasonsRowChangeEventHandler DisarmReasonsRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.fq += value;
+                    this.disarmReasonsRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.fq -= value;
+                    this.disarmReasonsRowChanging -= value;
                 }
             }
             public event DisarmReasonsRowChangeEventHandler DisarmReasonsRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.fr += value;
+                    this.disarmReasonsRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.fr -= value;
+                    this.disarmReasonsRowChanged -= value;
                 }
             }
             public event DisarmReasonsRowChangeEventHandler DisarmReasonsRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.fs += value;
+                    this.disarmReasonsRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.fs -= value;
+                    this.disarmReasonsRowDeleting -= value;
                 }
             }
             public event DisarmReasonsRowChangeEventHandler DisarmReasonsRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ft += value;
+                    this.disarmReasonsRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ft -= value;
+                    this.disarmReasonsRowDeleted -= value;
                 }
             }
             public void AddDisarmReasonsRow(DisarmReasonsRow row) {
@@ -725,10 +725,10 @@ namespace MidaDex.Types {
             private DataColumn columnServerTypeEventNum;
             private DataColumn columnStarted;
             private DataColumn columnCount;
-            private RunawayQueueRowChangeEventHandler ha;
-            private RunawayQueueRowChangeEventHandler hb;
-            private RunawayQueueRowChangeEventHandler hc;
-            private RunawayQueueRowChangeEventHandler hd;
+            private RunawayQueueRowChangeEventHandler runawayQueueRowChanging;
+            private RunawayQueueRowChangeEventHandler runawayQueueRowChanged;
+            private RunawayQueueRowChangeEventHandler runawayQueueRowDeleting;
+            private RunawayQueueRowChangeEventHandler runawayQueueRowDeleted;
             public RunawayQueueDataTable() {
                 this.TableName = "RunawayQueue";
                 this.BeginInit();
@@ -746,41 +746,41 @@ namespace MidaDex.Types {
             public event RunawayQueueRowChangeEventHandler RunawayQueueRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ha += value;
+                    this.runawayQueueRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ha -= value;
+                    this.runawayQueueRowChanging -= value;
                 }
             }
             public event RunawayQueueRowChangeEventHandler RunawayQueueRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.hb += value;
+                    this.runawayQueueRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.hb -= value;
+                    this.runawayQueueRowChanged -= value;
                 }
             }
             public event RunawayQueueRowChangeEventHandler RunawayQueueRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.hc += value;
+                    this.runawayQueueRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.hc -= value;
+                    this.runawayQueueRowDeleting -= value;
                 }
             }
             public event RunawayQueueRowChangeEventHandler RunawayQueueRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.hd += value;
+                    this.runawayQueueRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.hd -= value;
+                    this.runawayQueueRowDeleted -= value;
                 }
             }
             public void AddRunawayQueueRow(RunawayQueueRow row) {

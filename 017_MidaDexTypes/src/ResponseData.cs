@@ -75,9 +75,9 @@ namespace MidaDex.Types
             protected override void OnRowChanged(System.Data.DataRowChangeEventArgs e)
             {
                 base.OnRowChanged(e);
-                if ((this.fr != null))
+                if ((this.disarmReasonsRowChanged != null))
                 {
-                    this.fr(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
+                    this.disarmReasonsRowChanged(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
                 }
             }
 
@@ -85,9 +85,9 @@ namespace MidaDex.Types
             protected override void OnRowChanging(System.Data.DataRowChangeEventArgs e)
             {
                 base.OnRowChanging(e);
-                if ((this.fq != null))
+                if ((this.disarmReasonsRowChanging != null))
                 {
-                    this.fq(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
+                    this.disarmReasonsRowChanging(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
                 }
             }
 
@@ -95,9 +95,9 @@ namespace MidaDex.Types
             protected override void OnRowDeleted(System.Data.DataRowChangeEventArgs e)
             {
                 base.OnRowDeleted(e);
-                if ((this.ft != null))
+                if ((this.disarmReasonsRowDeleted != null))
                 {
-                    this.ft(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
+                    this.disarmReasonsRowDeleted(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
                 }
             }
 
@@ -105,9 +105,9 @@ namespace MidaDex.Types
             protected override void OnRowDeleting(System.Data.DataRowChangeEventArgs e)
             {
                 base.OnRowDeleting(e);
-                if ((this.fs != null))
+                if ((this.disarmReasonsRowDeleting != null))
                 {
-                    this.fs(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
+                    this.disarmReasonsRowDeleting(this, new DisarmReasonsRowChangeEvent(((DisarmReasonsRow)(e.Row)), e.Action));
                 }
             }
 
@@ -612,13 +612,13 @@ namespace MidaDex.Types
 
             private System.Data.DataColumn columnTitle;
 
-            private ResponseActionTypeRowChangeEventHandler fy;
+            private ResponseActionTypeRowChangeEventHandler responseActionTypeRowChanging;
 
-            private ResponseActionTypeRowChangeEventHandler fz;
+            private ResponseActionTypeRowChangeEventHandler responseActionTypeRowChanged;
 
-            private ResponseActionTypeRowChangeEventHandler ga;
+            private ResponseActionTypeRowChangeEventHandler responseActionTypeRowDeleting;
 
-            private ResponseActionTypeRowChangeEventHandler gb;
+            private ResponseActionTypeRowChangeEventHandler responseActionTypeRowDeleted;
 
             [System.Diagnostics.DebuggerNonUserCode()]
             public ResponseActionTypeDataTable()
@@ -698,12 +698,12 @@ namespace MidaDex.Types
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.fy += value;
+                    this.responseActionTypeRowChanging += value;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.fy -= value;
+                    this.responseActionTypeRowChanging -= value;
                 }
             }
 
@@ -712,12 +712,12 @@ namespace MidaDex.Types
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.fz += value;
+                    this.responseActionTypeRowChanged += value;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.fz -= value;
+                    this.responseActionTypeRowChanged -= value;
                 }
             }
 
@@ -726,12 +726,12 @@ namespace MidaDex.Types
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.ga += value;
+                    this.responseActionTypeRowDeleting += value;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.ga -= value;
+                    this.responseActionTypeRowDeleting -= value;
                 }
             }
 
@@ -740,12 +740,12 @@ namespace MidaDex.Types
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.gb += value;
+                    this.responseActionTypeRowDeleted += value;
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.gb -= value;
+                    this.responseActionTypeRowDeleted -= value;
                 }
             }
 

@@ -4,33 +4,33 @@ namespace MidaDex.Types {
             public event ServerLineProfileEntriesRowChangeEventHandler ServerLineProfileEntriesRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bc += value;
+                    this.serverLineProfileEntriesRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bc -= value;
+                    this.serverLineProfileEntriesRowChanged -= value;
                 }
             }
 
             public event ServerLineProfileEntriesRowChangeEventHandler ServerLineProfileEntriesRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bd += value;
+                    this.serverLineProfileEntriesRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bd -= value;
+                    this.serverLineProfileEntriesRowDeleting -= value;
                 }
             }
 
             public event ServerLineProfileEntriesRowChangeEventHandler ServerLineProfileEntriesRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.be += value;
+                    this.serverLineProfileEntriesRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.be -= value;
+                    this.serverLineProfileEntriesRowDeleted -= value;
                 }
             }
 
@@ -121,32 +121,32 @@ namespace MidaDex.Types {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.bc != null)) {
-                    this.bc(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
+                if ((this.serverLineProfileEntriesRowChanged != null)) {
+                    this.serverLineProfileEntriesRowChanged(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.bb != null)) {
-                    this.bb(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
+                if ((this.serverLineProfileEntriesRowChanging != null)) {
+                    this.serverLineProfileEntriesRowChanging(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.be != null)) {
-                    this.be(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
+                if ((this.serverLineProfileEntriesRowDeleted != null)) {
+                    this.serverLineProfileEntriesRowDeleted(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.bd != null)) {
-                    this.bd(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
+                if ((this.serverLineProfileEntriesRowDeleting != null)) {
+                    this.serverLineProfileEntriesRowDeleting(this, new ServerLineProfileEntriesRowChangeEvent(((ServerLineProfileEntriesRow)(e.Row)), e.Action));
                 }
             }
 

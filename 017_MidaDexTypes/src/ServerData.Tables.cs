@@ -919,10 +919,10 @@ namespace MidaDex.Types {
             private DataColumn columnOrderNum;
             private DataColumn columnConnectedDeviceID;
             private DataColumn columnWorkstationHidden;
-            private DevicesRowChangeEventHandler ac;
-            private DevicesRowChangeEventHandler ad;
-            private DevicesRowChangeEventHandler ae;
-            private DevicesRowChangeEventHandler af;
+            private DevicesRowChangeEventHandler devicesRowChanging;
+            private DevicesRowChangeEventHandler devicesRowChanged;
+            private DevicesRowChangeEventHandler devicesRowDeleting;
+            private DevicesRowChangeEventHandler devicesRowDeleted;
             public DevicesDataTable() {
                 this.TableName = "Devices";
                 this.BeginInit();
@@ -951,41 +951,41 @@ namespace MidaDex.Types {
             public event DevicesRowChangeEventHandler DevicesRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ac += value;
+                    this.devicesRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ac -= value;
+                    this.devicesRowChanging -= value;
                 }
             }
             public event DevicesRowChangeEventHandler DevicesRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ad += value;
+                    this.devicesRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ad -= value;
+                    this.devicesRowChanged -= value;
                 }
             }
             public event DevicesRowChangeEventHandler DevicesRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ae += value;
+                    this.devicesRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ae -= value;
+                    this.devicesRowDeleting -= value;
                 }
             }
             public event DevicesRowChangeEventHandler DevicesRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.af += value;
+                    this.devicesRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.af -= value;
+                    this.devicesRowDeleted -= value;
                 }
             }
             public void AddDevicesRow(DevicesRow row) {
@@ -1232,10 +1232,10 @@ namespace MidaDex.Types {
             private DataColumn columnServerLineProfileID;
             private DataColumn columnServerID;
             private DataColumn columnLineNumber;
-            private ServerLineProfileEntriesRowChangeEventHandler bb;
-            private ServerLineProfileEntriesRowChangeEventHandler bc;
-            private ServerLineProfileEntriesRowChangeEventHandler bd;
-            private ServerLineProfileEntriesRowChangeEventHandler be;
+            private ServerLineProfileEntriesRowChangeEventHandler serverLineProfileEntriesRowChanging;
+            private ServerLineProfileEntriesRowChangeEventHandler serverLineProfileEntriesRowChanged;
+            private ServerLineProfileEntriesRowChangeEventHandler serverLineProfileEntriesRowDeleting;
+            private ServerLineProfileEntriesRowChangeEventHandler serverLineProfileEntriesRowDeleted;
             public ServerLineProfileEntriesDataTable() {
                 this.TableName = "ServerLineProfileEntries";
                 this.BeginInit();
@@ -1250,11 +1250,11 @@ namespace MidaDex.Types {
             public event ServerLineProfileEntriesRowChangeEventHandler ServerLineProfileEntriesRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bb += value;
+                    this.serverLineProfileEntriesRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bb -= value;
+                    this.serverLineProfileEntriesRowChanging -= value;
                 }
             }
             public ServerLineProfileEntriesRow FindByServerLineProfileID(short ServerLineProfileID) {

@@ -91,32 +91,32 @@ namespace MidaDex.Types {
             [DebuggerNonUserCode()]
             protected override void OnRowChanged(DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.ad != null)) {
-                    this.ad(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
+                if ((this.devicesRowChanged != null)) {
+                    this.devicesRowChanged(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
                 }
             }
             
             [DebuggerNonUserCode()]
             protected override void OnRowChanging(DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.ac != null)) {
-                    this.ac(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
+                if ((this.devicesRowChanging != null)) {
+                    this.devicesRowChanging(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
                 }
             }
             
             [DebuggerNonUserCode()]
             protected override void OnRowDeleted(DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.af != null)) {
-                    this.af(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
+                if ((this.devicesRowDeleted != null)) {
+                    this.devicesRowDeleted(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
                 }
             }
             
             [DebuggerNonUserCode()]
             protected override void OnRowDeleting(DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.ae != null)) {
-                    this.ae(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
+                if ((this.devicesRowDeleting != null)) {
+                    this.devicesRowDeleting(this, new DevicesRowChangeEvent(((DevicesRow)(e.Row)), e.Action));
                 }
             }
             
