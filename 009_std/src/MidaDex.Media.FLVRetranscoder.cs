@@ -24,15 +24,15 @@ public class FLVRetranscoder
     {
         // Registers codecs and formats once per instance; lookups by codec ID rely on this having
         // run first.
-        Module1.av_register_all();
+        LanguageSupport.av_register_all();
     }
 
     private unsafe AVFrame* AllocPicture(PixelFormat pix_fmt, int width, int height)
     {
         // Allocates a fixed 384-byte frame header; avpicture_alloc then fills its plane pointers
         // for the given format and size.
-        AVFrame *picture = (AVFrame*)Module1.av_malloc(384);
-        Module1.avpicture_alloc((AVPicture *) picture, pix_fmt, width, height);
+        AVFrame *picture = (AVFrame*)LanguageSupport.av_malloc(384);
+        LanguageSupport.avpicture_alloc((AVPicture *) picture, pix_fmt, width, height);
         picture->width = width;
         picture->height = height;
         return picture;
@@ -42,15 +42,15 @@ public class FLVRetranscoder
     {
         // A null context skips all work silently rather than throwing.
         if(context != null) {
-            AVCodec *has_codec = Module1.avcodec_find_decoder(codec);
+            AVCodec *has_codec = LanguageSupport.avcodec_find_decoder(codec);
             if(has_codec == null) {
                 // Only a missing codec throws; the allocated context and stream are not checked.
                 throw new InvalidOperationException("Could not load MJPEG codec.");
             }
             AVStream *pjStream;
-            AVCodecContext *pjContext = Module1.avcodec_alloc_context3(has_codec);
-            pjStream = Module1.avformat_new_stream(context, has_codec);
-            Module1.avcodec_open2(pjContext, has_codec, null);
+            AVCodecContext *pjContext = LanguageSupport.avcodec_alloc_context3(has_codec);
+            pjStream = LanguageSupport.avformat_new_stream(context, has_codec);
+            LanguageSupport.avcodec_open2(pjContext, has_codec, null);
         }
     }
 }

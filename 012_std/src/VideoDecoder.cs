@@ -17,7 +17,7 @@ namespace std {
     internal struct NativeAssignerA {
         [SpecialName]
         public static unsafe void Assign(NativeAssignerA* value, NativeAssignerA* value2) {
-            Module1.nb(value, value2);
+            LanguageSupport.nb(value, value2);
         }
     }
 
@@ -25,7 +25,7 @@ namespace std {
     internal struct NativeAssignerB {
         [SpecialName]
         public static unsafe void Assign(NativeAssignerB* value, NativeAssignerB* value2) {
-            Module1.na(value, value2);
+            LanguageSupport.na(value, value2);
         }
     }
 
@@ -33,7 +33,7 @@ namespace std {
     internal struct NativeAssignerC {
         [SpecialName]
         public static unsafe void Assign(NativeAssignerC* value, NativeAssignerC* value2) {
-            Module1.nc(value, value2);
+            LanguageSupport.nc(value, value2);
         }
     }
 

@@ -69,7 +69,7 @@ public partial class BufferDecoder : IDecoder, IDecoderDataInput, IDecoderCallba
         // The event starts unsignalled, so the constructor blocks until the read thread signals
         // it.
         re = new AutoResetEvent(false);
-		Module1.av_register_all();
+		LanguageSupport.av_register_all();
         this.probeSize = probeSize;
 
         // Start the read/decode thread. Wait until initialization is complete.

@@ -27,8 +27,8 @@ public partial class ChunkDecoder : IDecoderCallbackYUV, IDecoderMultipleStreams
     {
         // Registration runs before the format context is allocated, so the codecs and formats are
         // available when streams are added.
-        Module1.av_register_all();
-        this.formatContext = Module1.avformat_alloc_context();
+        LanguageSupport.av_register_all();
+        this.formatContext = LanguageSupport.avformat_alloc_context();
         this.Streams = new List<int>();
         this.syncLock = new object();
         this.fmt = format;
@@ -108,7 +108,7 @@ public partial class ChunkDecoder : IDecoderCallbackYUV, IDecoderMultipleStreams
         this.DeleteStreams();
         if (this.formatContext != null)
         {
-            Module1.avformat_free_context(this.formatContext);
+            LanguageSupport.avformat_free_context(this.formatContext);
             // Setting the field to null makes a second Dispose call skip the free.
             this.formatContext = null;
         }

@@ -48,8 +48,8 @@ public unsafe partial class FLVVideoEncoder: IDisposable
     /// </summary>
     unsafe private AVFrame* AllocFrame(PixelFormat pix_fmt, int width, int height)
     {
-        AVFrame *frame = RipLib.avcodec_alloc_frame();
-        RipLib.avpicture_alloc((AVPicture *)frame, pix_fmt, width, height);
+        AVFrame *frame = LanguageSupport.avcodec_alloc_frame();
+        LanguageSupport.avpicture_alloc((AVPicture *)frame, pix_fmt, width, height);
 
         frame->width = width;
         frame->height = height;
@@ -69,8 +69,8 @@ public unsafe partial class FLVVideoEncoder: IDisposable
     {
         if (frame != null)
         {
-            RipLib.avpicture_free((AVPicture*)frame);
-            RipLib.av_free((void*)frame);
+            LanguageSupport.avpicture_free((AVPicture*)frame);
+            LanguageSupport.av_free((void*)frame);
         }
     }
 }

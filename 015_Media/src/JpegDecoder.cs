@@ -24,9 +24,9 @@ public partial class JpegDecoder : IDecoderCallbackYUV, IDecoderDataInputWithTim
 
     public unsafe JpegDecoder(int[] streams)
     {
-        Module1.av_register_all();
+        LanguageSupport.av_register_all();
 
-        this.formatContext = Module1.avformat_alloc_context();
+        this.formatContext = LanguageSupport.avformat_alloc_context();
         this.syncLock = new object();
         this.Streams = new List<int>();
 
@@ -42,8 +42,8 @@ public partial class JpegDecoder : IDecoderCallbackYUV, IDecoderDataInputWithTim
     /// </summary>
     public unsafe JpegDecoder()
     {
-        Module1.av_register_all();
-        this.formatContext = Module1.avformat_alloc_context();
+        LanguageSupport.av_register_all();
+        this.formatContext = LanguageSupport.avformat_alloc_context();
         this.syncLock = new object();
         this.Streams = new List<int>();
     }
@@ -123,7 +123,7 @@ public partial class JpegDecoder : IDecoderCallbackYUV, IDecoderDataInputWithTim
         this.DeleteStreams();
         if (this.formatContext != null)
         {
-            Module1.avformat_free_context(this.formatContext);
+            LanguageSupport.avformat_free_context(this.formatContext);
             // Setting the field to null keeps a repeat Dispose from freeing the context twice.
             this.formatContext = null;
         }

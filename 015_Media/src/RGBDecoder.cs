@@ -17,17 +17,17 @@ public class RGBDecoder: IDecoderDataInputDimensionsRequired, IDecoderMultipleSt
 
     public unsafe RGBDecoder(int[] streams)
     {
-        Module1.av_register_all();
+        LanguageSupport.av_register_all();
         // One frame is allocated for the life of the decoder and is freed only in DisposeManaged.
-        this.yuvFrame = Module1.avcodec_alloc_frame();
+        this.yuvFrame = LanguageSupport.avcodec_alloc_frame();
         // The array is copied into a new list, so later changes to it do not affect the decoder.
         this.Streams = new List<int>(streams);
     }
 
     public unsafe RGBDecoder()
     {
-        Module1.av_register_all();
-        this.yuvFrame = Module1.avcodec_alloc_frame();
+        LanguageSupport.av_register_all();
+        this.yuvFrame = LanguageSupport.avcodec_alloc_frame();
         this.Streams = new List<int>();
     }
 
@@ -101,7 +101,7 @@ public class RGBDecoder: IDecoderDataInputDimensionsRequired, IDecoderMultipleSt
         {
             // The frame is released with av_free, and the field is set to null so a second Dispose
             // does not free it again.
-            Module1.av_free(this.yuvFrame);
+            LanguageSupport.av_free(this.yuvFrame);
             this.yuvFrame = null;
         }
 

@@ -42,8 +42,8 @@ public partial class YV12Decoder : IDecoderDataInputDimensionsRequired, IDecoder
     /// </summary>
     unsafe public YV12Decoder(int[] streams)
     {
-        RipLib.av_register_all();
-        yuvFrame = RipLib.avcodec_alloc_frame();
+        LanguageSupport.av_register_all();
+        yuvFrame = LanguageSupport.avcodec_alloc_frame();
 
         // The array is copied into a new list, so later changes to the caller's array do not
         // affect this decoder.
@@ -52,8 +52,8 @@ public partial class YV12Decoder : IDecoderDataInputDimensionsRequired, IDecoder
 
     unsafe public YV12Decoder()
     {
-        RipLib.av_register_all();
-        yuvFrame = RipLib.avcodec_alloc_frame();
+        LanguageSupport.av_register_all();
+        yuvFrame = LanguageSupport.avcodec_alloc_frame();
 
         Streams = new List<int>();
     }
@@ -121,7 +121,7 @@ public partial class YV12Decoder : IDecoderDataInputDimensionsRequired, IDecoder
     {
         if (yuvFrame != null)
         {
-            RipLib.av_free(yuvFrame);
+            LanguageSupport.av_free(yuvFrame);
             yuvFrame = null;
         }
 

@@ -4,7 +4,7 @@ namespace std
     {
         public static unsafe void CopyAssign(CopyableEntry* t, CopyableEntry* @as)
         {
-            Module1.ne(t, @as);
+            LanguageSupport.ne(t, @as);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace std
     {
         public static unsafe void CopyAssign(CopyableHandle* t, CopyableHandle* @as)
         {
-            Module1.nc(t, @as);
+            LanguageSupport.nc(t, @as);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace std
     {
         public static unsafe void CopyAssign(CopyableRecord* t, CopyableRecord* @as)
         {
-            Module1.nd(t, @as);
+            LanguageSupport.nd(t, @as);
         }
     }
 }
