@@ -1,5 +1,5 @@
 // Completes the typed DataSet GroupData: the table classes, rows and pieces that the slices
-// GroupData.cs, GroupData.Designer.cs, GroupData.2.Designer.cs and MidaDex.Types.GroupData.cs refer to.
+// GroupData.cs, GroupData.Designer.cs, GroupData.Rows.Designer.cs and MidaDex.Types.GroupData.cs refer to.
 using System.Data;
 
 namespace MidaDex.Types {

@@ -1,5 +1,5 @@
 // Completes the typed DataSet ResponseData: the DataSet body, the table classes and the pieces that
-// the slices ResponseData.cs, ResponseData.2.cs, ResponseData.3.cs and ResponseData.Designer.cs refer to.
+// the slices ResponseData.cs, ResponseData.ScheduleAndAlarmTypeTables.cs, ResponseData.Rows.cs and ResponseData.Designer.cs refer to.
 using System.Data;
 
 namespace MidaDex.Types {

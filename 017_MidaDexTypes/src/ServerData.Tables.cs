@@ -1,5 +1,5 @@
 // Completes the typed DataSet ServerData: the DataSet body, the table classes and the pieces
-// the slices ServerData.cs, ServerData.Designer.cs and ServerData1.Designer.cs refer to.
+// the slices ServerData.cs, ServerData.Designer.cs and ServerData.DevicesTableAndTypeRows.Designer.cs refer to.
 using System.Data;
 
 namespace MidaDex.Types {
