@@ -20,7 +20,7 @@ public partial class BufferDecoder
     {
         this.circularBuffer = new CircularStream();
         GCHandle handle = GCHandle.Alloc(this.circularBuffer);
-        this.re.Set();
+        this.bufferCreated.Set();
 
         AVFormatContext* formatContext = LanguageSupport.avformat_alloc_context();
         AVIOContext* pb = LanguageSupport.avio_alloc_context((byte*)LanguageSupport.av_malloc((ulong)this.probeSize), this.probeSize, 0,

@@ -6,7 +6,7 @@ using System.Threading;
 public partial class BufferDecoder : IDecoder, IDecoderDataInput, IDecoderCallbackYUV, IDisposable
 {
     private Thread readThread;
-    private AutoResetEvent re;
+    private AutoResetEvent bufferCreated;
     private int probeSize;
     private CircularStream circularBuffer;
 
@@ -68,7 +68,7 @@ public partial class BufferDecoder : IDecoder, IDecoderDataInput, IDecoderCallba
 	{
         // The event starts unsignalled, so the constructor blocks until the read thread signals
         // it.
-        re = new AutoResetEvent(false);
+        bufferCreated = new AutoResetEvent(false);
 		LanguageSupport.av_register_all();
         this.probeSize = probeSize;
 
@@ -80,7 +80,7 @@ public partial class BufferDecoder : IDecoder, IDecoderDataInput, IDecoderCallba
 
         // Blocks until the read thread signals; if that thread never signals, construction never
         // returns.
-        re.WaitOne();
+        bufferCreated.WaitOne();
 	}
 
     /// <summary>

@@ -35,7 +35,7 @@ namespace MidaDex.MediaServer.Rtmp
     public enum SoundSize
     {
         Snd8Bit = 0,
-        End16Bit = 1,
+        Snd16Bit = 1,
     }
 
     public enum SoundType

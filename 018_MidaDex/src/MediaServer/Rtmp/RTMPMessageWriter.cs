@@ -137,8 +137,8 @@ namespace MidaDex.MediaServer.Rtmp
                 int chunkHeaderSize = chunkHeader.HeaderSize;
 
                 int limitTimes = (int)Math.Ceiling((double)message.MessageSize / (double)WriteChunkSize);
-                int timlitHeadersRequired = limitTimes - 1;
-                int limitHeadersTotalSize = timlitHeadersRequired * chunkHeaderSize;
+                int limitHeadersRequired = limitTimes - 1;
+                int limitHeadersTotalSize = limitHeadersRequired * chunkHeaderSize;
 
                 byte[] messageBuffer = new byte[message.MessageSize];
                 int messageBufferOffset = 0;
