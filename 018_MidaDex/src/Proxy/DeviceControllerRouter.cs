@@ -579,7 +579,7 @@ namespace MidaDex.Proxy
                             SessionSettings settings = new SessionSettings();
                             if (sessionParams.ClientSettings != null)
                             {
-                                settings.ClientUsage = (RalroRoCommander.ClientUsageType)sessionParams.ClientSettings.ClientUsage;
+                                settings.ClientUsage = sessionParams.ClientSettings.ClientUsage;
                             }
 
                             // The remote create runs on its own thread while this thread polls a

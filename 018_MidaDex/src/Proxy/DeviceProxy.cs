@@ -266,7 +266,7 @@ namespace MidaDex.Proxy
         {
             // The port is set again from the setting, or left at this value if the setting is
             // missing or not a number.
-            int port = 1935;
+            int port = DEFAULT_RTMP_PORT;
             //get rtmp config
             if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["RtmpPort"]))
             {
@@ -371,7 +371,7 @@ namespace MidaDex.Proxy
         public static int RTMPConnectionAttemptInterval = 2000;
 
         public static bool ProxyLoadBalancingEnabled = false;
-        public static int RTMPPort = 1935;
+        public static int RTMPPort = DEFAULT_RTMP_PORT;
 
         private void CloseTrace()
         {

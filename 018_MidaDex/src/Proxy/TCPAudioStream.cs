@@ -111,7 +111,7 @@ namespace MidaDex.Proxy
                                                 _remote = true;
                                                 _remoteClient = new TcpClient();
 
-                                                _remoteClient.Connect(((DeviceControllerRouter)_controller).RemoteProxyCommunicationChannel.Host, 1935);
+                                                _remoteClient.Connect(((DeviceControllerRouter)_controller).RemoteProxyCommunicationChannel.Host, DeviceProxy.DEFAULT_RTMP_PORT);
                                                 _remoteStream = _remoteClient.GetStream();
                                                 _remoteStream.WriteByte((byte)0x80);
                                                 _remoteStream.WriteByte((byte)0x80);

@@ -122,7 +122,7 @@ namespace MidaDex.Proxy
                                                     _remote = true;
 
                                                     _remoteClient = new TcpClient();
-                                                    _remoteClient.Connect(((DeviceControllerRouter)_controller).RemoteProxyCommunicationChannel.Host, 1935);
+                                                    _remoteClient.Connect(((DeviceControllerRouter)_controller).RemoteProxyCommunicationChannel.Host, DeviceProxy.DEFAULT_RTMP_PORT);
 
                                                     _remoteStream = _remoteClient.GetStream();
 
