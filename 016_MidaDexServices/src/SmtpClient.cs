@@ -639,7 +639,7 @@ public class SmtpClient : IDisposable
 		return text;
 	}
 
-	private static bool IsCompleteReply(string text)
+	internal static bool IsCompleteReply(string text)
 	{
 		if (!text.EndsWith("\n", StringComparison.Ordinal))
 			return false;

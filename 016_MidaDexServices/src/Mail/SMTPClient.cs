@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using System.Text.RegularExpressions;
 
 namespace MidaDex.Services.Mail
 {
@@ -173,8 +172,8 @@ namespace MidaDex.Services.Mail
             if (len > 0)
             {
                 string data = Encoding.ASCII.GetString(buff, 0, len);
-                // A reply may come in pieces: more is read until its last line has a code and no '-' after it.
-                while (len > 0 && !Regex.IsMatch(data, @"(^|\n)\d{3}( [^\n]*)?\r?\n$"))
+                // A reply may come in pieces: more is read until its last line has arrived.
+                while (len > 0 && !SmtpClient.IsCompleteReply(data))
                 {
                     len = _streamSSL != null ? _streamSSL.Read(buff, 0, buff.Length) : _stream.Read(buff, 0, buff.Length);
                     data += Encoding.ASCII.GetString(buff, 0, len);
