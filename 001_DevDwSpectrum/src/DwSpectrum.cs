@@ -288,6 +288,7 @@ namespace DevDwSpectrum
 
         public void DeviceDisconnect()
         {
+            m_bIsConnected = false;
             if (agent != null)
                 agent.closeSpectrumInfo();
         }

@@ -293,10 +293,11 @@ namespace DevDwVmaxP
 				return;
 
 			disconnectAdaptor(m_pAdaptorAgency);
-			// The pause gives the library time to finish disconnecting before the handle is
-			// cleared.
+			// The pause gives the library time to finish disconnecting before the adaptor is
+			// destroyed and its handle cleared.
 			System.Threading.Thread.Sleep(233);
 
+			destroyAdaptor(m_pAdaptorAgency);
 			m_pAdaptorAgency = IntPtr.Zero;
 		}
 

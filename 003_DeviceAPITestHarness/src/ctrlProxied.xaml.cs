@@ -95,7 +95,7 @@ namespace DeviceAPITestHarness
 						context.UserName, context.Password, context.ExtraValue, ProxyConnection.Auth, settings, "");
 
                     Logger.Log(string.Format("Created a Proxy session with details: Dll={0}, Type={1}, Host={2}, Port={3}, User={4}, Pass={5}, {6} ClientId={7}",
-						context.Dll, context.DllType, context.Host, context.Port, context.UserName, context.Password, (!string.IsNullOrEmpty(context.ExtraValue)?"Extra="+context.ExtraValue:""), context.ClientId));
+						context.Dll, context.DllType, context.Host, context.Port, context.UserName, "****", (!string.IsNullOrEmpty(context.ExtraValue)?"Extra="+context.ExtraValue:""), context.ClientId));
 				
 					string url = "rtmp://localhost/ImmixDeviceController";
 					player.ConnectFlashRTMP(url, context.ClientId);
@@ -144,8 +144,8 @@ namespace DeviceAPITestHarness
         }
 
         /// <summary>
-        /// The tabs, child controls, heartbeat and player are reset in finally, so they are reset
-        /// even when DestroySession fails. The exception still propagates afterwards.
+        /// The tabs, child controls, session flags, heartbeat and player are reset in finally, so
+        /// they are reset even when DestroySession fails. The exception still propagates afterwards.
         /// </summary>
         private void ctrlProxiedSessionControl_OnSessionDestroy(object sender, EventArgs e)
         {
@@ -184,6 +184,7 @@ namespace DeviceAPITestHarness
 					// Clearing the flag lets the heartbeat loop exit within one 100 ms slice. Join
 					// then waits at most 3 seconds before the thread reference is dropped.
 					heartBeating = false;
+					connected = live = playback = false;
 					if (heartBeatThread != null)
 					{
 						heartBeatThread.Join(TimeSpan.FromSeconds(3));
@@ -335,8 +336,8 @@ namespace DeviceAPITestHarness
                     }
 
 					// connected is set to true even when the device does not support connect and
-					// disconnect, so the connect step is not tried again. In this file the flag is
-					// only ever set to true.
+					// disconnect, so the connect step is not tried again until the session is
+					// destroyed.
 					if (!connected)
 					{
                         if (client.SupportsDeviceConnectDisconnect(context.ClientId))

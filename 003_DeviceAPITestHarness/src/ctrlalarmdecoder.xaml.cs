@@ -61,13 +61,13 @@ namespace DeviceAPITestHarness
         void btnDecode_Click(object sender, RoutedEventArgs e)
         {
             IntegrationContext config = DataContext as IntegrationContext;
-            if (config != null)
+            if (config != null && comboEventDecoders.SelectedValue != null)
             {
                 //We get our assembly like this so it will always be the most recent version that's loaded 
                 Assembly loadedAssembly = config.AssemblyLoader.LoadAssembly(config.Dll);
 
-                // Throws when no decoder is selected, since SelectedValue is then null; the
-                // throwOnError argument makes a missing type throw too.
+                // Nothing is decoded while no decoder is selected; the throwOnError argument makes
+                // a missing type throw.
                 string decoder = comboEventDecoders.SelectedValue.ToString();
                 Type t = loadedAssembly.GetType(decoder, true);
 

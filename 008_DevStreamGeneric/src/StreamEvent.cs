@@ -40,9 +40,8 @@ namespace DevStreamGeneric
             DecodedAlarm decodedFromMail = new DecodedAlarm(ServerId, Input1, this.ServerTypeEventNum);
             if (!string.IsNullOrEmpty(mime))
             {
-                // ok reflects only the last decoding attempted, so an earlier success can be
-                // overwritten by a later failure.
-                ok = decodedFromMail.DecodeMidaDexStandard(mime);
+                // ok stays true once any decoding has succeeded.
+                ok |= decodedFromMail.DecodeMidaDexStandard(mime);
                 if (decodedFromMail.AttributeCount > best.AttributeCount)
                     best = decodedFromMail;
             }
@@ -52,7 +51,7 @@ namespace DevStreamGeneric
             DecodedAlarm decodedFromQuoted = new DecodedAlarm(ServerId, Input1, this.ServerTypeEventNum);
             if (!string.IsNullOrEmpty(quoted))
             {
-                ok = decodedFromQuoted.DecodeMidaDexStandard(quoted);
+                ok |= decodedFromQuoted.DecodeMidaDexStandard(quoted);
                 if (decodedFromQuoted.AttributeCount > best.AttributeCount)
                     best = decodedFromQuoted;
             }

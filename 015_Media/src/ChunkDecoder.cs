@@ -40,26 +40,29 @@ public partial class ChunkDecoder : IDecoderCallbackYUV, IDecoderMultipleStreams
     /// <param name="streams">Array of stream IDs</param>
     public virtual unsafe void SetStreams(int[] streams)
     {
-        // Enter and Exit are not in a try/finally, so an exception from AddStream leaves the lock
-        // held.
+        // Exit is in a finally, so an exception from AddStream does not leave the lock held.
         Monitor.Enter(this.syncLock);
-
-        // Existing streams are removed first, so the passed array replaces the set entirely and
-        // does not add to it.
-        this.DeleteStreams();
-
-        // Add streams.
-        foreach (int streamId in streams)
+        try
         {
-            // The format string is marshalled again on every pass so that each AddStream gets its
-            // own native copy, which is freed right after.
-            IntPtr format = Marshal.StringToHGlobalAnsi(fmt);
-            sbyte* fmtPtr = (sbyte*)format.ToPointer();
-            this.AddStream(this.formatContext, fmtPtr, streamId);
-            Marshal.FreeHGlobal(format);
-        }
+            // Existing streams are removed first, so the passed array replaces the set entirely
+            // and does not add to it.
+            this.DeleteStreams();
 
-        Monitor.Exit(this.syncLock);
+            // Add streams.
+            foreach (int streamId in streams)
+            {
+                // The format string is marshalled again on every pass so that each AddStream gets
+                // its own native copy, which is freed right after.
+                IntPtr format = Marshal.StringToHGlobalAnsi(fmt);
+                sbyte* fmtPtr = (sbyte*)format.ToPointer();
+                this.AddStream(this.formatContext, fmtPtr, streamId);
+                Marshal.FreeHGlobal(format);
+            }
+        }
+        finally
+        {
+            Monitor.Exit(this.syncLock);
+        }
     }
 
     public virtual void raise_RGBFrameAvailable(object sender, FrameEventArgs e)

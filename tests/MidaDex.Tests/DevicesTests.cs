@@ -83,20 +83,24 @@ public class DevicesTests
     [Fact]
     public void RTPMJPEGDecoderAssemblesEachFrameSentBackToBackFromPacketsInAnyOrder()
     {
-        byte[] frame = null;
-        CountdownEvent assembled = new CountdownEvent(20);
+        var frames = new System.Collections.Concurrent.ConcurrentQueue<byte[]>();
+        CountdownEvent assembled = new CountdownEvent(21);
         using (RTPMJPEGDecoder decoder = new RTPMJPEGDecoder(60000))
         {
-            decoder.FrameAssembled += f => { frame = f; assembled.Signal(); };
+            decoder.FrameAssembled += f => { frames.Enqueue(f); assembled.Signal(); };
             for (byte time = 1; time <= 20; time++)
             {
                 decoder.newPacket(RtpPacket(time, 0, false, new byte[] { 0xFF, 0xD8 }));
                 decoder.newPacket(RtpPacket(time, 2, true, new byte[] { 0xFF, 0xD9 }));
                 decoder.newPacket(RtpPacket(time, 1, false, new byte[] { 1, 2, 3 }));
             }
+            // Sequence numbers of a stream start anywhere and wrap; here the frame's first packet comes second.
+            decoder.newPacket(RtpPacket(21, 65535, false, new byte[] { 1, 2, 3 }));
+            decoder.newPacket(RtpPacket(21, 65534, false, new byte[] { 0xFF, 0xD8 }));
+            decoder.newPacket(RtpPacket(21, 0, true, new byte[] { 0xFF, 0xD9 }));
             Assert.True(assembled.Wait(5000));
         }
-        Assert.Equal(new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 }, frame);
+        Assert.All(frames, frame => Assert.Equal(new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 }, frame));
         byte[] extended = { 0x90, 26, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0xAB, 0xAC, 0, 1, 9, 9, 9, 9, 1, 2, 3 };
         Assert.Equal(new byte[] { 1, 2, 3 }, new MidaDex.Devices.Net.RtpPacket(extended).Payload);
     }

@@ -210,6 +210,16 @@ public class MediaTests : IDisposable
     }
 
     [Fact]
+    public void ChunkDecoderWithoutItsDecoderTakesNewStreamsAgain()
+    {
+        using (ChunkDecoder dec = new ChunkDecoder("no-such-decoder"))
+        {
+            Assert.Throws<InvalidOperationException>(() => dec.SetStreams(new[] { 1 }));
+            Assert.True(System.Threading.Tasks.Task.Run(() => dec.SetStreams(new int[0])).Wait(5000));
+        }
+    }
+
+    [Fact]
     public void UriDecoderRaisesFramesUntilStopped()
     {
         string file = MakeVideo("in.mp4", 250, "mp4");

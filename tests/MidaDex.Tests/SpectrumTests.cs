@@ -110,6 +110,14 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
         IDevice device = Device("admin", "wrong");
         var e = Assert.ThrowsAny<Exception>(() => ((IDeviceConnectDisconnect)device).DeviceConnect());
         Assert.Equal("Invalid account information.", e.Message);
+
+        // After a disconnect, live video connects again with the details given since.
+        device = Device();
+        ((IDeviceConnectDisconnect)device).DeviceConnect();
+        ((IDeviceConnectDisconnect)device).DeviceDisconnect();
+        device.Server = new ServerDetails("127.0.0.1", server.Port, "admin", "wrong");
+        e = Assert.ThrowsAny<Exception>(() => ((ICamera)device).CameraStartLive());
+        Assert.Equal("Invalid account information.", e.Message);
     }
 
     [Fact]

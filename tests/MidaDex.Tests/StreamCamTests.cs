@@ -172,6 +172,9 @@ public class StreamCamTests : IClassFixture<RtspCameraFixture>
     public void StreamEventDecodesTheAlarmBlockOfAMail()
     {
         AssertAlarm(Decode("Subject: Alarm\r\n\r\n" + Alarm + "\r\n"));
+        // A text part without the block beside it leaves the decoded block as it is.
+        string note = Convert.ToBase64String(Encoding.ASCII.GetBytes("See the alarm above."));
+        AssertAlarm(Decode("Subject: Alarm\n\n" + Alarm + "\nContent-Type: text/plain\nContent-Transfer-Encoding: base64\n" + note + "\n\n--b--\n"));
     }
 
     [Fact]

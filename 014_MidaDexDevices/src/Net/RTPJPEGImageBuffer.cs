@@ -12,12 +12,13 @@ namespace MidaDex.Devices.Net
     {
 
         /// <summary>
-        /// Slots are indexed by sequence number; null slots mark packets not yet received.
+        /// Slots are indexed from the first sequence number; null slots mark packets not yet received.
         /// </summary>
         private List<RtpPacket> _buffer;
         private bool _isMonotonic;
         private int _bufferSize;
         private int _lastElementIndex;
+        private ushort _firstSequenceNumber;
         private uint _timeStamp;
         private bool _lastPacketReceived;
         private DateTime _created = DateTime.Now;
@@ -52,10 +53,20 @@ namespace MidaDex.Devices.Net
             if (packet == null)
                 return;
 
-            int position = (int)packet.SequenceNumber;
+            // Slots count from the lowest sequence number seen, wrapping after 65535; a packet
+            // before it moves the others up.
+            if (_buffer.Count == 0)
+                _firstSequenceNumber = packet.SequenceNumber;
+            int position = (short)(packet.SequenceNumber - _firstSequenceNumber);
+            if (position < 0)
+            {
+                _buffer.InsertRange(0, new RtpPacket[-position]);
+                _lastElementIndex -= position;
+                _firstSequenceNumber = packet.SequenceNumber;
+                position = 0;
+            }
 
-            // Sequence numbers at or above the buffer size are dropped, so a frame whose packets
-            // start at a high sequence number is never stored.
+            // Packets at or beyond the buffer size from the first are dropped.
             if (position >= _bufferSize || _buffer.Count > _bufferSize)
                 return;
 
