@@ -87,11 +87,10 @@ namespace DevDwSpectrum
 
 
         /// <summary>
-        /// Shared by every instance in the process. It is created lazily on first use and has no
-        /// locking, so it relies on instances being created on one thread. It is used as a plain
-        /// Dictionary.
+        /// Shared by every instance in the process. It is created lazily on first use, so it relies
+        /// on instances being created on one thread; native threads read it while others register.
         /// </summary>
-        public static Dictionary<string, DwSpectrum> m_hHandler = null;
+        public static ConcurrentDictionary<string, DwSpectrum> m_hHandler = null;
         private ServerDetails server;
         bool m_bIsConnected = false;
 
@@ -175,10 +174,10 @@ namespace DevDwSpectrum
 
             if (m_hHandler == null)
             {
-                m_hHandler = new Dictionary<string, DwSpectrum>();
+                m_hHandler = new ConcurrentDictionary<string, DwSpectrum>();
                 Trace.WriteLine("Create SDK Manager.");
             }
-            m_hHandler.Add(m_sUuid, this);
+            m_hHandler[m_sUuid] = this;
 
             setReplyClientDelegate(m_pAdaptorAgency, m_replyCallback, m_sUuid);
             setReplyClientVideoDelegate(m_pAdaptorAgency, m_replyVideoFrame);
@@ -192,7 +191,20 @@ namespace DevDwSpectrum
             if (m_pAdaptorAgency != System.IntPtr.Zero)
             {
                 destroyAdaptor(m_pAdaptorAgency);
+                m_pAdaptorAgency = System.IntPtr.Zero;
             }
+            m_hHandler.TryRemove(m_sUuid, out _);
+        }
+
+        /// <summary>
+        /// Dispose suppresses the finalizer, and the handler table would keep the control alive, so
+        /// the adaptor and the table entry are released here.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                DestroyResources();
+            base.Dispose(disposing);
         }
 
         public bool IsProxied
@@ -748,6 +760,7 @@ namespace DevDwSpectrum
                 }
 
                 m_nAudioChannel = cameraIndex;
+                audioRx?.Dispose();
                 audioRx = null;
                 // Local playback is mono 16-bit PCM at 16000 samples per second. If there is no
                 // output device, audioRx stays null.
@@ -784,6 +797,8 @@ namespace DevDwSpectrum
         public void AudioReceiveOff()
         {
             bAudioListen = false;
+            audioRx?.Dispose();
+            audioRx = null;
             try
             {
                 if ((m_nOpenChannels == null) || (m_nAudioChannel < 0))

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
@@ -17,9 +18,10 @@ namespace DevDwVmaxP
 	{
 		/// <summary>
 		/// Shared by all instances and keyed by the GUID string passed to setReplyDelegate. It is
-		/// created on first InitializeResources, so DeviceConnect must not run before that.
+		/// created on first InitializeResources, so DeviceConnect must not run before that. Native
+		/// threads read it while other drivers connect and disconnect.
 		/// </summary>
-		public static Dictionary<string, DwVmaxP> m_hHandler;
+		public static ConcurrentDictionary<string, DwVmaxP> m_hHandler;
 
 		string  m_sUuid = "";
 		int		m_nProductType;
@@ -168,7 +170,7 @@ namespace DevDwVmaxP
 
 			if (m_hHandler == null)
 			{
-				m_hHandler = new Dictionary<string, DwVmaxP>();
+				m_hHandler = new ConcurrentDictionary<string, DwVmaxP>();
 
 				Trace.WriteLine("Create SDK Manager.");
 			}
@@ -219,7 +221,7 @@ namespace DevDwVmaxP
 			m_sUuid = $"{Guid.NewGuid()}";
 			// A new GUID is used on every connect, so replies from an earlier adaptor are not
 			// routed as if they came from this one.
-			m_hHandler.Add(m_sUuid, this);
+			m_hHandler[m_sUuid] = this;
 
 			// Delegates are registered before connectAdaptor, so the connect reply can't arrive
 			// before there is a handler for it.
@@ -299,6 +301,7 @@ namespace DevDwVmaxP
 
 			destroyAdaptor(m_pAdaptorAgency);
 			m_pAdaptorAgency = IntPtr.Zero;
+			m_hHandler.TryRemove(m_sUuid, out _);
 		}
 
 		public override void CameraStartLive()

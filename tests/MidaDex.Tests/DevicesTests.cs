@@ -54,7 +54,8 @@ public class DevicesTests
         string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         InputSourceList list = new InputSourceList();
         list.Add(WriteWave(dir, "a.wav", 7, 8000), 0);
-        list.Add(WriteWave(dir, "b.wav", 9, 8000), 1000);
+        // A gap of 500.1 ms becomes whole 16-bit samples.
+        list.Add(WriteWave(dir, "b.wav", 9, 8000), 1000.1f);
         Assert.Throws<ArgumentOutOfRangeException>(() => list.Add(WriteWave(dir, "c.wav", 9, 8000), 1200));
 
         string output = Path.Combine(dir, "out.wav");

@@ -89,16 +89,23 @@ public class ServicesTests
     {
         int port = FreePort();
         var mails = new BlockingCollection<Email>();
-        Receive(port, mails);
+        var commands = new ConcurrentQueue<string>();
+        Receive(port, mails).DataReceived += (s, e) => commands.Enqueue(e.Data);
 
         using (var client = new MidaDex.Services.Mail.SMTPClient())
         {
             client.Connect("127.0.0.1", port, null, null);
-            client.SendEmail(new System.Net.Mail.MailMessage("proxy@midadex.test", "ops@midadex.test", "Worker stopped", "Worker 3 stopped."));
+            var message = new System.Net.Mail.MailMessage("proxy@midadex.test", "ops@midadex.test", "Worker stopped", "Worker 3 stopped.");
+            message.CC.Add("desk@midadex.test");
+            message.Bcc.Add("night@midadex.test");
+            client.SendEmail(message);
         }
 
         Email got;
         Assert.True(mails.TryTake(out got, 5000));
+        // Copies and blind copies are recipients of the envelope too.
+        Assert.Contains("RCPT TO:<desk@midadex.test>", string.Concat(commands));
+        Assert.Contains("RCPT TO:<night@midadex.test>", string.Concat(commands));
         Assert.Equal("Worker stopped", got.Headers.Subject);
         Assert.Equal("Worker 3 stopped.", got.Body.Content.TrimEnd());
     }

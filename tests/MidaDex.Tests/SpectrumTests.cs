@@ -270,6 +270,8 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
         ((IAudioReceive)device).AudioReceiveOn();
         Thread.Sleep(1000);
         ((IAudioReceive)device).AudioReceiveOff();
+        // Off closes the sound card, which lets go of its file.
+        Assert.DoesNotContain(wav, Directory.GetFiles("/proc/self/fd").Select(LinkTarget));
         Thread.Sleep(700);
         long length = new FileInfo(wav).Length;
         Thread.Sleep(500);
@@ -279,11 +281,28 @@ public class SpectrumTests : IClassFixture<SpectrumServerFixture>
         File.Delete(wav);
     }
 
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern long readlink(string path, byte[] buffer, long size);
+
+    static string LinkTarget(string link)
+    {
+        byte[] buffer = new byte[4096];
+        long length = readlink(link, buffer, buffer.Length);
+        return length > 0 ? Encoding.UTF8.GetString(buffer, 0, (int)length) : null;
+    }
+
     [Fact]
     public void NeverConnectedDeviceFinalizesQuietly()
     {
         IDevice device = Device();
         device.GetType().GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(device, null);
+
+        // A disposed control leaves the table that routes the library's replies to it.
+        device = Device();
+        var table = (System.Collections.IDictionary)device.GetType().GetField("m_hHandler").GetValue(null);
+        Assert.Contains(device, table.Values.Cast<object>());
+        ((IDisposable)device).Dispose();
+        Assert.DoesNotContain(device, table.Values.Cast<object>());
     }
 
     [Fact]

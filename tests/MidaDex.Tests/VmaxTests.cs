@@ -85,6 +85,11 @@ namespace MidaDex.Tests
             Assert.Equal("ConnectionException", ex.GetType().Name);
             Assert.Contains("Login failed", ex.Message);
             Close(refused);
+
+            // Neither driver stays in the table that routes the library's replies.
+            var table = (System.Collections.IDictionary)device.GetType().GetField("m_hHandler").GetValue(null);
+            Assert.DoesNotContain(device, table.Values.Cast<object>());
+            Assert.DoesNotContain(refused, table.Values.Cast<object>());
         }
 
         [Fact]

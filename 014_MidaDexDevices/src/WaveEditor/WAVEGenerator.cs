@@ -30,7 +30,7 @@ namespace MidaDex.Devices.WaveEditor
 
 
                 //size in bytes
-                int _subchunk2size = (int)((duration / 1000f) * samplerate * _numchannels * (bitspersample / 8));
+                int _subchunk2size = (int)((duration / 1000f) * samplerate) * _blockalign;
 
                 // RIFF size counts the "WAVE" tag plus both chunk headers and bodies: for 8000
                 // data bytes, 4 + 24 + 8008 = 8036.

@@ -85,7 +85,7 @@ namespace MidaDex.Services.Mail
 
         private void Encrypt()
         {
-            _streamSSL = new SslStream(_stream, false, null, null);
+            _streamSSL = new SslStream(_stream, false, RemoteCertificateValidation, null);
 
             if (ClientCertificates == null || ClientCertificates.Count == 0)
             {
@@ -334,7 +334,7 @@ namespace MidaDex.Services.Mail
 
         public void SendEmail(MailMessage message)
         {
-            var recipients = (from r in message.To select r.Address).ToArray();
+            var recipients = (from r in message.To.Concat(message.CC).Concat(message.Bcc) select r.Address).ToArray();
 
             // A line that begins with a period gets a second one, which the server takes off again.
             var data = Encoding.ASCII.GetBytes(message.ToPlainText().Replace("\n.", "\n.."));

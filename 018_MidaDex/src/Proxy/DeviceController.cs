@@ -750,7 +750,7 @@ namespace MidaDex.Proxy
                 }
                 
                 //Split the username and password 
-                string[] userDetailsArr = decryptedUserDetails.Split(new char[] { ';', ',', '|', '-' });
+                string[] userDetailsArr = decryptedUserDetails.Split(new char[] { ';', ',', '|', '-' }, 2);
 
                 if (userDetailsArr.Length < 2)
                 {
